@@ -1,0 +1,13 @@
+namespace ModsStudio2Library.Utils;
+
+/// <summary>
+/// File Environment from which the file has been loaded
+/// </summary>
+public enum FileEnv
+{
+    /// <summary>
+    /// File system and zip sources may need different path handling.
+    /// </summary>
+    FileSystem,
+    Zip,
+}

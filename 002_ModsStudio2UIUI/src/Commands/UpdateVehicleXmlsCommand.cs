@@ -1,0 +1,75 @@
+using ModsStudio2Library.Utils.GitHub;
+using ModsStudio2UILibrary.Dialogs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ModsStudio2UI.UI.Commands
+{
+    /// <summary>
+    /// Downloads the listed vehicle XML files, records their new hashes, then deletes the outdated
+    /// local files and closes the update dialog.
+    /// </summary>
+    public class UpdateVehicleXmlsCommand : CommandBase
+    {
+        private List<GitHubFileInfo> _filesToUpdate;
+        private List<GitHubFileInfo> _filesToDelete;
+        private GitHubRepoUtility _repo;
+
+        public UpdateVehicleXmlsCommand(List<GitHubFileInfo> filesToUpdate, List<GitHubFileInfo> filesToDelete)
+        {
+            // Null lists become empty ones, so Execute never has to check them.
+            _filesToUpdate = filesToUpdate ?? new List<GitHubFileInfo>();
+            _filesToDelete = filesToDelete ?? new List<GitHubFileInfo>();
+            _repo = new GitHubRepoUtility("ZalreTra", "ModsStudio2XML");
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return _filesToUpdate is not null && _filesToUpdate.Count > 0;
+        }
+
+        public void Execute(object parameter)
+        {
+            foreach (GitHubFileInfo file in _filesToUpdate)
+            {
+                // Not awaited, so the download may still be running when the records below are
+                // updated and saved.
+                _repo.DownloadFileAsync(file.Path, file.LocalPath);
+                // Only files that already have a downloaded record are updated; new files get no
+                // entry here.
+                GitHubFileInfo entry = AppState.Instance.DownloadedXmls.FirstOrDefault(v => v.LocalPath == file.LocalPath);
+
+                if (entry is not null)
+                {
+                    // Clearing OldSha marks the entry as up to date with the new Sha.
+                    entry.OldSha = string.Empty;
+                    entry.Sha = file.Sha;
+                    entry.Path = file.Path;
+                    entry.Type = file.Type;
+                }
+            }
+
+            AppState.Instance.DownloadedXmls.Save();
+
+            foreach (GitHubFileInfo file in _filesToDelete)
+            {
+                // A failed delete is logged and the loop continues, so one locked file does not
+                // stop the rest.
+                try
+                {
+                    System.IO.File.Delete(file.LocalPath);
+                }
+                catch (Exception ex)
+                {
+                    AppState.Instance.Log($"Could not delete file: {file}{Environment.NewLine}{ex.Message}");
+                }
+            }
+
+            if (parameter is UpdateDialog dlg)
+            {
+                dlg.Close();
+            }
+        }
+    }
+}

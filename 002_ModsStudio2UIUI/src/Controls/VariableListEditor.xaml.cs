@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace ModsStudio2UI.UI.Controls;
+
+public partial class VariableListEditor : UserControl
+{
+    /// <summary>
+    /// All content comes from the XAML, and the constructor only loads it.
+    /// </summary>
+    public VariableListEditor()
+    {
+        InitializeComponent();
+    }
+}

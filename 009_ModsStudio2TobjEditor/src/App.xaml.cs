@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ModsStudio2TobjEditor
+{
+    public partial class App
+    {
+    }
+}

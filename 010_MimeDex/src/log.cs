@@ -1,0 +1,12 @@
+namespace MimeDex
+{
+    public static class Log
+    {
+        /// <summary>
+        /// Messages are accepted and discarded; nothing is written.
+        /// </summary>
+        public static void Write(params string[] messages)
+        {
+        }
+    }
+}
