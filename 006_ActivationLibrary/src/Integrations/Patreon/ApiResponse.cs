@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using ActivationLibrary.Integrations.Patreon.Models;
 
 namespace ActivationLibrary.Integrations.Patreon;
 
