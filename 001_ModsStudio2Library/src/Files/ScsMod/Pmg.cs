@@ -44,7 +44,7 @@ public class Pmg
 
         // Unlike PMD, every section is read at the absolute offset stored in the header.
         ReadHeader(br);
-        ReadBones(br);
+        ReadBones();
         ReadParts(br);
         ReadDummies(br);
         ReadModels(br);
@@ -65,8 +65,8 @@ public class Pmg
         f.BaseStream.Position = isV13 ? 16 : 20;
         PmgHeader.NoDummies = f.ReadUInt32();
 
-        f.BaseStream.Position = isV13 ? 60 : 72;
-        PmgHeader.BonesOffset = f.ReadInt32();
+        // The bones offset comes first and is skipped.
+        f.BaseStream.Position = isV13 ? 64 : 76;
         PmgHeader.PartsOffset = f.ReadInt32();
         PmgHeader.DummiesOffset = f.ReadInt32();
         PmgHeader.ModelsOffset = f.ReadInt32();
@@ -74,13 +74,11 @@ public class Pmg
         PmgHeader.StringsSize = f.ReadInt32();
     }
 
-    private void ReadBones(BinaryReader f)
+    private void ReadBones()
     {
-        // Bone records are 200 bytes each; only their number is used.
-        f.BaseStream.Position = PmgHeader.BonesOffset;
+        // Only the number of bones is used, so the 200-byte bone records are not decoded.
         for (var i = 0; i < PmgHeader.NoBones; ++i)
         {
-            f.ReadBytes(200);
             Bones.Add(new Bone());
         }
     }
@@ -255,8 +253,7 @@ public class Pmg
             NoModels,
             NoParts;
 
-        public int BonesOffset,
-            DummiesOffset,
+        public int DummiesOffset,
             ModelsOffset,
             PartsOffset,
             StringsOffset,
