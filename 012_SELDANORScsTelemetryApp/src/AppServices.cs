@@ -13,7 +13,7 @@ namespace SELDANOR.ScsTelemetryApp;
 /// Field initialisers run in textual order, so each service must be declared after the ones it
 /// takes, such as StreamDeckForwarder before KeyPressService and Router before the processors.
 /// </summary>
-public static class AppServices {
+public static partial class AppServices {
 	private static readonly ILogger Logger = AppLogging.CreateLogger(nameof(AppServices));
 
 	public static AppSettings Settings { get; } = new();
@@ -22,9 +22,8 @@ public static class AppServices {
 	public static StreamDeckPaletteService StreamDeckPaletteService { get; } = new();
 	public static KeyPressService KeyPressService { get; } = new(StreamDeckForwarder);
 	public static UpdateService Updates { get; } = new();
-	public static TrayService Tray { get; } = new();
 	public static TelemetryRouter Router { get; } = new(
-		extraSinks: new[] { new StreamDeckTelemetrySink(StreamDeckForwarder) }
+		sinks: new[] { new StreamDeckTelemetrySink(StreamDeckForwarder) }
 	);
 	public static IReadOnlyList<ITelemetryProcessor> TelemetryProcessors { get; } = new ITelemetryProcessor[] {
 		new AuxLightsProcessor(Router),
@@ -81,7 +80,7 @@ public static class AppServices {
 				// Processors that have not produced a snapshot yet are left out of the initial
 				// burst.
 				if (snapshot is not null) {
-					messages.Add(new { type = snapshot.Type, timestamp, data = snapshot.Data });
+					messages.Add(new { type = snapshot.Type, ts = timestamp, data = snapshot.Data });
 				}
 			}
 

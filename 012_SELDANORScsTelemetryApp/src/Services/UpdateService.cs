@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
-using Microsoft.UI.Xaml;
-using Microsoft.UI.Xaml.Controls;
 using Velopack;
 using Velopack.Locators;
 using SELDANOR.ScsTelemetryApp.Utils;
@@ -13,7 +11,7 @@ namespace SELDANOR.ScsTelemetryApp.Services;
 /// Checks, downloads and applies updates through Velopack, and maps the installed channel to the
 /// Regular or Early track setting.
 /// </summary>
-public sealed class UpdateService
+public sealed partial class UpdateService
 {
     private static readonly ILogger Logger = AppLogging.CreateLogger("Updates");
 
@@ -125,7 +123,7 @@ public sealed class UpdateService
             return;
         }
 
-        if (string.Equals(AppServices.Settings.UpdateBehavior, "Ask", StringComparison.OrdinalIgnoreCase))
+        if (string.Equals(AppServices.Settings.UpdateBehavior, "Notify", StringComparison.OrdinalIgnoreCase))
         {
             Logger.LogInformation("Prompted update check on startup.");
             await CheckForUpdatesAsync(true);
@@ -247,46 +245,12 @@ public sealed class UpdateService
         }
     }
 
-    private static async Task ShowMessageAsync(string message)
-    {
-        // With no loaded window content there is nowhere to show the dialog, so the message is
-        // dropped silently.
-        if (MainWindow.Current?.Content is not FrameworkElement root)
-        {
-            return;
-        }
+    /// <summary>
+    /// Shows a message in the main window; the dialogs live in UpdateService.Dialogs.cs with the
+    /// WinUI shell.
+    /// </summary>
+    private static partial Task ShowMessageAsync(string message);
 
-        var dialog = new ContentDialog
-        {
-            Title = "Updates",
-            Content = message,
-            CloseButtonText = "OK",
-            XamlRoot = root.XamlRoot
-        };
-
-        await dialog.ShowAsync();
-    }
-
-    private static async Task<bool> ShowConfirmAsync(string title, string message)
-    {
-        if (MainWindow.Current?.Content is not FrameworkElement root)
-        {
-            // Without a window to ask in, the answer is "no", so nothing installs unprompted.
-            return false;
-        }
-
-        var dialog = new ContentDialog
-        {
-            Title = title,
-            Content = message,
-            PrimaryButtonText = "Update",
-            CloseButtonText = "Later",
-            DefaultButton = ContentDialogButton.Primary,
-            XamlRoot = root.XamlRoot
-        };
-
-        var result = await dialog.ShowAsync();
-        return result == ContentDialogResult.Primary;
-    }
+    private static partial Task<bool> ShowConfirmAsync(string title, string message);
 
 }

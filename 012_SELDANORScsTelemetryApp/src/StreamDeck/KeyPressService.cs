@@ -1,7 +1,7 @@
 using System;
 using System.Text.Json;
 using WindowsInput;
-using WindowsInput.VelmeTec;
+using VelmeTec.Logic;
 
 namespace SELDANOR.ScsTelemetryApp.StreamDeck;
 

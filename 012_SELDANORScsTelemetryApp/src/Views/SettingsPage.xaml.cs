@@ -147,7 +147,7 @@ public sealed partial class SettingsPage : Page
         CheckUpdatesButton.IsEnabled = false;
         try
         {
-            await AppServices.Updates.CheckForUpdatesAsync(showNoUpdateMessage: true);
+            await AppServices.Updates.CheckForUpdatesAsync(prompt: true);
         }
         finally
         {

@@ -4,15 +4,14 @@ using System.Linq;
 using ActivationLibrary;
 using Microsoft.Extensions.Logging;
 using Microsoft.UI.Xaml;
-using ModsStudio2Library.Common;
-using Acme.ScsTelemetryApp.Services;
-using Acme.ScsTelemetryApp.StreamDeck;
-using Acme.ScsTelemetryApp.Utils;
-using Acme.ScsTelemetryApp.Views;
+using SELDANOR.ScsTelemetryApp.Services;
+using SELDANOR.ScsTelemetryApp.StreamDeck;
+using SELDANOR.ScsTelemetryApp.Utils;
+using SELDANOR.ScsTelemetryApp.Views;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 
-namespace Acme.ScsTelemetryApp;
+namespace SELDANOR.ScsTelemetryApp;
 
 /// <summary>
 /// Provides application-specific behavior to supplement the default Application class.
