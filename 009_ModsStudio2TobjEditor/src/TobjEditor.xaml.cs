@@ -18,6 +18,7 @@ namespace ModsStudio2TobjEditor
 		public ScsTobjEditor()
 		{
 			InitializeComponent();
+			ComboTobjType.ItemsSource = Enum.GetValues<TOBJType>().Where(t => t != TOBJType.Unknown);
 			// Must follow InitializeComponent, since loading a file writes to the named controls.
 			ParseArguments();
 		}
@@ -41,6 +42,15 @@ namespace ModsStudio2TobjEditor
 			TxtFileContent.Text = _tobj.TexturePath;
 			ButtonSaveFile.IsEnabled = true;
 			TxtFileContent.IsEnabled = true;
+			TxtStatus.Text = "Loaded: " + fileName;
+		}
+
+		private void ButtonSaveFile_Click(object sender, RoutedEventArgs e)
+		{
+			// A chosen type takes that type's built-in header; otherwise the loaded header is kept.
+			if (ComboTobjType.SelectedItem is TOBJType type) _tobj = Tobj.FromTemplate(type);
+			_tobj!.Save(_loadedFilePath, TxtFileContent.Text);
+			TxtStatus.Text = "Saved: " + _loadedFilePath;
 		}
 
 		private void ParseArguments()

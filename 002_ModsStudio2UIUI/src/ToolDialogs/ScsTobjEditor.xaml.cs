@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
@@ -19,6 +20,7 @@ namespace ModsStudio2UI.UI.ToolDialogs
         public ScsTobjEditor()
         {
             InitializeComponent();
+            ComboTobjType.ItemsSource = Enum.GetValues<TOBJType>().Where(t => t != TOBJType.Unknown);
         }
 
         private void ButtonBrowseFile_Click(object sender, RoutedEventArgs e)
@@ -33,7 +35,16 @@ namespace ModsStudio2UI.UI.ToolDialogs
                 // they are used.
                 ButtonSaveFile.IsEnabled = true;
                 TxtFileContent.IsEnabled = true;
+                TxtStatus.Text = "Loaded: " + _loadedFilePath;
             }
+        }
+
+        private void ButtonSaveFile_Click(object sender, RoutedEventArgs e)
+        {
+            // A chosen type takes that type's built-in header; otherwise the loaded header is kept.
+            if (ComboTobjType.SelectedItem is TOBJType type) _tobj = Tobj.FromTemplate(type);
+            _tobj.Save(_loadedFilePath, TxtFileContent.Text);
+            TxtStatus.Text = "Saved: " + _loadedFilePath;
         }
 
         private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
