@@ -1,4 +1,4 @@
-using MimeDex.Models.ScsTelemetry;
+using static MimeDex.Models.ScsTelemetry;
 using System;
 
 namespace MimeDex

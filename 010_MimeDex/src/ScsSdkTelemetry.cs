@@ -1,5 +1,4 @@
 using System.Linq;
-using MimeDex.Events;
 using MimeDex.Models;
 
 namespace MimeDex
@@ -728,10 +727,9 @@ namespace MimeDex
                 return;
             }
 
-            // Compares object identity, not contents. It fires whenever the two snapshots hold
-            // different instances in slot 0, and never when both are null. Slot 0 must exist in
-            // both arrays.
-            if (!ReferenceEquals(_telemetryData.TrailerValues[0], newTelemetryData.TrailerValues[0]))
+            // Compares whether slot 0 is attached, where a null slot counts as detached. Slot 0
+            // must exist in both arrays.
+            if ((_telemetryData.TrailerValues[0]?.Attached ?? false) != (newTelemetryData.TrailerValues[0]?.Attached ?? false))
             {
                 TriggerTrailerStateChanged(newTelemetryData);
             }
