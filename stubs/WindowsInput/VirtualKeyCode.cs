@@ -2,7 +2,7 @@
 // the Windows virtual-key codes that callers name.
 namespace WindowsInput.Native
 {
-    public enum VirtualKeyCode : ushort
+    public enum VirtualKeyCode
     {
         ACCEPT = 0x1E,
         SPACE = 0x20,

@@ -15,6 +15,9 @@ namespace VelmeTec.Logic
         /// </summary>
         public static VirtualKeyCode GetKeyCodeFromChar(char input)
         {
+            // Outside Windows there is no keyboard layout to ask: a letter or digit gives its key
+            // code on a US layout, anything else counts as unmapped.
+            if (!OperatingSystem.IsWindows()) return char.IsAsciiLetterOrDigit(input) ? (VirtualKeyCode)char.ToUpperInvariant(input) : (VirtualKeyCode)(-1);
             var virtualKey = VkKeyScan(input);
             return (VirtualKeyCode)virtualKey;
         }
