@@ -10,4 +10,8 @@ public enum FileEnv
     /// </summary>
     FileSystem,
     Zip,
+    /// <summary>
+    /// Unpacked game or mod files on this machine, reached through SCS paths.
+    /// </summary>
+    u64,
 }

@@ -1,4 +1,3 @@
-using ModsStudio2Library.Api;
 using RestSharp;
 
 namespace CalneDex.Api.ModsStudio2;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using ModsStudio2Library.Extentions;
 using ModsStudio2Library.Models.ScsMod.Variables;
 
 namespace ModsStudio2Library.Models.ScsMod.Data;
