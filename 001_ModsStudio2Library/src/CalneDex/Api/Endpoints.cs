@@ -6,7 +6,8 @@ public static class Endpoints
     private const string c_apiBaseRelease = "https://www.toolhub.example/api/";
 
     /// <summary>
-    /// Always points at the release host; the develop constant is not read by any shown code.
+    /// The release host, unless the CALNEDEX_API_BASE environment variable names another base
+    /// (for example the loopback licence stand-in); the develop constant is not read by any shown code.
     /// </summary>
-    public static string ApiBasePath => c_apiBaseRelease;
+    public static string ApiBasePath => Environment.GetEnvironmentVariable("CALNEDEX_API_BASE") ?? c_apiBaseRelease;
 }
