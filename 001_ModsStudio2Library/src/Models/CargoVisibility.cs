@@ -3,7 +3,8 @@ using System.ComponentModel;
 namespace ModsStudio2Library.Models;
 
 /// <summary>
-/// The Description attributes hold the text shown to users.
+/// The Description attributes hold the text shown to users. UserOnly and Cargo are other names of
+/// User, ScsOnly and Options of Default.
 /// </summary>
 public enum CargoVisibility
 {
@@ -12,5 +13,9 @@ public enum CargoVisibility
     [Description("User cargo")]
     User,
     [Description("Default game cargo")]
-    Default
+    Default,
+    UserOnly = User,
+    ScsOnly = Default,
+    Cargo = User,
+    Options = Default
 }

@@ -5,5 +5,6 @@ namespace ModsStudio2Library.Models;
 /// </summary>
 public enum UiThemes {
 	Light, 
-	Dark
+	Dark,
+	Monokai
 }

@@ -13,5 +13,6 @@ public enum ScsVehicleType
     NewTrucks = 2,
     AllTrucks = OldTrucks | NewTrucks,
     Trailers = 4,
-    All = 8
+    All = 8,
+    Trailer = Trailers
 }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 namespace ModsStudio2Library.Models.ScsMod.Data
 {
+    using Variables = ModsStudio2Library.Models.Variables;
+
     public partial class ScsCompanyList : List<Variables.ListItemVariable>
     {
         /// <summary>

@@ -5,7 +5,6 @@ using ModsStudio2Library.Logic.Validators;
 using ModsStudio2Library.Models.InfoBoxes;
 using ModsStudio2Library.Models.ScsMod.Data;
 using ModsStudio2Library.Models.ScsMod.Variables;
-using ModsStudio2Library.Models.ScsMod.Variables.Models;
 using ModsStudio2Library.Models.Variables;
 using ModsStudio2Library.Utils;
 using System;

@@ -7,4 +7,5 @@ public enum TruckMatch
 {
     All,
     WithoutTrailer,
+    RemovePlaceholdersIfNoTrailer = WithoutTrailer,
 }
