@@ -1,4 +1,4 @@
-using ModsStudio2Library.Models.Variables;
+using ModsStudio2Library.Models;
 
 namespace ModsStudio2Library.Utils.Extensions;
 
