@@ -1,5 +1,5 @@
 using Microsoft.Extensions.Caching.Memory;
-using NorsaNix2Library.Utils.Managers;
+using ModsStudio2Library.Utils.Managers;
 using VelmeTec.Utils;
 using StreamDeckLib;
 using StreamDeckLib.Config;

@@ -13,6 +13,8 @@
 using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using StreamDeckHost;
 
@@ -38,9 +40,10 @@ using var plugin = Process.Start(PluginStartInfo(folder, (string)manifest["CodeP
 var registration = await server.AcceptPluginAsync(TimeSpan.FromSeconds(30));
 Console.WriteLine($"<- {registration.ToJsonString()}");
 
+var printOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 var printer = Task.Run(async () =>
 {
-    while (await server.ReceiveAsync(TimeSpan.FromDays(1)) is { } message) Console.WriteLine($"<- {Shorten(message)!.ToJsonString()}");
+    while (await server.ReceiveAsync(TimeSpan.FromDays(1)) is { } message) Console.WriteLine($"<- {Shorten(message)!.ToJsonString(printOptions)}");
 });
 
 var contexts = new Dictionary<string, (string Action, string Controller, JsonObject Settings)>();

@@ -53,7 +53,7 @@ namespace VelmeTec.Actions
             {
                 "plus" => _svgCruisePlus.Replace("{{COLOR}}", _lastState.On ? SvgColors.Green : SvgColors.Gray),
                 "minus" => _svgCruiseMinus.Replace("{{COLOR}}", _lastState.On && _lastState.SpeedKph > 0 ? SvgColors.Red : SvgColors.Gray),
-                _ => _svgCruiseStatus.Replace("{{COLOR}}", _lastState.On ? SvgColors.Orange : SvgColors.Gray).Replace("SPEED", !_lastState.On ? "OFF" : ScsSdkTelemetry.Instance.Variables.Game == ScsGame.ETS2 ? _lastState.SpeedKph.ToString() : _lastState.SpeedMph.ToString())
+                _ => _svgCruiseStatus.Replace("{{COLOR}}", _lastState.On ? SvgColors.Orange : SvgColors.Gray).Replace("SPEED", !_lastState.On ? "OFF" : ScsSdkTelemetry.Instance.Variables.Game == ScsGame.Ets2 ? _lastState.SpeedKph.ToString() : _lastState.SpeedMph.ToString())
             };
 
             return Manager.SetSvgImageAsync(_args.context, image);

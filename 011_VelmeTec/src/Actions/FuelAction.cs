@@ -78,8 +78,8 @@ namespace VelmeTec.Actions
             g.DrawImage(_consumptionBitmap, _defaultRect, _defaultRect.X, _defaultRect.Y, _defaultRect.Width, _defaultRect.Height, GraphicsUnit.Pixel);
             string consumptionText = ScsSdkTelemetry.Instance.Variables.Game switch
             {
-                ScsGame.ATS => (235.215 / (_lastState!.FuelConsumption * 100)).ToString("f1") + System.Environment.NewLine + "mpg",
-                ScsGame.ETS2 => SettingsModel.PreferImperial == "imperial"
+                ScsGame.Ats => (235.215 / (_lastState!.FuelConsumption * 100)).ToString("f1") + System.Environment.NewLine + "mpg",
+                ScsGame.Ets2 => SettingsModel.PreferImperial == "imperial"
                     ? (_lastState!.FuelConsumption * 100 * 1.609).ToString("f1") + System.Environment.NewLine + "L/100m"
                     : ((_lastState!.FuelConsumption * 100).ToString("f1")) + System.Environment.NewLine + "L/100km",
                 _ => ((_lastState!.FuelConsumption * 100).ToString("f1")) + System.Environment.NewLine + "L/100km",
@@ -95,8 +95,8 @@ namespace VelmeTec.Actions
 
             var text = ScsSdkTelemetry.Instance.Variables.Game switch
             {
-                ScsGame.ATS => ReturnDistanceImperial(),
-                ScsGame.ETS2 => SettingsModel.PreferImperial == "imperial" ? ReturnDistanceImperial() : _lastState!.Range.ToString() + System.Environment.NewLine + "km",
+                ScsGame.Ats => ReturnDistanceImperial(),
+                ScsGame.Ets2 => SettingsModel.PreferImperial == "imperial" ? ReturnDistanceImperial() : _lastState!.Range.ToString() + System.Environment.NewLine + "km",
                 _ => _lastState!.Range.ToString() + System.Environment.NewLine + "km",
             };
 

@@ -35,7 +35,7 @@ namespace VelmeTec.Actions
             var imagePath = c_lightOff;
             // Low beam wins over parking lights, so the full image shows whenever low beam is on.
             if (_lastState.BeamLowOn) imagePath = c_lightFull;
-            else if (_lastState.ParkikngLightsOn) imagePath = c_lightOn;
+            else if (_lastState.ParkingLightsOn) imagePath = c_lightOn;
 
             return Manager.SetImageAsync(_args.context, imagePath);
         }

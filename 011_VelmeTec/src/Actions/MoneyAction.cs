@@ -1,5 +1,5 @@
-using NorsaNix2Library.StreamDeck;
-using NorsaNix2Library.Utils.Extensions;
+using ModsStudio2Library.StreamDeck;
+using ModsStudio2Library.Utils.Extensions;
 using MimeDex;
 using StreamDeckLib;
 using StreamDeckLib.Messages;
@@ -7,6 +7,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace VelmeTec.Actions
 {
@@ -146,9 +147,9 @@ namespace VelmeTec.Actions
                 switch (_lastState.Event)
                 {
                     case GameEvent.Fine:
-                        if (_lastState.Offence == Offence.TrafficRuleViolation ||
-                            _lastState.Offence == Offence.WrongSideLights ||
-                            _lastState.Offence == Offence.DamagedVehicle) return SetTemporaryMs2ProImage();
+                        if (_lastState.Offence == Offence.Wrong_way ||
+                            _lastState.Offence == Offence.No_lights ||
+                            _lastState.Offence == Offence.Damaged_Vehicle_Usage) return SetTemporaryMs2ProImage();
                         break;
 
                     case GameEvent.RefuelPayed:
@@ -164,22 +165,22 @@ namespace VelmeTec.Actions
             {
                 GameEvent.JobDelivered => _svgMoneyJobDone.Replace("-$100K", "+" + _lastState.Amount.ToKiloFormat()),
                 GameEvent.RefuelPayed => _svgMoneyRefueled.Replace("-$100K", $"{_lastState.Amount}L"),
-                GameEvent.TollgatePayed => _svgMoneyToll.Replace("-$100K", $"-{_lastState.Amount}"),
-                GameEvent.FerryPayed => _svgMoneyFerry.Replace("-$100K", $"-{_lastState.Amount}"),
-                GameEvent.TrainPayed => _svgMoneyTrain.Replace("-$100K", $"-{_lastState.Amount}"),
+                GameEvent.Tollgate => _svgMoneyToll.Replace("-$100K", $"-{_lastState.Amount}"),
+                GameEvent.Ferry => _svgMoneyFerry.Replace("-$100K", $"-{_lastState.Amount}"),
+                GameEvent.Train => _svgMoneyTrain.Replace("-$100K", $"-{_lastState.Amount}"),
                 GameEvent.Fine => _lastState.Offence switch
                 {
-                    Offence.IgnoreTrafficLights => _svgFineRedLight.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.SpeedingOnMotorway => _svgFineSpeed.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Red_signal => _svgFineRedLight.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Speeding_camera => _svgFineSpeed.Replace("-$100K", $"-{_lastState.Amount}"),
                     Offence.Speeding => _svgFineSpeed.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.TrafficRuleViolation => _svgFineWrongWay.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.MajorCollision => _svgFineCrash.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.FellAsleep => _svgFineSleep.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.WrongSideLights => _svgFineLights.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.MissingTrailer => _svgFineTrailer.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.DamagedVehicle => _svgFineDamagedVehicle.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.MissingCabinInspection => _svgMoneyFineInspection.Replace("-$100K", $"-{_lastState.Amount}"),
-                    Offence.WeighStation => _svgFineScale.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Wrong_way => _svgFineWrongWay.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Crash => _svgFineCrash.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Avoid_sleeping => _svgFineSleep.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.No_lights => _svgFineLights.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Illegal_trailer => _svgFineTrailer.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Damaged_Vehicle_Usage => _svgFineDamagedVehicle.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Avoid_Inspection => _svgMoneyFineInspection.Replace("-$100K", $"-{_lastState.Amount}"),
+                    Offence.Avoid_weighing => _svgFineScale.Replace("-$100K", $"-{_lastState.Amount}"),
                     _ => string.Empty
                 },
                 _ => string.Empty,

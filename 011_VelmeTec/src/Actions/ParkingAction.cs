@@ -1,4 +1,4 @@
-using NorsaNix2Library.StreamDeck;
+using ModsStudio2Library.StreamDeck;
 using MimeDex;
 using StreamDeckLib;
 using StreamDeckLib.Messages;

@@ -1,5 +1,5 @@
-using NorsaNix2Library.StreamDeck;
-using NorsaNix2Library.Utils.Extensions;
+using ModsStudio2Library.StreamDeck;
+using ModsStudio2Library.Utils.Extensions;
 using MimeDex;
 using StreamDeckLib;
 using StreamDeckLib.Messages;

@@ -1,4 +1,4 @@
-using NorsaNix2Library.Utils.Extensions;
+using ModsStudio2Library.Utils.Extensions;
 using MimeDex;
 using VelmeTec.Models;
 using StreamDeckLib;

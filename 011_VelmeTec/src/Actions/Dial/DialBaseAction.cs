@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using WindowsInput.Native;
 
 namespace VelmeTec.Actions.Dial
