@@ -79,6 +79,7 @@ namespace ModsStudio2Library.Utils.Managers
 
             var verified = new ActivationData { Email = data.Email, Expiry = response.Expiry, Token = response.Token };
 
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             using var stream = File.Create(file);
             new XmlSerializer(typeof(ActivationData)).Serialize(stream, verified);
         }
