@@ -173,7 +173,14 @@ public class Variable : IVariable, INotifyPropertyChanged
 
     public bool TestValidatorsSourceName(string sourceName) => Validators?.Any(v => v.TestSourceName(sourceName)) ?? false;
 
-    public override string ToString() => GetValue()?.ToString() ?? string.Empty;
+    /// <summary>
+    /// The value text; a variable whose value is itself gives an empty text.
+    /// </summary>
+    public override string ToString()
+    {
+        var value = GetValue();
+        return ReferenceEquals(value, this) ? string.Empty : value?.ToString() ?? string.Empty;
+    }
 
     public void UpdateValidators() => Validators?.ForEach(v => v.Validate(this));
 
