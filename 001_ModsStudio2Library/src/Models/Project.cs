@@ -172,6 +172,7 @@ namespace ModsStudio2Library.Models
                 return;
             }
 
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(outputPath)));
             Scs.Pack(buildDirectory, outputPath, CompressionLevel.Optimal, false);
             if (BuildTemplates.Any(t => t.GetType().IsDefined(typeof(ForceModLockAttribute), true)))
             {

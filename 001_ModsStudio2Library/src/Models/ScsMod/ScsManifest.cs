@@ -49,6 +49,7 @@ namespace ModsStudio2Library.Models.ScsMod
                         Text = "Categories",
                         Group = "basic",
                         InternalName = "category",
+                        LineFormat = "\t{0}[]: \"{1}\"",
                         PredefinedValueSource = "PVS.ScsModCategoriesList",
                         DisplayMode = ArrayVariableDisplayMode.CheckList,
                         Value = []
