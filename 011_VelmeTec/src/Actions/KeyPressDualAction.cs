@@ -36,7 +36,6 @@ namespace VelmeTec.Actions
 
             var keyCode = Keypress.GetKeyCodeFromString(SettingsModel!.Keystroke!);
             _inputSimulator.Keyboard.KeyUp(keyCode);
-            await base.OnKeyUp(args);
         }
     }
 }

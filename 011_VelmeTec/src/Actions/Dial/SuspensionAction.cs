@@ -92,7 +92,6 @@ namespace VelmeTec.Actions.Dial
 
             VirtualKeyCode keyCode = Keypress.GetKeyCodeFromString(SettingsModel.Keystroke);
             _inputSimulator.Keyboard.KeyUp(keyCode);
-            await base.OnKeyUp(args);
         }
 
         public override Task SetInitialImage() => DrawIcon();
