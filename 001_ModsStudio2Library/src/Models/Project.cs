@@ -24,10 +24,6 @@ namespace ModsStudio2Library.Models
     [XmlInclude(typeof(ScsProject))]
     public class Project : IDisposable
     {
-        private static readonly XmlSerializer s_projectSerializer = new XmlSerializer(typeof(Project));
-
-        private static readonly XmlSerializer s_templateSerializer = new XmlSerializer(typeof(Template));
-
         public List<Template> ModTemplates { get; set; } = new List<Template>();
 
         /// <summary>
@@ -68,7 +64,7 @@ namespace ModsStudio2Library.Models
         /// </summary>
         public static Project Load(string path, bool developerMode = false)
         {
-            var project = Deserialize<Project>(s_projectSerializer, path);
+            var project = Deserialize<Project>(path);
             if (project == null)
             {
                 return null;
@@ -100,7 +96,7 @@ namespace ModsStudio2Library.Models
 
             return Directory.GetFiles(LocalPath(directoryPath), "*.xml")
                 .OrderBy(f => f, StringComparer.Ordinal)
-                .Select(f => Deserialize<Project>(s_projectSerializer, f))
+                .Select(f => Deserialize<Project>(f))
                 .Where(p => p != null)
                 .ToList();
         }
@@ -218,7 +214,7 @@ namespace ModsStudio2Library.Models
 
             return Directory.GetFiles(templatesPath, "*.xml", SearchOption.AllDirectories)
                 .OrderBy(f => f, StringComparer.Ordinal)
-                .Select(f => Deserialize<Template>(s_templateSerializer, f))
+                .Select(f => Deserialize<Template>(f))
                 .Where(t => t != null && (developerMode || !t.GetType().IsDefined(typeof(ObsoleteAttribute), false)))
                 .ToList();
         }
@@ -244,7 +240,7 @@ namespace ModsStudio2Library.Models
         public void Save(string path)
         {
             using var writer = new StreamWriter(LocalPath(path));
-            s_projectSerializer.Serialize(writer, this);
+            new XmlSerializer(typeof(Project)).Serialize(writer, this);
         }
 
         private static string LocalPath(string path) => path == null ? null : FileUtils.ConvertPath(FileEnv.FileSystem, path);
@@ -252,10 +248,11 @@ namespace ModsStudio2Library.Models
         /// <summary>
         /// Null when the file is missing, is no XML or holds another root element.
         /// </summary>
-        private static T Deserialize<T>(XmlSerializer serializer, string path) where T : class
+        private static T Deserialize<T>(string path) where T : class
         {
             try
             {
+                var serializer = new XmlSerializer(typeof(T));
                 using var reader = XmlReader.Create(LocalPath(path));
                 return serializer.CanDeserialize(reader) ? serializer.Deserialize(reader) as T : null;
             }

@@ -45,7 +45,7 @@ namespace ModsStudio2Library.Models.ScsMod
                 try
                 {
                     variable.SetValue(saved.GetValue());
-                    if (saved.ChildVariables != null)
+                    if (saved.ChildVariables?.Count > 0)
                     {
                         variable.ChildVariables = saved.ChildVariables;
                     }
