@@ -87,7 +87,7 @@ public class ProjectTests : IDisposable
         project.Build(Env(P("out/mod.scs")));
 
         using var zip = ZipFile.OpenRead(P("out/mod.scs"));
-        var names = zip.Entries.Select(e => e.FullName.Replace('\\', '/')).ToList();
+        var names = zip.Entries.Select(e => e.FullName).ToList();
         Assert.Contains("manifest.sii", names);
         Assert.Contains("model/advert/billboard/co_billboard_02.dds", names);
         Assert.Contains("model/advert/billboard/co_billboard_02.tobj", names);
