@@ -134,9 +134,9 @@ namespace ModsStudio2Core
         {
             get
             {
-                // The trailing backslash is part of the contract: every path built from this
+                // The trailing separator is part of the contract: every path built from this
                 // property appends a name without adding a separator.
-                return (System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments)) + "\\Mods Studio 2\\";
+                return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments, System.Environment.SpecialFolderOption.DoNotVerify), "Mods Studio 2") + Path.DirectorySeparatorChar;
             }
         }
 
