@@ -23,7 +23,7 @@ public class PluginActionTests
 
         var mark = KeyLog.Start();
         await plugin.SendAsync("keyUp", "lights", "k1", """{"Keystroke":"numpad7"}""");
-        Assert.Equal(["KeyDown NUMPAD7", "KeyUp NUMPAD7"], KeyLog.Since(mark, 2));
+        Assert.Equal(["KeyDown NUMPAD7", "KeyUp NUMPAD7"], KeyLog.Since(mark, 2, "NUMPAD7"));
     }
 
     [Fact]
@@ -35,24 +35,24 @@ public class PluginActionTests
 
         var mark = KeyLog.Start();
         await plugin.SendAsync("keyDown", "horn", "k2");
-        Assert.Equal(["KeyDown NUMPAD8"], KeyLog.Since(mark, 1));
+        Assert.Equal(["KeyDown NUMPAD8"], KeyLog.Since(mark, 1, "NUMPAD8"));
         await plugin.SendAsync("keyUp", "horn", "k2");
-        Assert.Equal(["KeyDown NUMPAD8", "KeyUp NUMPAD8"], KeyLog.Since(mark, 2));
+        Assert.Equal(["KeyDown NUMPAD8", "KeyUp NUMPAD8"], KeyLog.Since(mark, 2, "NUMPAD8"));
     }
 
     [Fact]
     public async Task CycleKeySwitchesModeSavesItAndLocksTheProMode()
     {
         await using var plugin = await PluginSession.StartAsync();
-        await plugin.SendAsync("willAppear", "fuel", "k3", """{"DefaultMode":"level"}""");
+        await plugin.SendAsync("willAppear", "fuel", "k3", """{"DefaultMode":"level","Keystroke":"numpaddecimal"}""");
         await plugin.NextImageAsync("k3", "FuelLevelBase");
 
         var mark = KeyLog.Start();
-        await plugin.SendAsync("keyUp", "fuel", "k3");
+        await plugin.SendAsync("keyUp", "fuel", "k3", """{"DefaultMode":"level","Keystroke":"numpaddecimal"}""");
         await plugin.NextImageAsync("k3", "ProFeature");
         var saved = await plugin.NextAsync("setSettings", "k3");
         Assert.Equal("consumption", (string)saved["payload"]["settingsModel"]["DefaultMode"]);
-        Assert.Empty(KeyLog.Since(mark, 1, 300));
+        Assert.Empty(KeyLog.Since(mark, 0, "DECIMAL"));
     }
 
     [Fact]
@@ -79,10 +79,10 @@ public class PluginActionTests
 
         var mark = KeyLog.Start();
         await plugin.SendAsync("dialRotate", "cruise", "d1", settings, new JsonObject { ["ticks"] = 2 });
-        Assert.Equal(["KeyDown ADD", "KeyUp ADD"], KeyLog.Since(mark, 2));
+        Assert.Equal(["KeyDown ADD", "KeyUp ADD"], KeyLog.Since(mark, 2, "ADD", "SUBTRACT", "NUMPAD5"));
         await plugin.SendAsync("dialRotate", "cruise", "d1", settings, new JsonObject { ["ticks"] = -1 });
         await plugin.SendAsync("touchTap", "cruise", "d1", settings);
-        Assert.Equal(["KeyDown ADD", "KeyUp ADD", "KeyDown SUBTRACT", "KeyUp SUBTRACT", "KeyDown NUMPAD5", "KeyUp NUMPAD5"], KeyLog.Since(mark, 6));
+        Assert.Equal(["KeyDown ADD", "KeyUp ADD", "KeyDown SUBTRACT", "KeyUp SUBTRACT", "KeyDown NUMPAD5", "KeyUp NUMPAD5"], KeyLog.Since(mark, 6, "ADD", "SUBTRACT", "NUMPAD5"));
 
         Game.Write("CruiseControl=True CruiseControlSpeed=25");
         await plugin.NextAsync("setFeedback", "d1", m => Svg(m).Contains("#FF7F27"));

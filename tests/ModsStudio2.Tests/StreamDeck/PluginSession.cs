@@ -24,7 +24,6 @@ public sealed class PluginSession : IAsyncDisposable
 
     private PluginSession()
     {
-        Directory.SetCurrentDirectory(AppContext.BaseDirectory);
         var args = new[] { "-port", _server.Port.ToString(), "-pluginUUID", c_plugin, "-registerEvent", "registerPlugin", "-info", "{}" };
         _plugin = ConnectionManager.Initialize(args, NullLoggerFactory.Instance)
             .RegisterAllActions(typeof(VelmeTec.Actions.LightsAction).Assembly)
@@ -178,10 +177,10 @@ public sealed class KeyLog : TextWriter
     }
 
     /// <summary>
-    /// Waits until the lines written since the mark contain the expected ones in order, and returns
-    /// the lines ("KeyDown NAME") seen.
+    /// The key events ("KeyDown NAME") of the named keys written since the mark, once there are at
+    /// least count of them or the time is up; other tests' keys are left out.
     /// </summary>
-    public static string[] Since(int mark, int count, int timeoutMs = 3000)
+    public static string[] Since(int mark, int count, params string[] keys)
     {
         string[] lines = [];
         SpinWait.SpinUntil(() =>
@@ -189,10 +188,11 @@ public sealed class KeyLog : TextWriter
             lock (s_instance._text)
             {
                 lines = s_instance._text.ToString(mark, s_instance._text.Length - mark).Split('\n', StringSplitOptions.RemoveEmptyEntries)
-                    .Where(l => l.StartsWith("WindowsInput: ")).Select(l => l["WindowsInput: ".Length..l.IndexOf(" (")]).ToArray();
-                return lines.Length >= count;
+                    .Where(l => l.StartsWith("WindowsInput: ")).Select(l => l["WindowsInput: ".Length..l.IndexOf(" (")])
+                    .Where(l => keys.Contains(l[(l.IndexOf(' ') + 1)..])).ToArray();
+                return count > 0 && lines.Length >= count;
             }
-        }, timeoutMs);
+        }, count == 0 ? 300 : 3000);
         return lines;
     }
 
