@@ -43,6 +43,16 @@ namespace ModsStudio2UVExporter
 		/// </summary>
 		public List<UVSelection> PossibleUVSelections { get { return Enum.GetValues(typeof(UVSelection)).Cast<UVSelection>().ToList(); } }
 
+		/// <summary>
+		/// The export width chosen in the Width drop-down
+		/// </summary>
+		public double SelectedWidth { get { return double.Parse(((ComboBoxItem)WidthDropdown.SelectedItem).Content.ToString()); } }
+
+		/// <summary>
+		/// The export height chosen in the Height drop-down
+		/// </summary>
+		public double SelectedHeight { get { return double.Parse(((ComboBoxItem)HeightDropdown.SelectedItem).Content.ToString()); } }
+
 		//------------------------------------------------------------------------------------------------
 		public ScsUVExporter()
 		{

@@ -3,8 +3,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using System.Windows.Media;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit")]
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
 
 namespace Xceed.Wpf.Toolkit
 {
@@ -17,12 +19,26 @@ namespace Xceed.Wpf.Toolkit
         }
     }
 
-    /// <summary>A text box bound to a nullable number.</summary>
+    /// <summary>A text box bound to a nullable number; ValueChanged is raised when the number changes.</summary>
     public class UpDownBase<T> : TextBox where T : struct
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
             nameof(Value), typeof(T?), typeof(UpDownBase<T>),
-            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((UpDownBase<T>)d).Text = e.NewValue?.ToString()));
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) =>
+            {
+                var upDown = (UpDownBase<T>)d;
+                upDown.Text = e.NewValue?.ToString();
+                upDown.RaiseEvent(new RoutedPropertyChangedEventArgs<object>(e.OldValue, e.NewValue, ValueChangedEvent));
+            }));
+
+        public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent(
+            nameof(ValueChanged), RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<object>), typeof(UpDownBase<T>));
+
+        public event RoutedPropertyChangedEventHandler<object> ValueChanged
+        {
+            add => AddHandler(ValueChangedEvent, value);
+            remove => RemoveHandler(ValueChangedEvent, value);
+        }
 
         public T? Value
         {
@@ -43,5 +59,153 @@ namespace Xceed.Wpf.Toolkit
 
     public class IntegerUpDown : UpDownBase<int>
     {
+    }
+
+    /// <summary>A number box whose Up and Down keys step the value by Increment, not below Minimum.</summary>
+    public class DoubleUpDown : UpDownBase<double>
+    {
+        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register(
+            nameof(Minimum), typeof(double), typeof(DoubleUpDown), new PropertyMetadata(double.MinValue));
+
+        public static readonly DependencyProperty IncrementProperty = DependencyProperty.Register(
+            nameof(Increment), typeof(double), typeof(DoubleUpDown), new PropertyMetadata(1.0));
+
+        public double Minimum
+        {
+            get => (double)GetValue(MinimumProperty);
+            set => SetValue(MinimumProperty, value);
+        }
+
+        public double Increment
+        {
+            get => (double)GetValue(IncrementProperty);
+            set => SetValue(IncrementProperty, value);
+        }
+
+        protected override void OnPreviewKeyDown(System.Windows.Input.KeyEventArgs e)
+        {
+            base.OnPreviewKeyDown(e);
+            var step = e.Key == System.Windows.Input.Key.Up ? Increment : e.Key == System.Windows.Input.Key.Down ? -Increment : 0;
+            if (step == 0) return;
+            Value = Math.Max(Minimum, (Value ?? 0) + step);
+            e.Handled = true;
+        }
+    }
+
+    /// <summary>A colour picker: a text box taking a colour name or #AARRGGBB, shown in that colour.</summary>
+    public class ColorCanvas : TextBox
+    {
+        public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register(
+            nameof(SelectedColor), typeof(Color?), typeof(ColorCanvas),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) =>
+            {
+                var canvas = (ColorCanvas)d;
+                var color = (Color?)e.NewValue;
+                canvas.Background = color.HasValue ? new SolidColorBrush(color.Value) : null;
+                // The text being typed stays as typed.
+                if (!canvas._typing) canvas.Text = color?.ToString();
+            }));
+
+        private bool _typing;
+
+        public ColorCanvas()
+        {
+            MinWidth = 120;
+        }
+
+        public Color? SelectedColor
+        {
+            get => (Color?)GetValue(SelectedColorProperty);
+            set => SetValue(SelectedColorProperty, value);
+        }
+
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            base.OnTextChanged(e);
+            var converter = new ColorConverter();
+            // Text that is not (yet) a colour leaves the selected colour as it is.
+            if (converter.IsValid(Text) && converter.ConvertFrom(Text) is Color color)
+            {
+                _typing = true;
+                SelectedColor = color;
+                _typing = false;
+            }
+        }
+    }
+
+    /// <summary>A button that opens DropDownContent below it; Closed is raised when it closes.</summary>
+    public class DropDownButton : ContentControl
+    {
+        public static readonly DependencyProperty DropDownContentProperty = DependencyProperty.Register(
+            nameof(DropDownContent), typeof(object), typeof(DropDownButton));
+
+        public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register(
+            nameof(IsOpen), typeof(bool), typeof(DropDownButton),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) =>
+            {
+                if (!(bool)e.NewValue) ((DropDownButton)d).RaiseEvent(new RoutedEventArgs(ClosedEvent));
+            }));
+
+        public static readonly RoutedEvent ClosedEvent = EventManager.RegisterRoutedEvent(
+            nameof(Closed), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DropDownButton));
+
+        static DropDownButton()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(DropDownButton), new FrameworkPropertyMetadata(typeof(DropDownButton)));
+        }
+
+        public object DropDownContent
+        {
+            get => GetValue(DropDownContentProperty);
+            set => SetValue(DropDownContentProperty, value);
+        }
+
+        public bool IsOpen
+        {
+            get => (bool)GetValue(IsOpenProperty);
+            set => SetValue(IsOpenProperty, value);
+        }
+
+        public event RoutedEventHandler Closed
+        {
+            add => AddHandler(ClosedEvent, value);
+            remove => RemoveHandler(ClosedEvent, value);
+        }
+    }
+
+    /// <summary>Its content, covered by BusyContent and a progress bar (styled by ProgressBarStyle) while IsBusy.</summary>
+    public class BusyIndicator : ContentControl
+    {
+        public static readonly DependencyProperty IsBusyProperty = DependencyProperty.Register(
+            nameof(IsBusy), typeof(bool), typeof(BusyIndicator));
+
+        public static readonly DependencyProperty BusyContentProperty = DependencyProperty.Register(
+            nameof(BusyContent), typeof(object), typeof(BusyIndicator));
+
+        public static readonly DependencyProperty ProgressBarStyleProperty = DependencyProperty.Register(
+            nameof(ProgressBarStyle), typeof(Style), typeof(BusyIndicator));
+
+        static BusyIndicator()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(BusyIndicator), new FrameworkPropertyMetadata(typeof(BusyIndicator)));
+        }
+
+        public bool IsBusy
+        {
+            get => (bool)GetValue(IsBusyProperty);
+            set => SetValue(IsBusyProperty, value);
+        }
+
+        public object BusyContent
+        {
+            get => GetValue(BusyContentProperty);
+            set => SetValue(BusyContentProperty, value);
+        }
+
+        public Style ProgressBarStyle
+        {
+            get => (Style)GetValue(ProgressBarStyleProperty);
+            set => SetValue(ProgressBarStyleProperty, value);
+        }
     }
 }

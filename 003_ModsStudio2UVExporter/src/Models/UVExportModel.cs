@@ -142,10 +142,10 @@ namespace ModsStudio2UVExporter.Models
             /// </summary>
             /// <param name="uvIndex">The index of the UV coordinate layer being drawn.</param>
             /// <param name="path">The file path where the PNG file will be saved.</param>
-            /// <param name="drawMode">The <see cref="UVDrawMode"/> polygon draw mode.</param>
-            public void WritePNG(int uvIndex, string path, UVDrawMode drawMode = UVDrawMode.Both)
+            /// <param name="mode">The <see cref="UVDrawMode"/> polygon draw mode.</param>
+            public void WritePNG(int uvIndex, string path, UVDrawMode mode = UVDrawMode.Both)
             {
-                var visual = CreateVisual(Width, Height, uvIndex, drawMode);
+                var visual = CreateVisual(Width, Height, uvIndex, mode);
                 // Casting truncates fractional sizes, so 4096.7 gives a 4096-pixel bitmap.
                 var bitmap = UVExporterDrawing.CreateBitmapWithVisual((int)Width, (int)Height, visual);
                 WriteBitmapToPng(bitmap, path);

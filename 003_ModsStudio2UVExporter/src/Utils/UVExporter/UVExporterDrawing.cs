@@ -71,6 +71,48 @@ namespace ModsStudio2UVExporter.Utils.UVExporter
         }
 
         /// <summary>
+        /// Creates a <see cref="DrawingVisual"/> with the triangles of one UV layer scaled to the given size.
+        /// </summary>
+        /// <param name="shapes">The UV triangles of each UV layer, as made by <see cref="PmgUVUtils.GetUVPolygonsFromModels"/>.</param>
+        /// <param name="uvIndex">The index of the UV layer being drawn.</param>
+        /// <param name="fill">The brush the triangles are filled with when <paramref name="mode"/> has <see cref="UVDrawMode.Fill"/>.</param>
+        /// <param name="pen">The pen the triangles are outlined with when <paramref name="mode"/> has <see cref="UVDrawMode.Wireframe"/>.</param>
+        /// <param name="width">The width that the UV range 0 to 1 is scaled to.</param>
+        /// <param name="height">The height that the UV range 0 to 1 is scaled to.</param>
+        /// <param name="mode">The <see cref="UVDrawMode"/> polygon draw mode.</param>
+        /// <param name="antiAlias">Whether to draw polygon edges using anti-aliasing.</param>
+        /// <returns>A <see cref="DrawingVisual"/> containing the UV map drawing.</returns>
+        public static DrawingVisual CreateUVMapVisual(List<List<PointCollection>> shapes, int uvIndex, Brush fill, Pen pen, double width, double height, UVDrawMode mode, bool antiAlias)
+        {
+            var drawingVisual = new DrawingVisual();
+            RenderOptions.SetEdgeMode(drawingVisual, antiAlias ? EdgeMode.Unspecified : EdgeMode.Aliased);
+
+            var brush = mode.HasFlag(UVDrawMode.Fill) ? fill : null;
+            var outline = mode.HasFlag(UVDrawMode.Wireframe) ? pen : null;
+
+            using (var drawingContext = drawingVisual.RenderOpen())
+            {
+                // A layer that no model left after the material filter has nothing to draw.
+                if (uvIndex < 0 || uvIndex >= shapes.Count) return drawingVisual;
+
+                foreach (var triangle in shapes[uvIndex])
+                {
+                    var points = triangle.Rescale(width, height);
+                    var geometry = new StreamGeometry();
+                    using (var geometryContext = geometry.Open())
+                    {
+                        geometryContext.BeginFigure(points[0], true, true);
+                        geometryContext.PolyLineTo(points.Skip(1).ToList(), true, true);
+                    }
+                    geometry.Freeze();
+                    drawingContext.DrawGeometry(brush, outline, geometry);
+                }
+            }
+
+            return drawingVisual;
+        }
+
+        /// <summary>
         /// Creates a <see cref="RenderTargetBitmap"/> from a <see cref="DrawingVisual"/>.
         /// </summary>
         /// <param name="width">The width of the bitmap.</param>
