@@ -155,7 +155,8 @@ namespace StreamDeckLib
 
         /// <summary>
         /// Events with a context go to that key's action, made on the first event that names a
-        /// registered action. Application and device events go to every action.
+        /// registered action and kept while the plug-in runs (a key that appears again gets it back).
+        /// Application and device events go to every action.
         /// </summary>
         private async Task HandleMessageAsync(string text)
         {
@@ -203,8 +204,6 @@ namespace StreamDeckLib
                     _logger.LogError(e, "{Action} failed on {Event}", action.GetType().Name, args.@event);
                 }
             }
-
-            if (args.@event == "willDisappear" && args.context is not null) _actions.TryRemove(args.context, out _);
         }
 
         private BaseStreamDeckAction CreateAction(Type type)
