@@ -102,6 +102,9 @@ namespace Xceed.Wpf.Toolkit
                 var canvas = (ColorCanvas)d;
                 var color = (Color?)e.NewValue;
                 canvas.Background = color.HasValue ? new SolidColorBrush(color.Value) : null;
+                // Light text on dark colours; a see-through colour counts as lighter, being shown over white.
+                var c = color ?? Colors.White;
+                canvas.Foreground = (0.299 * c.R + 0.587 * c.G + 0.114 * c.B) * c.A / 255 + (255 - c.A) < 128 ? Brushes.White : Brushes.Black;
                 // The text being typed stays as typed.
                 if (!canvas._typing) canvas.Text = color?.ToString();
             }));
