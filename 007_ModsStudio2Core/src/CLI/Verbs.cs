@@ -17,7 +17,7 @@ namespace ModsStudio2Core.CLI
     /// <summary>
     /// Options every verb takes; parsed alone when only the debug flag is given.
     /// </summary>
-    [Verb("global", true, Hidden = true)]
+    [Verb("global", false, Hidden = true)]
     public class GlobalOptions
     {
         /// <summary>

@@ -102,6 +102,8 @@ namespace ModsStudio2Core.Logic
             else
             {
                 Output.Write("Build - Not a Project file!", "BuildProjectFile");
+                // Thrown so the process ends with an error code that the editor reads.
+                throw new IO.InvalidDataException("Not a Project file: " + inputPath);
             }
 
             Output.Write("Build - Completed", "BuildProjectFile");

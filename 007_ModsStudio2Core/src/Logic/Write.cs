@@ -3,6 +3,7 @@ namespace ModsStudio2Core.Logic
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Xml.Serialization;
 
     using ModsStudio2Library.Models;
     using ModsStudio2Library.Models.ScsMod;
@@ -10,7 +11,6 @@ namespace ModsStudio2Core.Logic
     using ModsStudio2Library.Models.ScsMod.Templates;
     using ModsStudio2Library.Models.ScsMod.Variables;
     using ModsStudio2Library.Models.Variables;
-    using ModsStudio2Library.Utils.Extensions;
 
     /// <summary>
     /// Writes the library's built-in definitions as XML, in the folder layout the editor reads:
@@ -106,7 +106,11 @@ namespace ModsStudio2Core.Logic
         {
             var file = Path.Combine(new[] { outputFolder }.Concat(path).ToArray());
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, value.XmlSerialize());
+            using (var writer = new StreamWriter(file))
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, value);
+            }
+
             Output.Write("Written: " + file, "Write");
         }
     }

@@ -8,7 +8,7 @@ public class PmgTests
     /// Builds a PMG (layout from formats/pmg.md) with two parts, three pieces with two UV layers and two
     /// locators. Piece i has 3 + i vertices of 40 bytes (position, normal, 2 UVs) and 1 + i triangles.
     /// </summary>
-    private static String WritePmg(Byte version)
+    internal static String WritePmg(Byte version)
     {
         Boolean v13 = version == 0x13;
         Int32 header = v13 ? 116 : 112, pieceSize = v13 ? 104 : 100;

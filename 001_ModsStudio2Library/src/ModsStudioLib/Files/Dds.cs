@@ -171,7 +171,7 @@ public static class Dds
     private static string GetConverterPath()
     {
         // Converter is expected in an Externals folder next to this assembly.
-        return Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Externals\\texconv.exe";
+        return Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Externals", "texconv.exe");
     }
 
     private static Bitmap SetImageOpacity(Image image, float opacity)
