@@ -26,10 +26,9 @@ public sealed class TelemetryAppTests
     {
         // The app data root is read once per process.
         var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", s_root);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(s_root).FullName);
         _ = Filesystem.AppDataRoot;
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-
     }
 
     /// <summary>
@@ -189,6 +188,26 @@ public sealed class TelemetryAppTests
         var read = new AppSettings();
 
         Assert.Equal(("Notify", "Dark", false, true), (read.UpdateBehavior, read.ColorScheme, read.MinimizeToTray, read.TelemetryProcessingEnabled));
+    }
+
+    /// <summary>
+    /// "Ask before installing" is stored as Notify; on startup it checks with a prompt. The feed
+    /// points at this machine, and an app that was not installed refuses before asking it.
+    /// </summary>
+    [Theory]
+    [InlineData("Notify", "Prompted update check on startup.")]
+    [InlineData("Auto", "Auto update check on startup.")]
+    public async Task TheStoredUpdateBehaviourChoosesTheStartupCheck(string behaviour, string logged)
+    {
+        await s_launch.Value;
+        Velopack.VelopackApp.Build().Run();
+        AppServices.Settings.UpdateFeedUrl = "http://127.0.0.1:9/";
+        AppServices.Settings.UpdateBehavior = behaviour;
+
+        await AppServices.Updates.HandleStartupAsync();
+
+        var log = Directory.GetFiles(AppLogging.LogFolder).Select(f => File.ReadAllText(f)).Last();
+        Assert.EndsWith(logged, log.Split('\n').Last(l => l.Contains(" Updates - ") && l.Contains("check on startup")).TrimEnd());
     }
 
     /// <summary>
