@@ -200,6 +200,7 @@ public sealed class TelemetryAppTests
     public async Task TheStoredUpdateBehaviourChoosesTheStartupCheck(string behaviour, string logged)
     {
         await s_launch.Value;
+        // As the App constructor does, before any update call.
         Velopack.VelopackApp.Build().Run();
         AppServices.Settings.UpdateFeedUrl = "http://127.0.0.1:9/";
         AppServices.Settings.UpdateBehavior = behaviour;
