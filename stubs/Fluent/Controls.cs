@@ -14,9 +14,92 @@ namespace Fluent
     {
     }
 
-    /// <summary>The ribbon: its tabs are RibbonTabItems.</summary>
+    /// <summary>The ribbon: its tabs are RibbonTabItems; its Menu (the Backstage) sits left of the tabs.</summary>
     public class Ribbon : TabControl
     {
+        public static readonly DependencyProperty MenuProperty = DependencyProperty.Register(
+            nameof(Menu), typeof(UIElement), typeof(Ribbon));
+
+        static Ribbon()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(Ribbon), new FrameworkPropertyMetadata(typeof(Ribbon)));
+        }
+
+        public UIElement Menu
+        {
+            get => (UIElement)GetValue(MenuProperty);
+            set => SetValue(MenuProperty, value);
+        }
+    }
+
+    /// <summary>The File button of the ribbon: while IsOpen its content covers the window.</summary>
+    public class Backstage : ContentControl
+    {
+        public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register(
+            nameof(IsOpen), typeof(bool), typeof(Backstage),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register(
+            nameof(Header), typeof(object), typeof(Backstage), new PropertyMetadata("File"));
+
+        static Backstage()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(Backstage), new FrameworkPropertyMetadata(typeof(Backstage)));
+        }
+
+        public bool IsOpen
+        {
+            get => (bool)GetValue(IsOpenProperty);
+            set => SetValue(IsOpenProperty, value);
+        }
+
+        public object Header
+        {
+            get => GetValue(HeaderProperty);
+            set => SetValue(HeaderProperty, value);
+        }
+    }
+
+    /// <summary>The backstage's pages, listed on the left; every item (tabs and buttons) counts in SelectedIndex.</summary>
+    public class BackstageTabControl : TabControl
+    {
+        public BackstageTabControl()
+        {
+            TabStripPlacement = Dock.Left;
+        }
+    }
+
+    /// <summary>A page of the backstage.</summary>
+    public class BackstageTabItem : TabItem
+    {
+    }
+
+    /// <summary>A list of items shown as tiles that wrap.</summary>
+    public class Gallery : ListBox
+    {
+        static Gallery()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(Gallery), new FrameworkPropertyMetadata(typeof(Gallery)));
+        }
+
+        protected override DependencyObject GetContainerForItemOverride() => new GalleryItem();
+
+        protected override bool IsItemItsOwnContainerOverride(object item) => item is GalleryItem;
+    }
+
+    /// <summary>
+    /// A tile of a Gallery. Its parts take no mouse hits, so a click's OriginalSource is the item itself,
+    /// whose DataContext is the item shown.
+    /// </summary>
+    public class GalleryItem : ListBoxItem
+    {
+        static GalleryItem()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(GalleryItem), new FrameworkPropertyMetadata(typeof(GalleryItem)));
+        }
+
+        protected override System.Windows.Media.HitTestResult HitTestCore(System.Windows.Media.PointHitTestParameters hitTestParameters)
+            => new System.Windows.Media.PointHitTestResult(this, hitTestParameters.HitPoint);
     }
 
     /// <summary>A ribbon tab: its groups sit side by side.</summary>

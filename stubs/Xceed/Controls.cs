@@ -6,16 +6,91 @@ using System.Windows.Markup;
 using System.Windows.Media;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit")]
+[assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit.PropertyGrid")]
 [assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
 
 namespace Xceed.Wpf.Toolkit
 {
-    /// <summary>A list whose items each carry a check box; the checked ones are SelectedItems.</summary>
+    /// <summary>
+    /// A list whose items each carry a check box; the checked ones are SelectedItems. SelectedItemsOverride,
+    /// when set, is kept equal to the checked items both ways; each tick or untick raises ItemSelectionChanged.
+    /// </summary>
     public class CheckListBox : ListBox
     {
+        public static readonly DependencyProperty SelectedItemsOverrideProperty = DependencyProperty.Register(
+            nameof(SelectedItemsOverride), typeof(System.Collections.IList), typeof(CheckListBox),
+            new PropertyMetadata(null, (d, e) => ((CheckListBox)d).OnSelectedItemsOverrideChanged(e.OldValue, e.NewValue)));
+
+        public static readonly RoutedEvent ItemSelectionChangedEvent = EventManager.RegisterRoutedEvent(
+            nameof(ItemSelectionChanged), RoutingStrategy.Bubble, typeof(Primitives.ItemSelectionChangedEventHandler), typeof(CheckListBox));
+
+        private bool _syncing;
+
         public CheckListBox()
         {
             SelectionMode = SelectionMode.Multiple;
+        }
+
+        public event Primitives.ItemSelectionChangedEventHandler ItemSelectionChanged
+        {
+            add => AddHandler(ItemSelectionChangedEvent, value);
+            remove => RemoveHandler(ItemSelectionChangedEvent, value);
+        }
+
+        public System.Collections.IList SelectedItemsOverride
+        {
+            get => (System.Collections.IList)GetValue(SelectedItemsOverrideProperty);
+            set => SetValue(SelectedItemsOverrideProperty, value);
+        }
+
+        private void OnSelectedItemsOverrideChanged(object oldValue, object newValue)
+        {
+            if (oldValue is System.Collections.Specialized.INotifyCollectionChanged oldList) oldList.CollectionChanged -= OverrideCollectionChanged;
+            if (newValue is System.Collections.Specialized.INotifyCollectionChanged newList) newList.CollectionChanged += OverrideCollectionChanged;
+            SyncFromOverride();
+        }
+
+        private void OverrideCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => SyncFromOverride();
+
+        protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
+            SyncFromOverride();
+        }
+
+        /// <summary>Ticks exactly the items of SelectedItemsOverride that are in the list.</summary>
+        private void SyncFromOverride()
+        {
+            var wanted = SelectedItemsOverride;
+            if (wanted == null || _syncing) return;
+            foreach (var item in SelectedItems.Cast<object>().ToList())
+                if (!wanted.Contains(item)) SelectedItems.Remove(item);
+            foreach (var item in wanted.Cast<object>().ToList())
+                if (Items.Contains(item) && !SelectedItems.Contains(item)) SelectedItems.Add(item);
+        }
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            var wanted = SelectedItemsOverride;
+            _syncing = true;
+            try
+            {
+                foreach (var item in e.RemovedItems)
+                {
+                    if (wanted != null && wanted.Contains(item)) wanted.Remove(item);
+                    RaiseEvent(new Primitives.ItemSelectionChangedEventArgs(ItemSelectionChangedEvent, this, item, false));
+                }
+                foreach (var item in e.AddedItems)
+                {
+                    if (wanted != null && !wanted.Contains(item)) wanted.Add(item);
+                    RaiseEvent(new Primitives.ItemSelectionChangedEventArgs(ItemSelectionChangedEvent, this, item, true));
+                }
+            }
+            finally
+            {
+                _syncing = false;
+            }
         }
     }
 
@@ -59,6 +134,28 @@ namespace Xceed.Wpf.Toolkit
 
     public class IntegerUpDown : UpDownBase<int>
     {
+    }
+
+    public class DecimalUpDown : UpDownBase<decimal>
+    {
+    }
+
+    /// <summary>A text box showing its Watermark while it is empty.</summary>
+    public class WatermarkTextBox : TextBox
+    {
+        public static readonly DependencyProperty WatermarkProperty = DependencyProperty.Register(
+            nameof(Watermark), typeof(object), typeof(WatermarkTextBox));
+
+        static WatermarkTextBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(WatermarkTextBox), new FrameworkPropertyMetadata(typeof(WatermarkTextBox)));
+        }
+
+        public object Watermark
+        {
+            get => GetValue(WatermarkProperty);
+            set => SetValue(WatermarkProperty, value);
+        }
     }
 
     /// <summary>A number box whose Up and Down keys step the value by Increment, not below Minimum.</summary>
@@ -107,7 +204,17 @@ namespace Xceed.Wpf.Toolkit
                 canvas.Foreground = (0.299 * c.R + 0.587 * c.G + 0.114 * c.B) * c.A / 255 + (255 - c.A) < 128 ? Brushes.White : Brushes.Black;
                 // The text being typed stays as typed.
                 if (!canvas._typing) canvas.Text = color?.ToString();
+                canvas.RaiseEvent(new RoutedPropertyChangedEventArgs<Color?>((Color?)e.OldValue, color, SelectedColorChangedEvent));
             }));
+
+        public static readonly RoutedEvent SelectedColorChangedEvent = EventManager.RegisterRoutedEvent(
+            nameof(SelectedColorChanged), RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<Color?>), typeof(ColorCanvas));
+
+        public event RoutedPropertyChangedEventHandler<Color?> SelectedColorChanged
+        {
+            add => AddHandler(SelectedColorChangedEvent, value);
+            remove => RemoveHandler(SelectedColorChangedEvent, value);
+        }
 
         private bool _typing;
 

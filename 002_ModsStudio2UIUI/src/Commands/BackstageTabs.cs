@@ -1,9 +1,5 @@
-using ModsStudio2Library.Database;
-using ModsStudio2Library.Models.Projects;
 using ModsStudio2Library.Utils.GitHub;
-using ModsStudio2UI.UI.Views;
 using ModsStudio2UILibrary.Dialogs;
-using ModsStudio2UILibrary.Views;
 
 namespace ModsStudio2UI.UI.Commands
 {

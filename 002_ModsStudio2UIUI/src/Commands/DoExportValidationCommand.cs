@@ -7,7 +7,7 @@ using ModsStudio2UI.UI.Pages;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using StringsExtensions = ModsStudio2Library.Utils.Extensions.Strings;
+using StringsExtensions = ModsStudio2Library.Utils.Extensions.StringsExtensions;
 
 namespace ModsStudio2UI.UI.Commands;
 

@@ -1,5 +1,4 @@
 using Fluent;
-using ModsStudio2Library.Models.ScsModels;
 using ModsStudio2UI.UI.DataConverters;
 using ModsStudio2UI.UI.Pages;
 using System.Windows.Controls;

@@ -10,7 +10,7 @@ namespace ModsStudio2UI.UI.Commands
     /// Downloads the listed vehicle XML files, records their new hashes, then deletes the outdated
     /// local files and closes the update dialog.
     /// </summary>
-    public class UpdateVehicleXmlsCommand : CommandBase
+    public class UpdateVehicleXmlsCommand : CommandBase, System.Windows.Input.ICommand
     {
         private List<GitHubFileInfo> _filesToUpdate;
         private List<GitHubFileInfo> _filesToDelete;

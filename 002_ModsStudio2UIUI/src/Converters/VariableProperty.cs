@@ -1,6 +1,3 @@
-using ModsStudio2Activation;
-using ModsStudio2Library.Database;
-using ModsStudio2Library.Models.Game;
 
 namespace ModsStudio2UI.UI.Converters
 {

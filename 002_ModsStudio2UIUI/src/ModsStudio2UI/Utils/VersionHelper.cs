@@ -3,7 +3,6 @@ using ModsStudio2Library.Utils;
 using ModsStudio2Library.Utils.Managers;
 using ModsStudio2Library.Utils.CalneDex.Api.ModsStudio2;
 using ModsStudio2UI.Models;
-using ModsStudio2UI.Views;
 using ModsStudio2UILibrary.Dialogs;
 using System;
 using System.ComponentModel;

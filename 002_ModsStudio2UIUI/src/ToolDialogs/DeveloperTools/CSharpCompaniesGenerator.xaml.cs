@@ -1,6 +1,5 @@
 using ModsStudio2Library.Converters.Develop;
 using ModsStudio2Library.Models;
-using ModsStudio2Library.Models.Enums;
 using ModsStudio2Library.Utils.Extensions;
 using ModsStudio2Library.Utils.ScsMod;
 using System.IO;

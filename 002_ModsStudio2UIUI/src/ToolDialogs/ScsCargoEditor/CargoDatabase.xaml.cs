@@ -1,6 +1,5 @@
 using Fluent;
 using ModsStudio2Library.Models;
-using ModsStudio2Library.Models.Enums;
 using ModsStudio2Library.Models.Interfaces;
 using ModsStudio2Library.Models.ScsMod;
 using ModsStudio2Library.Models.ScsMod.Data;

@@ -5,7 +5,6 @@ using ModsStudio2Library.Models.ScsMod.Variables;
 using ModsStudio2Library.Utils.Extensions;
 using ModsStudio2Library.Utils;
 using ModsStudio2UI.UI.ViewModels;
-using ModsStudio2UI.UI.ViewModels.Changelogger;
 using ModsStudio2UILibrary.Dialogs;
 using System;
 using System.Collections;

@@ -1,0 +1,79 @@
+using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
+using ModsStudio2Library.Utils.GitHub;
+using ModsStudio2UI.UI.Commands;
+using ModsStudio2UILibrary.Dialogs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+
+namespace ModsStudio2UI.Utils
+{
+    /// <summary>
+    /// Compares the downloaded vehicle XML files with the XML repository: files changed there are
+    /// updated, files gone from it are deleted, as the update behaviour says (ask, do it, or
+    /// nothing).
+    /// </summary>
+    public static class XmlVersionHelper
+    {
+        public static async void CheckXmlVersion(UpdateBehavior updateBehavior, Action<int>? onCompleted = null)
+        {
+            var filesToUpdate = new List<GitHubFileInfo>();
+            var filesToDelete = new List<GitHubFileInfo>();
+
+            if (updateBehavior != UpdateBehavior.Nothing && !AppState.Instance.DownloadedXmls.IsEmpty)
+            {
+                try
+                {
+                    var repoFiles = await Task.Run(() => new GitHubRepoUtility("ZalreTra", "ModsStudio2XML").GetAllFilesAndFoldersAsync());
+                    foreach (var downloaded in AppState.Instance.DownloadedXmls)
+                    {
+                        var repoFile = repoFiles.FirstOrDefault(f => f.Path == downloaded.Path);
+                        if (repoFile == null)
+                        {
+                            filesToDelete.Add(downloaded);
+                        }
+                        else if (repoFile.Sha != downloaded.Sha)
+                        {
+                            repoFile.LocalPath = downloaded.LocalPath;
+                            repoFile.OldSha = downloaded.Sha;
+                            filesToUpdate.Add(repoFile);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Write("XmlVersionHelper: " + ex.Message);
+                }
+            }
+
+            var totalCount = filesToUpdate.Count + filesToDelete.Count;
+            if (totalCount > 0)
+            {
+                var command = new UpdateVehicleXmlsCommand(filesToUpdate, filesToDelete);
+                if (updateBehavior == UpdateBehavior.Auto)
+                {
+                    command.Execute(null);
+                }
+                else
+                {
+                    var data = new UpdateDialogDTO(
+                        "XML files", null,
+                        $"{filesToUpdate.Count} vehicle XML file(s) have a newer version and {filesToDelete.Count} were removed from the repository. Update them now?",
+                        string.Join("<br/>", filesToUpdate.Concat(filesToDelete).Select(f => f.Path)),
+                        null, null, null, null, null, null,
+                        null, false, true);
+                    var dialog = new UpdateDialog(data, AppState.Instance.Commands.OpenUriInBrowserCommand, command)
+                    {
+                        WindowStartupLocation = WindowStartupLocation.CenterScreen
+                    };
+                    dialog.ShowDialog();
+                }
+            }
+
+            onCompleted?.Invoke(totalCount);
+        }
+    }
+}
