@@ -6,6 +6,16 @@ namespace BelneNo;
 
 public partial class App : Application
 {
+    public App()
+    {
+        // A model that fails to convert, or any other error of the window, is shown with the
+        // conversion log at hand instead of ending the program.
+        DispatcherUnhandledException += (sender, e) =>
+        {
+            e.Handled = true;
+            new SkinPreview.UnhandledExceptionWindow(e.Exception.ToString()).ShowDialog();
+        };
+    }
 }
 
 public class DispatchedException : Exception

@@ -28,8 +28,7 @@ public partial class UnhandledExceptionWindow : Window
 
     private void OpenConversionLog(object sender, RoutedEventArgs e)
     {
-        // The relative path resolves against the current working directory. Shell execute opens
-        // the file in its default handler.
-        Process.Start(new ProcessStartInfo("Skin Preview Exports\\conversionLog.txt") { UseShellExecute = true });
+        // The log ModelConverter writes. Shell execute opens the file in its default handler.
+        Process.Start(new ProcessStartInfo(BelneNo.Filesystem.SkinPreviewExports + "conversionLog.txt") { UseShellExecute = true });
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using NorsaNix2Library.Files.ScsMod;
+using ModsStudio2Library.Files.ScsMod;
 
 namespace BelneNo.Mesh;
 
@@ -105,7 +105,7 @@ public static class MeshGenerator
     /// <param name="modelIndex"> Index of the model. </param>
     /// <param name="uvIndex"> Index of the uv. </param>
     /// <returns> MeshGeometry3D. </returns>
-    public static MeshGeometry3D LoadFromPMG(Pmg pmg, int modelIndex, int uvIndex)
+    public static MeshGeometry3D LoadFromPMG(Pmg pmg, int modelIndex, int uvIndex = 0)
     {
         var model = pmg.Models[modelIndex];
         var mesh = new MeshGeometry3D();

@@ -1,5 +1,5 @@
-using NorsaNix2Library.Files.ScsMod;
-using NorsaNix2Library.Utils;
+using ModsStudio2Library.Files.ScsMod;
+using ModsStudio2Library.Utils;
 using BelneNo.Model.Materials;
 using System;
 using System.Collections.Generic;
