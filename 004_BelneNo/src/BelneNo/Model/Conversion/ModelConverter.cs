@@ -283,6 +283,7 @@ public class ModelConverter
 
             // A fresh list is made per material. The mesh step reads the field later.
             resourceNames = new List<string>();
+            var missingTexture = false;
             OnProgress(value2: 10);
 
             if (matFile.TextureNames == null || matFile.Textures == null)
@@ -309,9 +310,7 @@ public class ModelConverter
                         if (bypassMissingTextures) continue;
 
                         Log("  !!! The TOBJ file '{0}' couldn't be found either in mod archive or base path. !!!\nWill use missing texture!", texturePath);
-                        // The missing-texture material is created here, but the loop continues,
-                        // and the material is created again for the same index after the loop.
-                        scsModel.CreateMaterial(materialIndex, null, null, true, -1);
+                        missingTexture = true;
                         continue;
                     }
 
@@ -329,13 +328,13 @@ public class ModelConverter
                     if (!IsInsideFolder(Filesystem.SkinPreviewTempImages, ddsInfo.FullName))
                     {
                         Log("  !!! The texture path '{0}' points outside the temp folder. !!!\nWill use missing texture!", tobj.TexturePath);
-                        scsModel.CreateMaterial(materialIndex, null, null, true, -1);
+                        missingTexture = true;
                         continue;
                     }
                     if (ddsFile == null)
                     {
                         Log("  !!! The DDS file '{0}' couldn't be found either in mod archive or base path. !!!\nWill use missing texture!", tobj.TexturePath);
-                        scsModel.CreateMaterial(materialIndex, null, null, true, -1);
+                        missingTexture = true;
                         continue;
                     }
                     // An existing copy is reused and never refreshed, so a changed source texture
@@ -407,7 +406,10 @@ public class ModelConverter
             OnProgress(value2: 90);
             // Quotes are stripped from the shader name. When there are no textures, the count is
             // 0.
-            scsModel.CreateMaterial(materialIndex, matFile.InternalName.Replace("\"", ""), resourceNames, true, matFile.TextureNames?.Count ?? 0);
+            if (missingTexture)
+                scsModel.CreateMaterial(materialIndex, null, null, true, -1);
+            else
+                scsModel.CreateMaterial(materialIndex, matFile.InternalName.Replace("\"", ""), resourceNames, true, matFile.TextureNames?.Count ?? 0);
             OnProgress(value2: 100);
             materialIndex++;
         }
