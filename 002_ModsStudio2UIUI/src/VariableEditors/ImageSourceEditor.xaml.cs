@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models.Variables;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 

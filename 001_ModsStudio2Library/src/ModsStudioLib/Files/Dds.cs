@@ -117,7 +117,7 @@ public static class Dds
         File.Copy(tempOutput, outputPath, true);
     }
 
-    public static Image ImageWithOverlay(Image originalImage, string overlayImagePath, float overlayOpacity)
+    public static Image ImageWithOverlay(this Image originalImage, string overlayImagePath, float overlayOpacity)
     {
         var imageOverlay = Image.FromFile(overlayImagePath);
 

@@ -16,4 +16,15 @@ public static class DirectoryExtensions
         foreach (var directory in source.GetDirectories())
             directory.CopyDirectory(Path.Combine(destination, directory.Name), overwrite);
     }
+
+    /// <summary>
+    /// Empties the folder at this path (its files and subfolders); a missing folder is left alone.
+    /// </summary>
+    public static void Clear(this string directoryPath)
+    {
+        var directory = new DirectoryInfo(directoryPath);
+        if (!directory.Exists) return;
+        foreach (var file in directory.GetFiles()) file.Delete();
+        foreach (var folder in directory.GetDirectories()) folder.Delete(true);
+    }
 }

@@ -51,4 +51,15 @@ public static class WpfHelper
 
         return null!;
     }
+
+    /// <summary>
+    /// The nearest visual ancestor of the given type, or null if there is none.
+    /// </summary>
+    public static T FindParent<T>(this DependencyObject child) where T : DependencyObject
+    {
+        var parent = VisualTreeHelper.GetParent(child);
+        while (parent is not null and not T)
+            parent = VisualTreeHelper.GetParent(parent);
+        return parent as T;
+    }
 }

@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Models.ScsMod.Variables;
 using ModsStudio2Library.Utils;
 using ModsStudio2Library.Utils.GitHub;
 using ModsStudio2UI.UI.Commands;
@@ -74,6 +75,36 @@ namespace ModsStudio2UI.Utils
             }
 
             onCompleted?.Invoke(totalCount);
+        }
+
+        /// <summary>
+        /// Downloads the repository's current copy of a downloaded vehicle's XML file when it
+        /// differs from the local one. False when the file is not a downloaded one or is current.
+        /// </summary>
+        public static async Task<bool> UpdateFile(ScsVehicleVariable vehicle)
+        {
+            var downloaded = AppState.Instance.DownloadedXmls.FirstOrDefault(v => v.LocalPath == vehicle.FilePath);
+            if (downloaded == null)
+                return false;
+
+            try
+            {
+                var repo = new GitHubRepoUtility("ZalreTra", "ModsStudio2XML");
+                var repoFile = (await repo.GetAllFilesAndFoldersAsync()).FirstOrDefault(f => f.Path == downloaded.Path);
+                if (repoFile == null || repoFile.Sha == downloaded.Sha)
+                    return false;
+
+                await repo.DownloadFileAsync(repoFile.Path, downloaded.LocalPath);
+                downloaded.Sha = repoFile.Sha;
+                downloaded.OldSha = string.Empty;
+                AppState.Instance.DownloadedXmls.Save();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Write("XmlVersionHelper: " + ex.Message);
+                return false;
+            }
         }
     }
 }
