@@ -28,6 +28,7 @@ namespace ModsStudio2UI
         private ObservableCollection<object> _projectTreeItems = new ObservableCollection<object>();
         private List<Template> _availableModTemplates = new List<Template>();
         private string _statusBarText;
+        private string _loadedFile = string.Empty;
         private bool _activationValid;
         private bool _showCompactModTemplateGallery;
         private bool _showGroupsInModTemplateGallery;
@@ -89,8 +90,19 @@ namespace ModsStudio2UI
 
         public bool IsProjectLoaded => LoadedProject != null;
 
-        /// <summary>The file the project was opened from or saved to; empty for a new project.</summary>
-        public string LoadedFile { get; set; } = string.Empty;
+        /// <summary>
+        /// The file the project was opened from or saved to; empty for a new project. Save can run
+        /// only with one, so the commands are asked again when it changes.
+        /// </summary>
+        public string LoadedFile
+        {
+            get => _loadedFile;
+            set
+            {
+                _loadedFile = value;
+                Commands.RefreshCanExecute();
+            }
+        }
 
         public List<Template> AvailableModTemplates
         {
