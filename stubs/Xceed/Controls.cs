@@ -31,6 +31,10 @@ namespace Xceed.Wpf.Toolkit
             SelectionMode = SelectionMode.Multiple;
         }
 
+        protected override DependencyObject GetContainerForItemOverride() => new CheckListBoxItem();
+
+        protected override bool IsItemItsOwnContainerOverride(object item) => item is CheckListBoxItem;
+
         public event Primitives.ItemSelectionChangedEventHandler ItemSelectionChanged
         {
             add => AddHandler(ItemSelectionChangedEvent, value);
@@ -129,6 +133,15 @@ namespace Xceed.Wpf.Toolkit
             {
                 Value = (T)converter.ConvertFromString(Text);
             }
+        }
+    }
+
+    /// <summary>An item of a CheckListBox: a check box showing whether it is selected, then its content.</summary>
+    public class CheckListBoxItem : ListBoxItem
+    {
+        static CheckListBoxItem()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(CheckListBoxItem), new FrameworkPropertyMetadata(typeof(CheckListBoxItem)));
         }
     }
 
