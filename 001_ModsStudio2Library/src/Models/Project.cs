@@ -156,23 +156,6 @@ namespace ModsStudio2Library.Models
                 }
             }
 
-            // The actions join paths with '\'; where that is no separator (Linux) it ends up in the
-            // names, so such files are moved into the folders the names stand for.
-            if (Path.DirectorySeparatorChar != '\\')
-            {
-                foreach (var file in Directory.GetFiles(buildDirectory, "*", SearchOption.AllDirectories).Where(f => f.Contains('\\')))
-                {
-                    var target = Path.Combine(buildDirectory, Path.GetRelativePath(buildDirectory, file).Replace('\\', '/'));
-                    Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    File.Move(file, target, true);
-                }
-
-                foreach (var folder in Directory.GetDirectories(buildDirectory, "*", SearchOption.AllDirectories).Where(d => Path.GetFileName(d).Contains('\\') && Directory.Exists(d)))
-                {
-                    Directory.Delete(folder, true);
-                }
-            }
-
             var outputPath = enviromentVariables.GetString("OutputPath");
             if (string.IsNullOrWhiteSpace(outputPath))
             {

@@ -1,5 +1,6 @@
 using System.Text;
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -19,7 +20,7 @@ public class AppendTextFile : Action
         base.Execute(template);
 
         using StreamWriter writer = File.AppendText(
-            template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(FileName));
+            FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(FileName)));
 
         // Only one source is written, in this order of precedence: TextContent as is, without a
         // trailing newline; otherwise each line of TextLines; otherwise the content of
@@ -42,8 +43,8 @@ public class AppendTextFile : Action
 
         // The source path is relative to the temporary build directory. If the file is missing,
         // nothing is appended, but the target file has already been opened or created.
-        string sourceFileName = template.Variables.GetString("Env.TempModBuildDirectory") +
-                                template.Variables.ProcessVariables(TextSourceFile);
+        string sourceFileName = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                                template.Variables.ProcessVariables(TextSourceFile));
         if (!File.Exists(sourceFileName)) return;
         writer.WriteLine(File.ReadAllText(sourceFileName));
     }

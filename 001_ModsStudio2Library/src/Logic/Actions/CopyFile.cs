@@ -29,12 +29,12 @@ public class CopyFile : Action
             // to the application directory plus the template base folder. To always points into
             // the temporary build directory.
             string fromPath = path.From.StartsWith('\\')
-                ? template.Variables.GetString("Env.TempModBuildDirectory") +
-                  template.Variables.ProcessVariables(path.From.Trim('\\'))
-                : template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
-                  template.Variables.ProcessVariables(path.From);
-            string toPath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                            template.Variables.ProcessVariables(path.To);
+                ? FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                  template.Variables.ProcessVariables(path.From.Trim('\\')))
+                : FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
+                  template.Variables.ProcessVariables(path.From));
+            string toPath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                            template.Variables.ProcessVariables(path.To));
             bool sourceIsFolder = FileUtils.IsPathFolder(fromPath);
             bool destIsFolder = FileUtils.IsPathFolder(toPath);
             // A wildcard source with a folder destination copies only the matching files at the
@@ -52,7 +52,7 @@ public class CopyFile : Action
                 DirectoryInfo dir = new(directory);
                 foreach (FileInfo file in dir.GetFiles(searchPattern))
                 {
-                    file.CopyTo(toPath + "\\" + file.Name, true);
+                    file.CopyTo(FileUtils.LocalPath(toPath + "\\" + file.Name), true);
                 }
             }
             else if (sourceIsFolder & destIsFolder)

@@ -1,5 +1,6 @@
 using ModsStudio2Library.Models;
 using System.IO;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 /// <summary>
@@ -17,7 +18,7 @@ public class CreateDirectory : Action
         {
             // Only the parent of each path is created, so "def/x/" creates "def/x" and
             // "def/x/a.sii" creates "def/x" too.
-            Directory.CreateDirectory(Path.GetDirectoryName(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(path))!);
+            Directory.CreateDirectory(Path.GetDirectoryName(FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(path)))!);
         }
     }
 }

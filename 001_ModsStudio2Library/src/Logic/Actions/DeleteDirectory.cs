@@ -25,9 +25,9 @@ public class DeleteDirectory : Action
         { 
             foreach (var pathToKeep in PathsToKeep)
             {
-                var finalKeepPath = template.Variables
+                var finalKeepPath = FileUtils.LocalPath(template.Variables
                                           .GetString("Env.TempModBuildDirectory") +
-                                      template.Variables.ProcessVariables(pathToKeep);
+                                      template.Variables.ProcessVariables(pathToKeep));
                 
                 // Only doubled backslashes in the keep path are collapsed, and the comparison
                 // ignores case and surrounding whitespace; a keep path that differs from the
@@ -51,8 +51,8 @@ public class DeleteDirectory : Action
         base.Execute(template);
         foreach (var path in Paths)
         {
-            var deletePath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path);
+            var deletePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path));
             // A wildcard may appear only in the last path segment; the directory part is used
             // literally.
             if (deletePath.Contains('*'))

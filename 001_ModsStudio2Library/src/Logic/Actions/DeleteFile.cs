@@ -25,9 +25,9 @@ public class DeleteFile : Action
         {
             foreach (var pathToKeep in PathsToKeep)
             {
-                var finalKeepPath = template.Variables
+                var finalKeepPath = FileUtils.LocalPath(template.Variables
                                           .GetString("Env.TempModBuildDirectory") +
-                                      template.Variables.ProcessVariables(pathToKeep);
+                                      template.Variables.ProcessVariables(pathToKeep));
                 
                 // Doubled backslashes are collapsed and case and surrounding whitespace are
                 // ignored, so "A\\b.txt" matches "a\b.txt".
@@ -51,8 +51,8 @@ public class DeleteFile : Action
 
         foreach (var path in Paths)
         {
-            var deletePath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path);
+            var deletePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path));
             if (deletePath.Contains('*'))
             {
                 var dirName = Path.GetDirectoryName(deletePath);

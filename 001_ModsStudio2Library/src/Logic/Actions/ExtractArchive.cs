@@ -1,5 +1,6 @@
 using System.IO.Compression;
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -21,17 +22,17 @@ public class ExtractArchive : Action
         base.Execute(template);
         foreach (var path in Paths)
         {
-            var extractPath = template.Variables.ProcessVariables(path.Source);
+            var extractPath = FileUtils.LocalPath(template.Variables.ProcessVariables(path.Source));
             // A source that is not an existing path as given is looked up relative to the template
             // folder inside the application directory.
             if (!File.Exists(extractPath))
             {
-                extractPath = template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
-                              extractPath;
+                extractPath = FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
+                              extractPath);
             }
 
-            var targetPath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path.Target);
+            var targetPath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path.Target));
             // Existing files in the target are overwritten.
             ZipFile.ExtractToDirectory(extractPath, targetPath, true);
         }

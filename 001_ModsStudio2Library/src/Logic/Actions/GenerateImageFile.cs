@@ -5,6 +5,7 @@ using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.ScsMod.Variables;
 using ModsStudio2Library.Types.ScsMod;
 using ModsStudioLib.Files;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -31,8 +32,8 @@ public class GenerateImageFile : Action
     {
         base.Execute(template);
 
-        var path = template.Variables.GetString("Env.TempModBuildDirectory") +
-                   template.Variables.ProcessVariables(Destination);
+        var path = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                   template.Variables.ProcessVariables(Destination));
         var tempDir = template.Variables.GetString("Env.TempImageDirectory");
 
         var ddsExportFormat = template.Variables.GetString("Env.DdsExportFormat");

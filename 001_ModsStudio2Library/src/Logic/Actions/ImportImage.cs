@@ -4,6 +4,7 @@ using ModsStudio2Library.Logic;
 using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.ScsMod.Variables;
 using ModsStudioLib.Files;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -32,14 +33,14 @@ public class ImportImage : Action
     {
         base.Execute(template);
 
-        var imagePath = template.Variables.ProcessVariables(Source);
+        var imagePath = FileUtils.LocalPath(template.Variables.ProcessVariables(Source));
         if (!File.Exists(imagePath))
         {
             throw new BuildException("Image source file missing: " + Source, template, this);
         }
 
-        var destinationPath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                              template.Variables.ProcessVariables(Destination);
+        var destinationPath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                              template.Variables.ProcessVariables(Destination));
         var tempImageDir = template.Variables.GetString("Env.TempImageDirectory");
 
         // Icon-preset images keep their own DDS format; every other preset takes the environment
@@ -54,7 +55,7 @@ public class ImportImage : Action
         }
 
         var overlayPath = !string.IsNullOrWhiteSpace(OverlaySource)
-            ? template.Variables.ProcessVariables(OverlaySource)
+            ? FileUtils.LocalPath(template.Variables.ProcessVariables(OverlaySource))
             : "";
 
         if (!Directory.Exists(tempImageDir))

@@ -27,17 +27,17 @@ public class PackArchive : Action
             // in the template folder inside the application directory.
             if (path.Source.StartsWith('\\'))
             {
-                sourcePath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path.Source.Trim('\\'));
+                sourcePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path.Source.Trim('\\')));
             }
             else
             {
-                sourcePath = template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
-                             template.Variables.ProcessVariables(path.Source);
+                sourcePath = FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder +
+                             template.Variables.ProcessVariables(path.Source));
             }
 
-            var targetPath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path.Target);
+            var targetPath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path.Target));
             var isPathAFolder = FileUtils.IsPathFolder(sourcePath);
             if (sourcePath.Contains('*'))
             {

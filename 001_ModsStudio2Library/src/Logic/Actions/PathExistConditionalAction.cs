@@ -35,11 +35,11 @@ public class PathExistConditionalAction : Action
                 // The prefix rule is the reverse of PackArchive: here a leading backslash selects
                 // the template folder and no prefix selects the build directory.
                 return p.StartsWith('\\')
-                    ? template.Variables.GetString("Env.ApplicationDirectory") +
+                    ? FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") +
                       template.TemplateBaseFolder +
-                      template.Variables.ProcessVariables(p.Trim('\\'))
-                    : template.Variables.GetString("Env.TempModBuildDirectory") +
-                      template.Variables.ProcessVariables(p);
+                      template.Variables.ProcessVariables(p.Trim('\\')))
+                    : FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                      template.Variables.ProcessVariables(p));
             })
             .All(p => File.Exists(p) || Directory.Exists(p));
 

@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -25,8 +26,8 @@ public class PrependTextFile : Action
     {
         base.Execute(template);
 
-        var fileName = template.Variables.GetString("Env.TempModBuildDirectory") +
-                       template.Variables.ProcessVariables(FileName);
+        var fileName = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                       template.Variables.ProcessVariables(FileName));
         var existingContent = string.Empty;
         if (File.Exists(fileName))
         {
@@ -50,8 +51,8 @@ public class PrependTextFile : Action
         }
         else
         {
-            var textSourcefile = template.Variables.GetString("Env.TempModBuildDirectory") +
-                                 template.Variables.ProcessVariables(TextSourceFile);
+            var textSourcefile = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                                 template.Variables.ProcessVariables(TextSourceFile));
             // A missing source file writes nothing new but the file is still rewritten with its
             // old content.
             if (File.Exists(textSourcefile))

@@ -53,8 +53,8 @@ public class RenameFile : Action
 
         foreach (var path in Paths)
         {
-            var renamePath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                             template.Variables.ProcessVariables(path);
+            var renamePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                             template.Variables.ProcessVariables(path));
             // For a folder or a wildcard path only the search-and-replace rename is used; NewName
             // is ignored.
             if (renamePath.Contains('*') || FileUtils.IsPathFolder(renamePath))

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -23,8 +24,8 @@ public class ReplaceFileText : Action
         base.Execute(template);
         foreach (var fPath in FilePaths)
         {
-            var filePath = template.Variables.GetString("Env.TempModBuildDirectory") +
-                           template.Variables.ProcessVariables(fPath);
+            var filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                           template.Variables.ProcessVariables(fPath));
             var replaceWith = string.Empty;
             // Replacement source priority: ReplaceWith, then ReplaceWithLines, then
             // ReplaceWithFile; with none set the match is removed.
@@ -39,8 +40,8 @@ public class ReplaceFileText : Action
             }
             else if (!string.IsNullOrWhiteSpace(ReplaceData.ReplaceWithFile))
             {
-                var replaceWithFile = template.Variables.GetString("Env.TempModBuildDirectory") +
-                                      template.Variables.ProcessVariables(ReplaceData.ReplaceWithFile);
+                var replaceWithFile = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                                      template.Variables.ProcessVariables(ReplaceData.ReplaceWithFile));
                 if (!File.Exists(replaceWithFile))
                 {
                     throw new FileNotFoundException("ReplaceWithFile not found: " + replaceWithFile);

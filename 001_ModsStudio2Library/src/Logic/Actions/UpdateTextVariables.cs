@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -20,8 +21,8 @@ public class UpdateTextVariables : Action
         base.Execute(template);
         foreach (var path in Paths)
         {
-            var textFile = template.Variables.GetString("Env.TempModBuildDirectory") +
-                           template.Variables.ProcessVariables(path);
+            var textFile = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                           template.Variables.ProcessVariables(path));
             var fileContents = File.ReadAllText(textFile);
             // The whole file is replaced in memory, so the file is read fully before it is
             // rewritten.

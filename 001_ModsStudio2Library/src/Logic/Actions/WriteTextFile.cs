@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.Actions;
 
@@ -22,8 +23,8 @@ public class WriteTextFile : Action
     public override void Execute(Template template)
     {
         base.Execute(template);
-        using TextWriter writer = new StreamWriter(template.Variables.GetString("Env.TempModBuildDirectory") +
-                                                   template.Variables.ProcessVariables(FileName));
+        using TextWriter writer = new StreamWriter(FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") +
+                                                   template.Variables.ProcessVariables(FileName)));
         // TextContent is written without a trailing newline, while each entry of TextLines ends
         // with one.
         if (!string.IsNullOrWhiteSpace(TextContent))

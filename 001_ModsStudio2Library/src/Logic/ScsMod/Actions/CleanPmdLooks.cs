@@ -1,6 +1,7 @@
 using ModsStudio2Library.Files.ScsMod;
 using ModsStudio2Library.Models;
 using System.Collections.Generic;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions
 {
@@ -19,7 +20,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (string pmdPath in PmdPaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath));
 
                 Pmd pmd = new Pmd(filePath);
                 pmd.Looks = pmd.Looks.GetRange(0, 1);
@@ -32,7 +33,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (string pmcPath in PmcPaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmcPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmcPath));
 
                 Pmc pmc = new Pmc(filePath);
                 pmc.Looks = pmc.Looks.GetRange(0, 1);

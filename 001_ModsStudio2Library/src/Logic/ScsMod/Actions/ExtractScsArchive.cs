@@ -2,6 +2,7 @@ using ModsStudio2Library.Files.ScsMod;
 using ModsStudio2Library.Models;
 using System.Collections.Generic;
 using System.IO;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions
 {
@@ -17,15 +18,15 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (STPair pair in Paths)
             {
-                string sourcePath = template.Variables.ProcessVariables(pair.Source);
+                string sourcePath = FileUtils.LocalPath(template.Variables.ProcessVariables(pair.Source));
                 // A source not found as given is treated as relative to the template folder inside
                 // the application folder.
                 if (!File.Exists(sourcePath))
                 {
-                    sourcePath = template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder + sourcePath;
+                    sourcePath = FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder + sourcePath);
                 }
 
-                string destinationPath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pair.Target);
+                string destinationPath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pair.Target));
 
                 Scs.ExtractToFolder(sourcePath, destinationPath);
             }

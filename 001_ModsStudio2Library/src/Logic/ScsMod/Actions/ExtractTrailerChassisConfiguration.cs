@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions
 {
@@ -31,7 +32,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
                 {
                     //First determine defaults based on trailer model
                     string ch3ax = template.Variables.ProcessVariables("{{TrailerModel}}\\trailer_3ax.sui");
-                    string ch3axPath = template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder + ch3ax;
+                    string ch3axPath = FileUtils.LocalPath(template.Variables.GetString("Env.ApplicationDirectory") + template.TemplateBaseFolder + ch3ax);
                     // A model with a three-axle definition file defaults to "ch_3ax", otherwise to
                     // "ch_2ax_r".
                     string defaultChassisVariant =  File.Exists(ch3axPath) ? "ch_3ax" : "ch_2ax_r";

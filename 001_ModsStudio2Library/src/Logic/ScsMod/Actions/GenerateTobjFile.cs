@@ -1,6 +1,7 @@
 using ModsStudio2Library.Files.ScsMod;
 using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.Variables;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions
 {
@@ -15,7 +16,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
         public override void Execute(Template template)
         {
-            string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(FileName);
+            string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(FileName));
             string content = template.Variables.ProcessVariables(Content);
 
             Tobj tobj = Tobj.FromTemplate(TobjType, content);

@@ -43,7 +43,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
             foreach (string materialPath in pmd.Materials.MatPaths)
             {
                 // Material sources are read from the template folder, not from the build folder.
-                string content = File.ReadAllText(baseFolder + relativeMaterialPath + materialPath);
+                string content = File.ReadAllText(FileUtils.LocalPath(baseFolder + relativeMaterialPath + materialPath));
                 foreach (ReplacePair pair in MultiReplaceData)
                 {
                     //Process variables
@@ -58,7 +58,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
                 string hash = Mat.CalculateFilenameHash(content);
                 // The first two hash characters form the subfolder, so hash "ab12..." goes to
                 // automat\ab\ab12....mat.
-                string newMatPath = materialsPath + "automat\\" + hash.Substring(0, 2) + "\\";
+                string newMatPath = FileUtils.LocalPath(materialsPath + "automat\\" + hash.Substring(0, 2) + "\\");
 
                 if (!File.Exists(newMatPath + hash + ".mat"))
                 {
@@ -106,7 +106,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (string pmdPath in FilePaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath));
 
                 // A wildcard or folder path is expanded; a folder with no file name part matches
                 // every .pmd in it.

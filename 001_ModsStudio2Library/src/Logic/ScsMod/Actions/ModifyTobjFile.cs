@@ -33,7 +33,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
         {
             foreach (string tobjPath in FilePaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(tobjPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(tobjPath));
 
                 // A folder path with no file name part matches every .tobj in it.
                 if (filePath.Contains('*') || FileUtils.IsPathFolder(filePath))

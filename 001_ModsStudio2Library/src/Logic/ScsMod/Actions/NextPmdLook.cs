@@ -3,6 +3,7 @@ using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.Variables;
 using System.Collections.Generic;
 using System.IO;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions
 {
@@ -38,7 +39,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
                 // Without a counter, the index is raised past every look whose skin file already
                 // exists in the build folder.
-                while (File.Exists(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(SkinPath)))
+                while (File.Exists(FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(SkinPath))))
                 {
                     lookIndex++;
                     //Update look index
@@ -58,7 +59,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (string pmdPath in PmdPaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath));
 
                 Pmd pmd = new Pmd(filePath);
 
@@ -72,7 +73,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
                     // this look's skin path.
                     foreach (string materialPathToCheck in pmd.Materials.MatPaths.GetRange(0, (int)pmd.Header.NoMaterials))
                     {
-                        string content = File.ReadAllText(materialsPath + materialPathToCheck);
+                        string content = File.ReadAllText(FileUtils.LocalPath(materialsPath + materialPathToCheck));
 
                         if (content.IndexOf(firstLookMaterialPath) >= 0)
                         {
@@ -81,7 +82,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
                             // Materials are stored by content hash, so identical rewritten
                             // materials share one file.
                             string hash = Mat.CalculateFilenameHash(content);
-                            string newMatPath = materialsPath + "automat\\" + hash.Substring(0, 2) + "\\";
+                            string newMatPath = FileUtils.LocalPath(materialsPath + "automat\\" + hash.Substring(0, 2) + "\\");
 
                             if (!File.Exists(newMatPath + hash + ".mat"))
                             {
@@ -103,7 +104,7 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
 
             foreach (string pmcPath in PmcPaths)
             {
-                string filePath = template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmcPath);
+                string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmcPath));
 
                 Pmc pmc = new Pmc(filePath);
 
