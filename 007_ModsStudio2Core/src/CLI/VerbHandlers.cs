@@ -372,8 +372,7 @@ namespace ModsStudio2Core.CLI
                     Output.Write($"Bones ({pmg.Bones.Count}):", "pmg");
                     for (int i = 0; i < pmg.Bones.Count; i++)
                     {
-                        // Only the position of each bone is printed; no bone fields are read.
-                        Output.Write($"  [{i}] Bone {i}", "pmg");
+                        Output.Write($"  [{i}] {pmg.Bones[i].Name}", "pmg");
                     }
                 }
 

@@ -12,7 +12,7 @@ public class PmgTests
     {
         Boolean v13 = version == 0x13;
         Int32 header = v13 ? 116 : 112, pieceSize = v13 ? 104 : 100;
-        Int32 parts = header, locators = parts + 48, pieces = locators + 88, strings = pieces + 3 * pieceSize;
+        Int32 bones = header, parts = bones + 400, locators = parts + 48, pieces = locators + 88, strings = pieces + 3 * pieceSize;
         Int32 vertices = strings + 8, triangles = vertices + 12 * 40;
         var b = new Byte[triangles + 6 * 6];
         void I(Int32 pos, params Int32[] values) { foreach (var v in values) { BitConverter.TryWriteBytes(b.AsSpan(pos), v); pos += 4; } }
@@ -20,9 +20,10 @@ public class PmgTests
         void F(Int32 pos, params Single[] values) { foreach (var v in values) { BitConverter.TryWriteBytes(b.AsSpan(pos), v); pos += 4; } }
 
         b[0] = version; b[1] = 0x67; b[2] = 0x6D; b[3] = 0x50;
-        I(4, 3, 2, 0);                                   // pieces, parts, bones
+        I(4, 3, 2, 2);                                   // pieces, parts, bones
         I(v13 ? 16 : 20, 2);                             // locators
-        I(v13 ? 60 : 72, parts, parts, locators, pieces, strings, 8);
+        I(v13 ? 60 : 72, bones, parts, locators, pieces, strings, 8);
+        L(bones, 0x19AF26); L(bones + 200, 0x2DB7807);   // bones "root", "arm_l"
         L(parts, 0x1DA0C2); I(parts + 8, 2, 0, 1, 0);    // "body": pieces 0..1, locator 0
         L(parts + 24, 0x455F); I(parts + 32, 1, 2, 1, 1); // "cab": piece 2, locator 1
         L(locators, 0x882FD3C); F(locators + 20, 1, 1); I(locators + 40, 0);       // "light0", string "door"
@@ -61,7 +62,7 @@ public class PmgTests
         var pmg = new Pmg(WritePmg((Byte)version));
 
         Assert.Equal(expected, pmg.PmgHeader.PMGVersion);
-        Assert.Equal((3u, 2u, 2u, 0u), (pmg.PmgHeader.NoModels, pmg.PmgHeader.NoParts, pmg.PmgHeader.NoDummies, pmg.PmgHeader.NoBones));
+        Assert.Equal((3u, 2u, 2u, 2u), (pmg.PmgHeader.NoModels, pmg.PmgHeader.NoParts, pmg.PmgHeader.NoDummies, pmg.PmgHeader.NoBones));
         Assert.Equal(["body", "cab"], pmg.Parts.Select(p => p.Name));
         Assert.Equal((2u, 1u), (pmg.Parts[1].FirstModelIndex, pmg.Parts[1].LastModelIndex - pmg.Parts[1].FirstModelIndex));
         Assert.Equal((1u, 2u), (pmg.Parts[1].FirstDummyIndex, pmg.Parts[1].LastDummyIndex));

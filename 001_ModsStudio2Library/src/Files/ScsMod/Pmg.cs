@@ -44,7 +44,7 @@ public class Pmg
 
         // Unlike PMD, every section is read at the absolute offset stored in the header.
         ReadHeader(br);
-        ReadBones();
+        ReadBones(br);
         ReadParts(br);
         ReadDummies(br);
         ReadModels(br);
@@ -65,8 +65,8 @@ public class Pmg
         f.BaseStream.Position = isV13 ? 16 : 20;
         PmgHeader.NoDummies = f.ReadUInt32();
 
-        // The bones offset comes first and is skipped.
-        f.BaseStream.Position = isV13 ? 64 : 76;
+        f.BaseStream.Position = isV13 ? 60 : 72;
+        PmgHeader.BonesOffset = f.ReadInt32();
         PmgHeader.PartsOffset = f.ReadInt32();
         PmgHeader.DummiesOffset = f.ReadInt32();
         PmgHeader.ModelsOffset = f.ReadInt32();
@@ -74,12 +74,13 @@ public class Pmg
         PmgHeader.StringsSize = f.ReadInt32();
     }
 
-    private void ReadBones()
+    private void ReadBones(BinaryReader f)
     {
-        // Only the number of bones is used, so the 200-byte bone records are not decoded.
+        // Bone records are 200 bytes; only the name token at their start is read.
         for (var i = 0; i < PmgHeader.NoBones; ++i)
         {
-            Bones.Add(new Bone());
+            f.BaseStream.Position = PmgHeader.BonesOffset + i * 200;
+            Bones.Add(new Bone { Name = f.ReadUInt64().DecodeCRC() });
         }
     }
 
@@ -253,7 +254,8 @@ public class Pmg
             NoModels,
             NoParts;
 
-        public int DummiesOffset,
+        public int BonesOffset,
+            DummiesOffset,
             ModelsOffset,
             PartsOffset,
             StringsOffset,
@@ -262,6 +264,7 @@ public class Pmg
 
     public class Bone
     {
+        public string Name;
     }
 
     public class Dummy
