@@ -118,7 +118,15 @@ namespace ModsStudio2Core
         {
             // Quit and exit verbs are matched through the shared IQuitVerb interface, so a single
             // handler serves both.
-            Parser.Default.ParseArguments<GlobalOptions, BuildOptions, WriteOptions, LicenseOptions, PmdOptions, PmcOptions, PmgOptions, QuitVerb, ExitVerb>(args).WithParsed<IQuitVerb>(opts => QuitVerbHandler.ParseOptions(opts)).WithParsed<GlobalOptions>(opts => GlobalOptionsHandler.ParseOptions(opts)).WithParsed<BuildOptions>(opts => BuildOptionsHandler.ParseOptions(opts)).WithParsed<WriteOptions>(opts => WriteOptionsHandler.ParseOptions(opts)).WithParsed<LicenseOptions>(opts => LicenseOptionsHandler.ParseOptions(opts)).WithParsed<PmdOptions>(opts => PmdOptionsHandler.ParseOptions(opts)).WithParsed<PmcOptions>(opts => PmcOptionsHandler.ParseOptions(opts)).WithParsed<PmgOptions>(opts => PmgOptionsHandler.ParseOptions(opts)).WithNotParsed(errs => HandleParseError(errs));
+            try
+            {
+                Parser.Default.ParseArguments<GlobalOptions, BuildOptions, WriteOptions, LicenseOptions, PmdOptions, PmcOptions, PmgOptions, QuitVerb, ExitVerb>(args).WithParsed<IQuitVerb>(opts => QuitVerbHandler.ParseOptions(opts)).WithParsed<GlobalOptions>(opts => GlobalOptionsHandler.ParseOptions(opts)).WithParsed<BuildOptions>(opts => BuildOptionsHandler.ParseOptions(opts)).WithParsed<WriteOptions>(opts => WriteOptionsHandler.ParseOptions(opts)).WithParsed<LicenseOptions>(opts => LicenseOptionsHandler.ParseOptions(opts)).WithParsed<PmdOptions>(opts => PmdOptionsHandler.ParseOptions(opts)).WithParsed<PmcOptions>(opts => PmcOptionsHandler.ParseOptions(opts)).WithParsed<PmgOptions>(opts => PmgOptionsHandler.ParseOptions(opts)).WithNotParsed(errs => HandleParseError(errs));
+            }
+            catch (Exception ex) when (!WithStartupArgs)
+            {
+                // At the prompt a failing command is reported and the next one is asked for.
+                Output.WriteException(ex, true);
+            }
 
             if (!WithStartupArgs)
             {

@@ -142,7 +142,7 @@ namespace ModsStudio2Core.CLI
             var response = Ms2Activation.Activate(opts.Email);
             if (response?.Status == ActivationStatus.Verified)
             {
-                ActivationManager.UpdateActivationToken(Filesystem.ActivationFile, data ?? new ActivationManager.ActivationData { Email = opts.Email }, response);
+                ActivationManager.UpdateActivationToken(Filesystem.ActivationFile, new ActivationManager.ActivationData { Email = opts.Email }, response);
                 Output.Write("License: Activated until " + response.Expiry.ToString("d"), "license");
             }
             else
