@@ -39,7 +39,7 @@ public class TruckMudflaps : ScsTemplate
             Validators = new List<Validator>(){new NotEmptyValidator(){AdviceMessage = "Please select a value."}},
             PredefinedValues = new ListItemVariable[]
             {
-                new ListItemVariable(){Group="Freightliner",Text="Cascadia 2019 - Base",Value="fc_base", ChildVariables = new VariableList(){new StringVariable(){Name="InternalName",Value="freightliner.cascadia2019"}}},
+                new ListItemVariable(){Group="Freightliner",Text="Cascadia 2019 - Base",Value="fc_base", ChildVariables = new VariableList(){new StringArrayVariable(){Name="InternalNames",Value=new string[]{"freightliner.cascadia2019"}}}},
                 new ListItemVariable(){Group="Freightliner",Text="Cascadia 2019 - AeroX",Value="fc_aerox", ChildVariables = new VariableList(){new StringArrayVariable(){Name="InternalNames",Value=new string[]{"freightliner.cascadia2019"}}}},
                 new ListItemVariable(){Group="Freightliner",Text="Cascadia 2020 - AeroX",Value="fc_aerox_2020", ChildVariables = new VariableList(){new StringArrayVariable(){Name="InternalNames",Value=new string[]{"freightliner.cascadia2019"}}}},
                 new ListItemVariable(){Group="International",Text="Eagle 9900i - Standard",Value="int_9900i_c", ChildVariables = new VariableList(){new StringArrayVariable(){Name="InternalNames",Value=new string[]{"intnational.9900i"}}}},
@@ -234,9 +234,9 @@ public class TruckMudflaps : ScsTemplate
                     Group = "Volvo", Text = "FH3 (FH16 2009)", Value = "volvo_fh16_2009",
                     ChildVariables = new VariableList()
                     {
-                        new StringVariable()
+                        new StringArrayVariable()
                         {
-                            Name = "InternalName", Value = "volvo.fh16",
+                            Name = "InternalNames", Value = new[]{"volvo.fh16"},
                         }
                     }
                 },
