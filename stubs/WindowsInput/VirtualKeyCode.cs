@@ -4,6 +4,9 @@ namespace WindowsInput.Native
 {
     public enum VirtualKeyCode
     {
+        SHIFT = 0x10,
+        CONTROL = 0x11,
+        MENU = 0x12,
         ACCEPT = 0x1E,
         SPACE = 0x20,
         PRIOR = 0x21,

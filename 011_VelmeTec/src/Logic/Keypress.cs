@@ -40,6 +40,10 @@ namespace VelmeTec.Logic
 
                     "space" => VirtualKeyCode.SPACE,
 
+                    "shift" => VirtualKeyCode.SHIFT,
+                    "ctrl" => VirtualKeyCode.CONTROL,
+                    "alt" => VirtualKeyCode.MENU,
+
                     "numpad0" => VirtualKeyCode.NUMPAD0,
                     "numpad1" => VirtualKeyCode.NUMPAD1,
                     "numpad2" => VirtualKeyCode.NUMPAD2,

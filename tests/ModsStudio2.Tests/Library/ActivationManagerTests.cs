@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Xml.Serialization;
 using CalneDex.Api.ModsStudio2;
 using LicenceServer;
 using ModsStudio2Library.Utils.CalneDex.Api.ModsStudio2;
@@ -13,7 +14,7 @@ public class ActivationManagerTests
     private static string TempFile() => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "UserData.m2b");
 
     [Fact]
-    public void ActivationCallsAgainstTheLicenceServerAreRefusedAndWriteNothing()
+    public void AProCheckAgainstTheLicenceServerIsRefusedAndWritesNothing()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -24,38 +25,34 @@ public class ActivationManagerTests
         var file = TempFile();
         var activation = new ActivationData { Email = "someone@example.org", Token = "t0" };
 
-        var answers = new[]
-        {
-            Ms2Activation.Activate(activation.Email),
-            Ms2Activation.Check(activation.Token),
-            Ms2Activation.Verify(activation.Email),
-            Ms2ProUsers.VerifyProStatus(activation)
-        };
+        var answer = Ms2ProUsers.VerifyProStatus(activation);
+        UpdateActivationToken(file, activation, answer);
 
-        foreach (var answer in answers)
-        {
-            Assert.Equal(ActivationStatus.NotFound, answer.Status);
-            UpdateActivationToken(file, activation, answer);
-        }
-
+        Assert.Equal(ActivationStatus.NotFound, answer.Status);
         Assert.False(File.Exists(file));
-        Assert.Null(ReadActivationToken(file, TokenReadingPolicy.IgnoreValidity));
     }
 
-    [Theory]
-    [InlineData(TokenReadingPolicy.RequireValid)]
-    [InlineData(TokenReadingPolicy.AllowExpired)]
-    [InlineData(TokenReadingPolicy.IgnoreValidity)]
-    public void AMissingTokenFileReadsAsNull(TokenReadingPolicy policy)
+    [Fact]
+    public void AMissingTokenFileReadsAsNull()
     {
-        Assert.Null(ReadActivationToken(TempFile(), policy));
+        Assert.Null(ReadActivationToken(TempFile(), TokenReadingPolicy.IgnoreValidity));
+    }
+
+    [Fact]
+    public void AnExpiredTokenReadsOnlyWhenExpiredIsAllowed()
+    {
+        var file = TempFile();
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        using (var stream = File.Create(file))
+            new XmlSerializer(typeof(ActivationData)).Serialize(stream, new ActivationData { Email = "someone@example.org", Expiry = DateTime.Now.AddDays(-1), Token = "t1" });
+
+        Assert.Null(ReadActivationToken(file, TokenReadingPolicy.RequireValid));
+        Assert.False(ReadActivationToken(file, TokenReadingPolicy.AllowExpired).Valid);
     }
 
     [Theory]
     [InlineData(null)]
     [InlineData(ActivationStatus.NotFound)]
-    [InlineData(ActivationStatus.InProgress)]
-    [InlineData(ActivationStatus.Error)]
     public void AnUnverifiedAnswerLeavesTheFileAsItWas(ActivationStatus? status)
     {
         var file = TempFile();

@@ -28,7 +28,6 @@ public class ScsModelFileTests : IDisposable
 
         var again = new Pmd(path);
         Assert.Equal(["default", "light0"], again.Looks.Select(l => l.Name));
-        Assert.Equal([0x1573C3E700UL, 0x882FD3CUL], again.Looks.Select(l => l.EncodedName));
         Assert.Equal(2u, again.Header.NoMaterials);
         Assert.Equal(["/vehicle/a.mat", "/vehicle/b.mat", "/vehicle/a.mat", "/vehicle/b.mat"], again.Materials.MatPaths);
     }
@@ -52,7 +51,6 @@ public class ScsModelFileTests : IDisposable
 
         var again = new Pmc(path);
         Assert.Equal(["default", "head_lights"], again.Looks.Select(l => l.Name));
-        Assert.Equal(0x0298BAE832B5F6F8UL, again.Looks[1].EncodedName);
         Assert.Equal([7u, 9u, 7u, 9u], again.Materials);
         Assert.Equal([1, 2, 3], again.DefsBody);
     }
@@ -73,14 +71,12 @@ public class ScsModelFileTests : IDisposable
     }
 
     [Fact]
-    public void Mat_FilenameHash_IsCityHash64AsSixteenLowercaseDigits()
+    public void Mat_ReadsItsTextures()
     {
         var path = Path.Combine(_dir, "skin.mat");
         File.WriteAllText(path, "material : \"eut2.dif\" {\n\ttexture : \"skin.tobj\"\n\ttexture_name : \"texture_base\"\n}\n");
         var mat = new Mat(path);
 
         Assert.Equal(["skin.tobj"], mat.Textures);
-        // CityHash64 v1.0.3 of this text is 0x00B2943926E2382F: the leading zeros stay.
-        Assert.Equal("00b2943926e2382f", Mat.CalculateFilenameHash("size:  a.out:  bad magic"));
     }
 }

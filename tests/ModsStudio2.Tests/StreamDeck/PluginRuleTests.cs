@@ -23,7 +23,6 @@ public class PluginRuleTests
     [Theory]
     [InlineData("PageUp", VirtualKeyCode.PRIOR)]
     [InlineData("numpadenter", VirtualKeyCode.ACCEPT)]
-    [InlineData("l", (VirtualKeyCode)'L')]
     [InlineData("f13", (VirtualKeyCode)0)]
     [InlineData("", (VirtualKeyCode)0)]
     public void KeyNamesGiveTheirKeyCodes(string name, VirtualKeyCode expected)

@@ -128,13 +128,13 @@ public sealed class TelemetryAppTests
     {
         var mark = KeyLog.Start();
         using var ws = await ConnectAsync();
-        await SendAsync(ws, """{"type":"keypress","keystroke":"numpad5"}""");
+        await SendAsync(ws, """{"type":"keypress","keystroke":"numpad5","modifier":"shift"}""");
         await SendAsync(ws, """{"type":"keyEvent","kind":"down","keystroke":"pagedown"}""");
         await SendAsync(ws, """{"type":"keyEvent","kind":"up","keystroke":"pagedown"}""");
         await SendAsync(ws, """{"type":"ping"}""");
         await ReceiveAsync(ws, "pong");
 
-        Assert.Equal(["KeyDown NUMPAD5", "KeyUp NUMPAD5", "KeyDown NEXT", "KeyUp NEXT"], KeyLog.Since(mark, 4, "NUMPAD5", "NEXT"));
+        Assert.Equal(["KeyDown SHIFT", "KeyDown NUMPAD5", "KeyUp NUMPAD5", "KeyUp SHIFT", "KeyDown NEXT", "KeyUp NEXT"], KeyLog.Since(mark, 6, "SHIFT", "NUMPAD5", "NEXT"));
     }
 
     [Fact]
