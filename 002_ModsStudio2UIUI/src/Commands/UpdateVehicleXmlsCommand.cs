@@ -24,6 +24,9 @@ namespace ModsStudio2UI.UI.Commands
             _repo = new GitHubRepoUtility("ZalreTra", "ModsStudio2XML");
         }
 
+        /// <summary>Set once the files were replaced, so a declined update can be told from a done one.</summary>
+        public bool Executed { get; private set; }
+
         public bool CanExecute(object parameter)
         {
             return _filesToUpdate is not null && _filesToUpdate.Count > 0;
@@ -65,6 +68,8 @@ namespace ModsStudio2UI.UI.Commands
                     AppState.Instance.Log($"Could not delete file: {file}{Environment.NewLine}{ex.Message}");
                 }
             }
+
+            Executed = true;
 
             if (parameter is UpdateDialog dlg)
             {

@@ -17,6 +17,10 @@ namespace ModsStudio2UI
     {
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+#if DEBUG
+            // A Debug build runs in developer mode (the Develop tab, developer templates), before the window is made.
+            AppState.Instance.DeveloperMode = true;
+#endif
             try
             {
                 AppState.Instance.ActivationData = ReadActivationToken(ActivationFile, TokenReadingPolicy.AllowExpired);

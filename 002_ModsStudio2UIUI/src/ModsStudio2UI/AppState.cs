@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.ScsMod;
 using ModsStudio2Library.Models.Variables;
@@ -110,6 +111,7 @@ namespace ModsStudio2UI
             private set
             {
                 _availableModTemplates = value;
+                GroupModTemplateGallery();
                 RaisePropertyChanged(nameof(AvailableModTemplates));
             }
         }
@@ -151,6 +153,7 @@ namespace ModsStudio2UI
             set
             {
                 _showGroupsInModTemplateGallery = value;
+                GroupModTemplateGallery();
                 RaisePropertyChanged(nameof(ShowGroupsInModTemplateGallery));
             }
         }
@@ -186,6 +189,15 @@ namespace ModsStudio2UI
         public UiThemes Skin => OptionsManager.LoadGlobalOptions().Theme;
 
         public void Log(string message) => LogUtils.Write(message);
+
+        /// <summary>The template galleries share the list's default view, grouped by TemplateGroup when the option is on.</summary>
+        private void GroupModTemplateGallery()
+        {
+            var view = CollectionViewSource.GetDefaultView(_availableModTemplates);
+            view?.GroupDescriptions.Clear();
+            if (view != null && _showGroupsInModTemplateGallery)
+                view.GroupDescriptions.Add(new PropertyGroupDescription(nameof(Template.TemplateGroup)));
+        }
 
         public void RefreshTreeItems()
         {

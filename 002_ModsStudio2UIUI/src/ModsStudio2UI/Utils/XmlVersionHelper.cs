@@ -72,6 +72,10 @@ namespace ModsStudio2UI.Utils
                     };
                     dialog.ShowDialog();
                 }
+
+                // Declined: nothing was replaced.
+                if (!command.Executed)
+                    totalCount = 0;
             }
 
             onCompleted?.Invoke(totalCount);

@@ -111,6 +111,10 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
                 PART_Label.Margin = new Thickness(0, 5, 0, 0);
             }
 
+            // A plain string list has no predefined values: its items are edited as text, one a line.
+            if (DataContext is StringArrayVariable sav && sav.Value is { Length: > 0 })
+                StringArrayTextBox.Text = string.Join("\r\n", sav.Value);
+
             if (DataContext is not ScsStringArrayVariable var)
                 return;
 
@@ -249,7 +253,7 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (DataContext is ScsStringArrayVariable var)
+            if (DataContext is ArrayVariable<string> var)
             {
                 // Accepts Windows, old Mac and Unix line endings; blank lines are dropped, so
                 // "a\r\n\r\nb" yields two items.
