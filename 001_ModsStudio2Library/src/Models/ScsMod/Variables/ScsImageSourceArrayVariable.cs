@@ -48,6 +48,6 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
         /// <summary>
         /// Returns one mock image whose Value is null unless the parameter is a base path string.
         /// </summary>
-        public override object GetMockValue(object parameter) => new ScsImageSourceVariable[] { new ScsImageSourceVariable().GetMockValue(parameter) as ScsImageSourceVariable };
+        public override object GetMockValue(object parameter) => new ScsImageSourceVariable[] { new ScsImageSourceVariable { Value = new ScsImageSourceVariable().GetMockValue(parameter) as string } };
     }
 }
