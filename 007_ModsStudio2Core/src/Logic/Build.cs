@@ -238,11 +238,13 @@ namespace ModsStudio2Core.Logic
                 outputPath += "\\";
             }
 
-            // The directory is created here so every build can rely on it existing.
+            // The directories are created here so every build can rely on them existing.
             if (!IO.Directory.Exists(outputPath))
             {
                 IO.Directory.CreateDirectory(outputPath);
             }
+
+            IO.Directory.CreateDirectory(Filesystem.DefaultTempImageDirectory);
 
             return new VariableList()
             {

@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.Variables;
 using ModsStudio2Library.Models.Variables.ArrayVariables;
+using ModsStudio2Library.Utils;
 
 namespace ModsStudio2Library.Logic.ScsMod.Actions;
 
@@ -47,7 +48,7 @@ public class ProcessCargoPredefinedValues : Action
             StringVariable folderName = new()
             {
                 Name = "CARGOMATCHFOLDER",
-                Value = Path.GetDirectoryName(match.Value)
+                Value = Path.GetDirectoryName(FileUtils.LocalPath(match.Value))
             };
             template.Variables.Add(folderName);
 
