@@ -125,6 +125,19 @@ public class CoreProgramTests : IDisposable
     }
 
     [Fact]
+    public void BuildTest_BuildsEveryBuiltInTemplate()
+    {
+        // The templates read their data from beside the program, where their definitions are written too.
+        Run($"write --all -o \"{AppContext.BaseDirectory}\"");
+
+        var (exit, output) = Run("build --test");
+
+        Assert.Equal(0, exit);
+        Assert.DoesNotContain("[CRITICAL]", output);
+        Assert.Equal(output.Split("Testing template:").Length - 1, output.Split("Build: OK").Length - 1);
+    }
+
+    [Fact]
     public void Pmd_LookEdits_KeepTheMaterialBlocksAndSyncThePmc()
     {
         var pmd = new Pmd();
@@ -191,7 +204,7 @@ public class CoreProgramTests : IDisposable
         Assert.Contains("[1] cab (Models: 1, Dummies: 1)", output);
         Assert.Contains("[2] Vertices: 5, Faces: 3", output);
         Assert.Contains("[0] door", output);
-        Assert.Contains("Bones (0):", output);
+        Assert.Contains("[1] arm_l", output);
     }
 
     [Fact]
@@ -212,8 +225,7 @@ public class CoreProgramTests : IDisposable
     }
 
     [Theory]
-    [InlineData("quit", "", 0)]
-    [InlineData("", "write -t scsproject -o w1\nexit\n", 0)]
+    [InlineData("", "build -f none.xml\nbuild -f none.xml\nwrite -t scsproject -o w1\nexit\n", 0)]
     [InlineData("frobnicate", "", 0)]
     public void Prompt_QuitAndUnknownVerbs(String arguments, String input, Int32 expectedExit)
     {
