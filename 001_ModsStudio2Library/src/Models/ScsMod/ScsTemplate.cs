@@ -45,6 +45,12 @@ namespace ModsStudio2Library.Models.ScsMod
                 try
                 {
                     variable.SetValue(saved.GetValue());
+                    // The editor sets IsEnabled from EnabledSource before saving; the build actions read it.
+                    if (variable.EnabledSourceNames().Count > 0)
+                    {
+                        variable.IsEnabled = saved.IsEnabled;
+                    }
+
                     if (saved.ChildVariables?.Count > 0)
                     {
                         variable.ChildVariables = saved.ChildVariables;
