@@ -124,11 +124,13 @@ public class ProjectTests : IDisposable
         var saved = (ScsTemplate)NewTrailerSkin();
         saved.BuildActions = [];
         saved.Variables.RemoveAll(v => v.Name == "SkinUnlock");
+        saved.Variables.FindVariable("FlipColor").IsEnabled = false;
 
         saved.UpdateTemplate(TrailerSkin.DefaultAts());
 
         Assert.Equal(TrailerSkin.DefaultAts().BuildActions.Count, saved.BuildActions.Count);
         Assert.Equal("ms2_red", saved.Variables.GetString("InternalName"));
         Assert.True(saved.Variables.VariableExists("SkinUnlock"));
+        Assert.False(saved.Variables.FindVariable("FlipColor").IsEnabled);
     }
 }
