@@ -33,6 +33,21 @@ public class ScsModelFileTests : IDisposable
     }
 
     [Fact]
+    public void Pmd_NewModelSavedWithDefaultHeader_LoadsBack()
+    {
+        var path = Path.Combine(_dir, "new.pmd");
+        var pmd = new Pmd();
+        pmd.AddLook("default");
+        pmd.Materials.MatPaths.Add("/vehicle/a.mat");
+        pmd.SaveFile(path);
+
+        var read = new Pmd(path);
+        Assert.Equal(4u, read.Header.Id);
+        Assert.Equal(["default"], read.Looks.Select(l => l.Name));
+        Assert.Equal(["/vehicle/a.mat"], read.Materials.MatPaths);
+    }
+
+    [Fact]
     public void Pmc_AddLook_CopiesTheFirstLooksMaterials()
     {
         var path = Path.Combine(_dir, "model.pmc");

@@ -386,7 +386,7 @@ public class Pmd
 
         public PMDHeader()
         {
-            Id = 0x0;
+            Id = 0x4;
             NoLooks = 0x0;
             NoParts = 0x0;
             NoVariants = 0x0;
