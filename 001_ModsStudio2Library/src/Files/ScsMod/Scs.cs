@@ -69,17 +69,22 @@ namespace ModsStudio2Library.Files.ScsMod
             // Execute SCS Packer as a background process
             var p = Process.Start(startInfo);
 
-            // The packer's exit code and output are not inspected, so a failed pack is not
-            // reported to the caller.
+            // A nonzero packer exit code is reported to the caller as an exception.
             if (p != null)
             {
-                // Standard output is read to the end before standard error; this order can stall
-                // if the packer fills the error pipe first.
+                // Standard error is drained in the background while standard output is read, so
+                // neither pipe can fill and stall the packer.
+                var errTask = p.StandardError.ReadToEndAsync();
                 var output = p.StandardOutput.ReadToEnd();
-                var err = p.StandardError.ReadToEnd();
+                var err = errTask.Result;
                 // Blocks until the packer exits, so the archive is complete when this method
                 // returns.
                 p.WaitForExit();
+
+                if (p.ExitCode != 0)
+                {
+                    throw new InvalidOperationException("SCS Packer failed: " + err);
+                }
             }
         }
 
@@ -365,8 +370,9 @@ namespace ModsStudio2Library.Files.ScsMod
             if (p == null)
                 return false;
 
+            var errTask = p.StandardError.ReadToEndAsync();
             var output = p.StandardOutput.ReadToEnd();
-            var err = p.StandardError.ReadToEnd();
+            var err = errTask.Result;
             p.WaitForExit();
 
             // Success also requires an empty error stream, so a tool that exits with 0 but prints
