@@ -159,10 +159,9 @@ namespace ModsStudio2Library.Files.ScsMod.Sii
             FullInternalName = dataBlock.accName;
 
             var info = SiiUtils.ReadScsStringArray(dataBlock.data, "info");
-            // The info array must have at least two entries; a missing one gives null and Trim
-            // throws.
-            Make = info.ElementAtOrDefault(0).Trim('"');
-            Model = info.ElementAtOrDefault(1).Trim('"');
+            // A missing entry in the info array leaves the matching value null.
+            Make = info.ElementAtOrDefault(0)?.Trim('"');
+            Model = info.ElementAtOrDefault(1)?.Trim('"');
 
             return this;
         }
@@ -179,8 +178,8 @@ namespace ModsStudio2Library.Files.ScsMod.Sii
             FullInternalName = dataBlock.accName;
 
             var info = SiiUtils.ReadScsStringArray(dataBlock.data, "info");
-            Make = info.ElementAtOrDefault(0).Trim('"');
-            Model = info.ElementAtOrDefault(1).Trim('"');
+            Make = info.ElementAtOrDefault(0)?.Trim('"');
+            Model = info.ElementAtOrDefault(1)?.Trim('"');
 
             return this;
         }
