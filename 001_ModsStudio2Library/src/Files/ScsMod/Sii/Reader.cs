@@ -27,8 +27,8 @@ namespace ModsStudio2Library.Files.ScsMod.Sii
                 _ => throw new Exception($"Unknown root vehicle type '{root.dataType}' in '{path}'.")
             };
 
-            // The internal name is the root type with a leading dot, for example ".vehicle".
-            vehicle.InternalName = $".{root.dataType}";
+            // The internal name is the root block's name.
+            vehicle.InternalName = root.accName;
 
             foreach (var block in blocks)
             {
