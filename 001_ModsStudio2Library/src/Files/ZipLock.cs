@@ -71,10 +71,10 @@ namespace ModsStudio2Library.Files
                                     zipFileRecord.frUncompressedSize = _BinaryReader.ReadUInt32();
                                     zipFileRecord.frFileNameLength = _BinaryReader.ReadUInt16();
                                     zipFileRecord.frExtraFieldLength = _BinaryReader.ReadUInt16();
-                                    // ReadChars decodes with the reader's encoding, UTF-8 by
-                                    // default, so a name with multi-byte characters reads fewer
-                                    // chars and the following seek lands at the wrong offset.
-                                    zipFileRecord.frFileName = new string(_BinaryReader.ReadChars(zipFileRecord.frFileNameLength));
+                                    // The name length counts bytes, so the name is read as
+                                    // that many bytes and then decoded, which keeps the
+                                    // following seek at the right offset.
+                                    zipFileRecord.frFileName = System.Text.Encoding.UTF8.GetString(_BinaryReader.ReadBytes(zipFileRecord.frFileNameLength));
 
                                     // No need to read file comment because it is always null for local file headers
 
@@ -113,7 +113,7 @@ namespace ModsStudio2Library.Files
                                     ZipEntry.deInternalAttributes = _BinaryReader.ReadUInt16();
                                     ZipEntry.deExternalAttributes = _BinaryReader.ReadUInt32();
                                     ZipEntry.deHeaderOffset = _BinaryReader.ReadUInt32();
-                                    ZipEntry.frFileName = new string(_BinaryReader.ReadChars(ZipEntry.frFileNameLength));
+                                    ZipEntry.frFileName = System.Text.Encoding.UTF8.GetString(_BinaryReader.ReadBytes(ZipEntry.frFileNameLength));
 
                                     // Skip extra field and file comment if we are skipping to the next header
                                     _BinaryReader.BaseStream.Seek(ZipEntry.frExtraFieldLength + ZipEntry.deFileCommentLength, SeekOrigin.Current);
@@ -182,9 +182,7 @@ namespace ModsStudio2Library.Files
                                 zipFileRecord.frUncompressedSize = _BinaryReader.ReadUInt32();
                                 zipFileRecord.frFileNameLength = _BinaryReader.ReadUInt16();
                                 zipFileRecord.frExtraFieldLength = _BinaryReader.ReadUInt16();
-                                // The name length counts bytes, while ReadChars counts characters,
-                                // which makes the two differ for non-ASCII names.
-                                zipFileRecord.frFileName = new string(_BinaryReader.ReadChars(zipFileRecord.frFileNameLength));
+                                zipFileRecord.frFileName = System.Text.Encoding.UTF8.GetString(_BinaryReader.ReadBytes(zipFileRecord.frFileNameLength));
 
                                 // No need to read file comment because it is always null for local file headers
 
@@ -220,7 +218,7 @@ namespace ModsStudio2Library.Files
                                 ZipEntry.deInternalAttributes = _BinaryReader.ReadUInt16();
                                 ZipEntry.deExternalAttributes = _BinaryReader.ReadUInt32();
                                 ZipEntry.deHeaderOffset = _BinaryReader.ReadUInt32();
-                                ZipEntry.frFileName = new string(_BinaryReader.ReadChars(ZipEntry.frFileNameLength));
+                                ZipEntry.frFileName = System.Text.Encoding.UTF8.GetString(_BinaryReader.ReadBytes(ZipEntry.frFileNameLength));
 
                                 // Skip extra field and file comment if we are skipping to the next header
                                 _BinaryReader.BaseStream.Seek(ZipEntry.frExtraFieldLength + ZipEntry.deFileCommentLength, SeekOrigin.Current);
