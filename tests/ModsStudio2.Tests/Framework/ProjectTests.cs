@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using ModsStudio2Library.Logic.Actions;
 using ModsStudio2Library.Models;
 using ModsStudio2Library.Models.ScsMod;
 using ModsStudio2Library.Models.ScsMod.Templates;
@@ -93,6 +94,26 @@ public class ProjectTests : IDisposable
         Assert.Contains("model/advert/billboard/co_billboard_02.tobj", names);
         using var manifest = new StreamReader(zip.GetEntry("manifest.sii")!.Open());
         Assert.Contains("display_name: \"Boards\"", manifest.ReadToEnd());
+    }
+
+    [Fact]
+    public void ConditionalActionWithOnlyFalseActionsDoesNothingWhenTheConditionHolds()
+    {
+        File.WriteAllBytes(P("a.dds"), [.. "DDS "u8, 124, 0, 0, 0]);
+        var billboard = NewBillboard(P("a.dds"));
+        billboard.BuildActions = [.. billboard.BuildActions, new ConditionalAction
+        {
+            ExecuteIf = "BillboardModel",
+            Comparison = ComparisonOperator.NotEmpty,
+            FalseBuildActions = [new WriteTextFile { FileName = "empty.txt", TextLines = ["no model"] }]
+        }];
+        var project = ScsProject.DefaultAts();
+        project.ModTemplates.Add(billboard);
+
+        project.Build(Env(P("out/mod.scs")));
+
+        using var zip = ZipFile.OpenRead(P("out/mod.scs"));
+        Assert.DoesNotContain("empty.txt", zip.Entries.Select(e => e.FullName));
     }
 
     [Fact]

@@ -86,7 +86,7 @@ public class ConditionalAction : Action
 
         if (shouldExecute)
         {
-            BuildActions!.ForEach(a => a.Execute(template));
+            BuildActions?.ForEach(a => a.Execute(template));
         }
         else
         {
