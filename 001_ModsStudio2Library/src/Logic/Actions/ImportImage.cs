@@ -78,9 +78,9 @@ public class ImportImage : Action
 
         Image? image;
 
-        // The extension match is case-sensitive here, unlike the copy check above, so ".PNG"
-        // reaches the default branch and throws.
-        switch (inputExt)
+        // The extension match ignores case here, like the copy check above, so ".PNG"
+        // is loaded as ".png".
+        switch (inputExt.ToLowerInvariant())
         {
             case ".dds":
                 image = Dds.ImageFromDds(imagePath, tempImageDir);
