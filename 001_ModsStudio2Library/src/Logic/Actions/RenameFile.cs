@@ -59,10 +59,10 @@ public class RenameFile : Action
             // is ignored.
             if (renamePath.Contains('*') || FileUtils.IsPathFolder(renamePath))
             {
-                // A folder path without a trailing separator yields its parent folder and its own
-                // name as the pattern, so the files matched are not the ones inside it.
-                var dirName = Path.GetDirectoryName(renamePath);
-                var searchPattern = Path.GetFileName(renamePath);
+                // An existing folder path is searched itself, with or without a trailing separator.
+                var isFolder = Directory.Exists(renamePath);
+                var dirName = isFolder ? renamePath : Path.GetDirectoryName(renamePath);
+                var searchPattern = isFolder ? "*.*" : Path.GetFileName(renamePath);
                 if (string.IsNullOrWhiteSpace(searchPattern))
                 {
                     searchPattern = "*.*";
