@@ -65,5 +65,7 @@ public class ProcessSuitableImages : Action
 			
 			index++;
 		}
+
+		template.Variables.Remove(indexVariant);
 	}
 }
