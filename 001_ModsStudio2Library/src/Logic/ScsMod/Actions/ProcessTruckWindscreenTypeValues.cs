@@ -50,7 +50,7 @@ public class ProcessTruckWindscreenTypeValues : Action
 	        };
 	        StringVariable typeVariant2 = new StringVariable()
 	        {
-		        Name = "WINDSCREENTYPESUFFIX",
+		        Name = "WINDSCREENTYPEWITHDOT",
 		        Value = ""
 	        };
 	        StringVariable windscreenDecalName = new StringVariable()
