@@ -66,16 +66,39 @@ namespace ModsStudio2Library.Logic.Validators
             // Get the string value from the variable
             object? value = variable.GetValue();
 
-            // Empty or whitespace values are not recorded and never flagged; the stored value
-            // stays what it was before.
+            // Empty or whitespace values are never flagged; the stored value is reset to empty.
             if (value == null || string.IsNullOrWhiteSpace(value.ToString()))
             { 
+                var emptyScoped = RegisteredValues.GetValueOrDefault(RegisterScope);
+                if (emptyScoped != null && emptyScoped.ContainsKey(this))
+                {
+                    emptyScoped[this] = "";
+                }
                 return;
             }
 
-            // Looked up with the current scope, which can differ from the scope used at
-            // registration.
+            // Looked up with the current scope; a registration made under another scope is
+            // moved here.
             var scopedValidators = RegisteredValues.GetValueOrDefault(RegisterScope);
+
+            if (scopedValidators == null || !scopedValidators.ContainsKey(this))
+            {
+                bool movedFromOtherScope = false;
+                foreach (var otherScope in RegisteredValues.Values)
+                {
+                    movedFromOtherScope |= otherScope.Remove(this);
+                }
+
+                if (movedFromOtherScope)
+                {
+                    if (scopedValidators == null)
+                    {
+                        scopedValidators = new Dictionary<Validator, string>();
+                        RegisteredValues.Add(RegisterScope, scopedValidators);
+                    }
+                    scopedValidators.Add(this, "");
+                }
+            }
 
             // No registry for this scope means nothing to compare against, so the value passes.
             if(scopedValidators == null)
