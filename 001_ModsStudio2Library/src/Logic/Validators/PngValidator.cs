@@ -19,7 +19,7 @@ namespace ModsStudio2Library.Logic.Validators
         {
 
 
-            // Non-string values leave the previous result untouched.
+            // Non-string values clear the previous result.
             if (variable.GetValue() is string imagePath)
             {
                 // A wrong extension leaves AdviceMessage from an earlier run.
@@ -46,7 +46,13 @@ namespace ModsStudio2Library.Logic.Validators
                     return;
                 }
 
-                // State is cleared only when all three checks pass.
+                // For an image path, state is cleared only when all three checks pass.
+                HasError = false;
+                ErrorMessage = "";
+                AdviceMessage = "";
+            }
+            else
+            {
                 HasError = false;
                 ErrorMessage = "";
                 AdviceMessage = "";
