@@ -32,6 +32,7 @@ namespace ModsStudio2Library.Models.ScsMod.Templates
                 Group = "Truck",
                 Name = "Truck",
                 Text = "Select truck",
+                Validators = [new NotEmptyValidator() { AdviceMessage = "Please select a value." }],
                 PredefinedValues =
                 [
                     new() {
@@ -404,7 +405,6 @@ namespace ModsStudio2Library.Models.ScsMod.Templates
                 ]
             });
 
-            // The ATS Truck variable has no NotEmptyValidator, unlike the ETS2 one.
             return instance;
         }
 
