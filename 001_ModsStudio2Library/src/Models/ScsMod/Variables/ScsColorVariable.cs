@@ -123,7 +123,7 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
             Name = Name,
             Text = Text,
             Validators = Validators.Duplicate(),
-            Value = Value?.Select(v => (ScsColorVariable)v.Duplicate()).ToArray(),
+            Value = Value?.Select(v => (ScsColorVariable)v?.Duplicate()).ToArray(),
             HelpSource = HelpSource,
             AllowEditing = AllowEditing,
             DisplayMode = DisplayMode,
