@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Serialization;
@@ -79,7 +80,7 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
 
             foreach (var item in Value.ToList().OrderBy(x => x.Rpm))
             {
-                result.AppendLine(string.Format(c_defaultLineStringFormat, "torque_curve", item.Rpm, item.Effectiveness));
+                result.AppendLine(string.Format(CultureInfo.InvariantCulture, c_defaultLineStringFormat, "torque_curve", item.Rpm, item.Effectiveness));
             }
 
             return result.ToString();
@@ -313,6 +314,7 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
                 EnabledSource = EnabledSource,
                 IsEnabled = IsEnabled,
                 Image = Image,
+                TrailerType = TrailerType,
                 Description = Description,
                 QuickHelp = QuickHelp
             };
