@@ -19,7 +19,7 @@ internal static class Png
     {
         try
         {
-            var bmp = new Bitmap(path);
+            using var bmp = new Bitmap(path);
             return bmp.Size;
         }
         catch
@@ -71,7 +71,7 @@ internal static class Png
     /// </summary>
     public static bool ContainsTransparentArea(string path)
     {
-        var bitmap = new Bitmap(path);
+        using var bitmap = new Bitmap(path);
         var result = false;
 
         // Images without an alpha flag, or indexed images whose palette is fully opaque, are
