@@ -323,10 +323,9 @@ namespace ModsStudio2Library.Types.ScsMod
                     if (colors.Length == 3)
                     {
                         double r, g, b;
-                        // Parsing uses the current culture, so on a system that uses comma
-                        // decimals "0.5" parses differently, and the comma split already breaks
-                        // the numbers apart.
-                        if (double.TryParse(colors[0], out r) && double.TryParse(colors[1], out g) && double.TryParse(colors[2], out b))
+                        // Parsing uses the invariant culture, so dot decimals are read the same
+                        // on every system.
+                        if (double.TryParse(colors[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out r) && double.TryParse(colors[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out g) && double.TryParse(colors[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out b))
                             return new SCSColor(r, g, b);
                         else
                             throw new ArgumentException("Invalid format for SCSColor value, cannot create SCSColor from string: " + value);
@@ -347,13 +346,13 @@ namespace ModsStudio2Library.Types.ScsMod
         {
             if (includeAlpha)
             {
-                // Formats with the current culture, and prints four decimals, for example (0.0990,
+                // Formats with the invariant culture, and prints four decimals, for example (0.0990,
                 // 0.7277, 0.2354).
-                return string.Format("({0:0.0000}, {1:0.0000}, {2:0.0000}, {3:0.0000})", this.R, this.G, this.B, this.A);
+                return string.Format(CultureInfo.InvariantCulture, "({0:0.0000}, {1:0.0000}, {2:0.0000}, {3:0.0000})", this.R, this.G, this.B, this.A);
             }
             else
             {
-                return string.Format("({0:0.0000}, {1:0.0000}, {2:0.0000})", this.R, this.G, this.B);
+                return string.Format(CultureInfo.InvariantCulture, "({0:0.0000}, {1:0.0000}, {2:0.0000})", this.R, this.G, this.B);
             }
         }
 
