@@ -79,13 +79,13 @@ public static class DirectoryUtils
         var steamGamesFolderPath = Path.Combine(steamInstallationDirectory.Value, "steamapps");
         if (!Directory.Exists(steamGamesFolderPath)) return Result<string>.Create(DetectionError.SteamAppsDirectoryNotFound);
 
-        // Returns the manifest file path, while the secondary search returns a directory; the
-        // manifest lookup below combines it as a directory, so only the secondary result reaches
-        // that code.
+        // The main search returns the manifest file path, while the secondary search returns a
+        // directory; the main result is reduced to its directory so both reach the manifest
+        // lookup below as a directory.
         var steamGameFilePath = SearchMainDrive(steamGamesFolderPath, steamGameId);
-        if (steamGameFilePath != null) return Result<string>.Create(steamGameFilePath);
+        if (steamGameFilePath != null) steamGameFilePath = Path.GetDirectoryName(steamGameFilePath);
 
-        steamGameFilePath = SearchSecondaryDrives(steamGamesFolderPath, steamGameId);
+        steamGameFilePath ??= SearchSecondaryDrives(steamGamesFolderPath, steamGameId);
 
         if (steamGameFilePath is null) return Result<string>.Create(DetectionError.DirectoryDoesNotExist);
 
@@ -236,6 +236,7 @@ public static class DirectoryUtils
                     .Where(line => line.Contains("path"))
                     .Select(line => Regex.Replace(line.Replace("path", "").Trim(), "\"|\\t|\\n|\\r", ""))
                     .Where(newPath => !newPath.StartsWith(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System))))
+                    .Where(newPath => Directory.Exists(newPath))
                     .Select
                     (
                      newPath => new DirectoryInfo(newPath).GetFiles("appmanifest*.acf", SearchOption.AllDirectories)
