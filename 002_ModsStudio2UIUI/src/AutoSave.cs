@@ -54,17 +54,24 @@ public class AutoSave
         if (!Directory.Exists(savePath))
             Directory .CreateDirectory(savePath);
 
-        AppState .Instance .LoadedProject .Save(Path .Combine(savePath, fileName));
+        try
+        {
+            AppState .Instance .LoadedProject .Save(Path .Combine(savePath, fileName));
 
-        DeleteOldAutoSaveFiles(savePath);
+            DeleteOldAutoSaveFiles(savePath);
+        }
+        catch (Exception ex)
+        {
+            WriteLog($"AutoSave failed: {ex.Message}");
+        }
     }
 
     private static void DeleteOldAutoSaveFiles(string savePath)
     {
-        // Every *.xml in the folder counts, not only autosave files, ordered newest first by write
+        // Only *.xml files named like autosave files count, ordered newest first by write
         // time.
         var files = new DirectoryInfo(savePath)
-                   .GetFileSystemInfos("*.xml")
+                   .GetFileSystemInfos("????-??-??_??-??-??.xml")
                    .OrderByDescending(fi => fi .LastWriteTime);
 
         // Keeps the ten newest and deletes the rest after each save.
