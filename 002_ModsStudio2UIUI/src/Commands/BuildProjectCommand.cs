@@ -133,8 +133,9 @@ public class BuildProjectCommand : CommandBase, ICommand
                     // If no process starts, exportResult keeps its default values.
                     if (process != null)
                     {
+                        var stderrTask = process.StandardError.ReadToEndAsync();
                         var stdout = process.StandardOutput.ReadToEnd();
-                        var stderr = process.StandardError.ReadToEnd();
+                        var stderr = stderrTask.Result;
                         process.WaitForExit();
 
                         exportResult.ExitCode = process.ExitCode;
@@ -153,6 +154,12 @@ public class BuildProjectCommand : CommandBase, ICommand
             // Started from the UI thread, this handler runs back on it, so it may touch UI state.
             backgroundWorker.RunWorkerCompleted += (o, ea) =>
             {
+                if (ea.Error != null)
+                {
+                    // A non-zero exit code makes the status show the failure panel.
+                    exportResult.ExitCode = -1;
+                    exportResult.Output = ea.Error.Message;
+                }
                 AppState.Instance.ShowExportStatus.Execute(exportResult);
                 AppState.Instance.Commands.RefreshCanExecute();
             };
