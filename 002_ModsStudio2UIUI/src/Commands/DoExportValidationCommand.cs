@@ -78,11 +78,8 @@ public class DoExportValidationCommand(ExportModPage exportModPage) : CommandBas
                     StringsExtensions.UppercaseFirst(variable.Group),
                     variableNamePrefix + StringsExtensions.UppercaseFirst(variable.Name) + "."));
 
-        // A variable without validators still has its array items checked, but its child variables
-        // are skipped.
-        if (variable.Validators == null)
-            return items;
-
+        // A variable without validators still has its array items and child variables checked.
+        if (variable.Validators != null)
         foreach (var validator in variable.Validators)
         {
             // Validate runs before HasError is read, so each check uses the variable's current
