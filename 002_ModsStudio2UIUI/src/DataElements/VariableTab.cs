@@ -78,8 +78,12 @@ namespace ModsStudio2UI.UI.DataElements
                     // "power" for the lookup.
                     string sourceName = variable.TorqueBaseSource.Trim('[', ']');
                     var variableSource = TemplateVariables.Find(v => v.Name == sourceName);
-                    // If no template setting has that name, Find returns null and this line
-                    // throws.
+                    // If no template setting has that name, Find returns null and the curve is
+                    // left without a source.
+                    if (variableSource == null)
+                    {
+                        continue;
+                    }
                     variableSource.PropertyChanged += VariablePropertyChanged!;
                     UpdateTargetVariables(variableSource);
                 }
