@@ -51,8 +51,9 @@ namespace ModsStudio2UI
                 AppState.Instance.ShowGroupsTemplatesInTreeView = _globalOptions.GroupsTemplatesInTreeView;
                 ParseStartupArguments(); // load *.ms2 file specified as arguments
             }
-            catch
+            catch (Exception ex)
             {
+                LogUtils.Write("MS2 UI <> Startup failed: " + ex);
             }
 
             Utils.AutoSave.Init();
@@ -103,6 +104,8 @@ namespace ModsStudio2UI
 
         private void CheckXmlFiles_Click(object sender, RoutedEventArgs e)
         {
+            if (_globalOptions == null)
+                return;
             AppState.Instance.StatusBarText = "Checking for XML file updates...";
             XmlVersionHelper.CheckXmlVersion(_globalOptions.XmlUpdateBehavior, totalCount =>
             {
@@ -135,6 +138,8 @@ namespace ModsStudio2UI
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
             // These checks run on Loaded so they start only after the window is shown.
+            if (_globalOptions == null)
+                return;
             if (_globalOptions.CheckNewVersionOnStartup)
                 VersionHelper.CheckLatestVersion();
 
