@@ -49,7 +49,13 @@ public static class PredefinedValueSources
 			string filePath = GetFilePath(predefinedValueSource, item);
 			if (File.Exists(filePath))
 			{
-				File.Copy(filePath, filePath.Replace(".xml", "_copy.xml"));
+				string copyPath = filePath.Replace(".xml", "_copy.xml");
+				int copyNumber = 2;
+				while (File.Exists(copyPath))
+				{
+					copyPath = filePath.Replace(".xml", "_copy" + copyNumber++ + ".xml");
+				}
+				File.Copy(filePath, copyPath);
 			}
 		}
 	}
