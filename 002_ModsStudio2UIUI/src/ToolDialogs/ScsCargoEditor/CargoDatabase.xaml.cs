@@ -288,7 +288,7 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsCargoEditor
                 // The chosen folder starts at the project base path only if that folder exists;
                 // otherwise the dialog gets an empty path.
                 var userOptions = _projectsOptions.SingleOrDefault(o => o.ProjectInternalName == "scs_ats_mod") as ScsOptions;
-                var initialPath = TryGetPath(userOptions.BasePath);
+                var initialPath = TryGetPath(userOptions?.BasePath);
                 var dialog = new System.Windows.Forms.FolderBrowserDialog();
                 dialog.SelectedPath = initialPath;
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -299,7 +299,7 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsCargoEditor
             else
             {
                 var userOptions = _projectsOptions.SingleOrDefault(o => o.ProjectInternalName == "scs_ets2_mod") as ScsOptions;
-                var path = TryGetPath(userOptions.BasePath);
+                var path = TryGetPath(userOptions?.BasePath);
                 var dialog = new System.Windows.Forms.FolderBrowserDialog();
                 dialog.SelectedPath = path;
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -353,6 +353,7 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsCargoEditor
             }
             else
             {
+                _loadedVariable = null;
                 CargoVariableEditor.DataContext = null;
             }
         }
