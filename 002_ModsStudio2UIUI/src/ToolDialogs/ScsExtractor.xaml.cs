@@ -37,10 +37,10 @@ public partial class ScsExtractor : Window
         // does; the as cast also yields null if the options are not ScsOptions.
         _atsOptions = _projectsOptions.SingleOrDefault(o => o.ProjectInternalName == "scs_ats_mod") as ScsOptions;
         _ets2Options = _projectsOptions.SingleOrDefault(o => o.ProjectInternalName == "scs_ets2_mod") as ScsOptions;
-        _atsDefaultSource = TryGetPath(_atsOptions.GameInstallPath);
-        _atsDefaultTarget = TryGetPath(_atsOptions.BasePath);
-        _ets2DefaultSource = TryGetPath(_ets2Options.GameInstallPath);
-        _ets2DefaultTarget = TryGetPath(_ets2Options.BasePath);
+        _atsDefaultSource = TryGetPath(_atsOptions?.GameInstallPath);
+        _atsDefaultTarget = TryGetPath(_atsOptions?.BasePath);
+        _ets2DefaultSource = TryGetPath(_ets2Options?.GameInstallPath);
+        _ets2DefaultTarget = TryGetPath(_ets2Options?.BasePath);
 
         // A shortcut button stays usable only when TryGetPath found an existing folder for it.
         butAtsSource.IsEnabled = !string.IsNullOrWhiteSpace(_atsDefaultSource);
@@ -195,9 +195,11 @@ public partial class ScsExtractor : Window
         bgWorker.RunWorkerCompleted += (o, ea) =>
         {
             BusyIndicatorGrid.Visibility = Visibility.Hidden;
-            TxtStatus.Text = errors
-                ? "Extracting done, but some files failed."
-                : "Extracting done!";
+            TxtStatus.Text = ea.Error != null
+                ? "Extracting failed: " + ea.Error.Message
+                : errors
+                    ? "Extracting done, but some files failed."
+                    : "Extracting done!";
             ButtonBrowseArchive.IsEnabled = true;
             ButtonBrowseOutput.IsEnabled = true;
             // The shortcut buttons come back only when their default folder exists, matching the
