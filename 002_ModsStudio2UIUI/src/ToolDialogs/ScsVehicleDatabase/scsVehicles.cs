@@ -159,7 +159,7 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsVehicleDatabase
             if (vehicle == null) return;
 
             var result = MessageBox.Show(
-                $"Are you sure you want to delete '{vehicle.VehicleName.Replace('|', ' ')}'?",
+                $"Are you sure you want to delete '{vehicle.VehicleName?.Replace('|', ' ')}'?",
                 "Confirm Deletion",
                 MessageBoxButton.YesNo,
                 MessageBoxImage.Warning
@@ -242,18 +242,30 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsVehicleDatabase
                 SpinnerPanel.Visibility = Visibility.Visible;
                 VehicleList.Visibility = Visibility.Collapsed;
 
-                await Task.Run(() =>
+                IEnumerable<ScsVehicleVariable> vehicles;
+                try
                 {
-                    // The shared temp folder is emptied before extracting, so vehicles from an
-                    // earlier archive are not picked up a second time.
-                    Filesystem.TempExtractDirectory.Clear();
-                    Scs.ExtractToFolder(ofd.FileName, Filesystem.TempExtractDirectory);
-                });
+                    await Task.Run(() =>
+                    {
+                        // The shared temp folder is emptied before extracting, so vehicles from an
+                        // earlier archive are not picked up a second time.
+                        Filesystem.TempExtractDirectory.Clear();
+                        Scs.ExtractToFolder(ofd.FileName, Filesystem.TempExtractDirectory);
+                    });
 
-                var vehicles = await Task.Run(() => Dir.ExtractVehiclesFromFolder(Filesystem.TempExtractDirectory));
-
-                SpinnerPanel.Visibility = Visibility.Collapsed;
-                VehicleList.Visibility = Visibility.Visible;
+                    vehicles = await Task.Run(() => Dir.ExtractVehiclesFromFolder(Filesystem.TempExtractDirectory));
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show($"Could not read the selected mod file.\n{ex.Message}",
+                        "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
+                finally
+                {
+                    SpinnerPanel.Visibility = Visibility.Collapsed;
+                    VehicleList.Visibility = Visibility.Visible;
+                }
 
                 OpenVehiclesEditorDialogs(vehicles);
             }
