@@ -103,6 +103,7 @@ public partial class ArrayVariableEditor
     {
         // Disabled Variable items are never selected, and non-Variable items always count. The
         // text filter is not applied here, so items it hides are still selected.
+        if (_predefinedValues is null) return;
         var visibleValues = _predefinedValues
             .Where(v => v is not Variable variable || variable.IsEnabled)
             .ToArray();
@@ -280,6 +281,7 @@ public partial class ArrayVariableEditor
 
     private void SelectAll_Click(object sender, RoutedEventArgs e)
     {
+        if (_predefinedValues is null) return;
         var visibleValues = _predefinedValues
             .Where(v => v is not Variable variable || variable.IsEnabled)
             .ToArray();
