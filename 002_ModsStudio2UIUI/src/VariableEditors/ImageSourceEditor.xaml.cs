@@ -117,8 +117,15 @@ namespace ModsStudio2UI.UI.VariableEditors
             // OnLoad reads the whole file during EndInit, so the file is not kept locked after the
             // preview is shown.
             image.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
-            image.UriSource = new Uri(pathToLoad);
-            image.EndInit();
+            try
+            {
+                image.UriSource = new Uri(Path.GetFullPath(pathToLoad));
+                image.EndInit();
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             PreviewImage.Source = image;
             // Once an image shows, the drop hint is hidden and is not shown again by this control.
