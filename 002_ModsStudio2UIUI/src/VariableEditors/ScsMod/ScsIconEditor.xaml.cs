@@ -218,17 +218,25 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
             // OnLoad reads the whole file at EndInit and releases it, so the source file or
             // converted temp file is not left locked.
             image.CacheOption = BitmapCacheOption.OnLoad;
-            image.UriSource = new Uri(path);
-            image.EndInit();
+            try
+            {
+                image.UriSource = new Uri(Path.GetFullPath(path));
+                image.EndInit();
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             PreviewImage.Source = image;
 
             // Disposed before reloading so repeated loads do not hold onto old GDI images.
             _originalImage?.Dispose();
-            // The stream is closed when this method returns; System.Drawing images read from a
-            // stream may need it open for later decoding, so re-reading pixels can fail.
+            // The stream is closed when this method returns, so the decoded image is copied into
+            // a new bitmap that does not depend on it.
             using var fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-            _originalImage = System.Drawing.Image.FromStream(fs);
+            using var loadedImage = System.Drawing.Image.FromStream(fs);
+            _originalImage = new System.Drawing.Bitmap(loadedImage);
 
             OverlayButton.IsEnabled = true;
             ImageBorder.Visibility = Visibility.Visible;
