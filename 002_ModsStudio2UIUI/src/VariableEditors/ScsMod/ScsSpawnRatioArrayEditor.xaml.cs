@@ -76,7 +76,9 @@ public partial class ScsSpawnRatioArrayEditor : UserControl
                             // changed by this handler.
                             FloatVariable oldVar = (FloatVariable)var.Duplicate();
                             // Update and validate the variable value
-                            oldVar.Value = float.Parse(editor.Text);
+                            if (editor.Value is not decimal newValue)
+                                return;
+                            oldVar.Value = (float)newValue;
                             foreach (Validator validator in oldVar.Validators)
                                 validator.Validate(oldVar);
                             // Update the background to signal the validity of the value
