@@ -83,7 +83,7 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
             // Maps the pointer onto the same 0..GetMaxRpm()+100 range that RenderGraph plots. With
             // a 600 px canvas and a top rpm of 2000, X = 300 gives 1050 rpm.
             var rpm = (int)(position.X * (GetMaxRpm() + 100f) / _graphArea.ActualWidth);
-            var effectiveness = 1.1f - (float)(position.Y / _graphArea.ActualHeight);
+            var effectiveness = 1.1f * (1f - (float)(position.Y / _graphArea.ActualHeight));
             var efficiency = effectiveness.ToString("P0", CultureInfo.InvariantCulture);
             // Estimated torque is efficiency times TorqueBase, so 0.9 × 2000 gives "1,800.00".
             var torque = (effectiveness * _variable.TorqueBase).ToString("N2", CultureInfo.InvariantCulture);
