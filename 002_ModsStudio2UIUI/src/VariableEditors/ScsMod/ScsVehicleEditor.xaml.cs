@@ -144,6 +144,7 @@ public partial class ScsVehicleEditor
 
             // Either side being Ats or Trailer accepts any vehicle. HasFlag with a zero enum value
             // is always true, so a zero type on either side matches everything.
+            if (_vehicleVariables.Count == 0)
             foreach (var availableVar in
                      Filesystem.LoadAvailableScsVehicles()
                          .Where(v => v.Game == ScsGame.Ats ||
@@ -181,7 +182,8 @@ public partial class ScsVehicleEditor
                     currentVar.VehicleVariants.Where(c => variantValues.Contains(c.InternalName));
                 foreach (var item in selectedItems)
                 {
-                    _selectedVariants.Add(item);
+                    if (!_selectedVariants.Contains(item))
+                        _selectedVariants.Add(item);
                 }
 
                 selectedItems.ApplyGroupToList(SuitableVariants);
