@@ -219,8 +219,13 @@ namespace ModsStudio2UVExporter
 
 			worker.RunWorkerCompleted += (o, e) =>
 			{
-				// Runs on the UI thread once every part has been written.
+				// Runs on the UI thread once every part has been written or the export has failed.
 				ExportBusyIndicator.IsBusy = false;
+				if (e.Error != null)
+				{
+					System.Windows.MessageBox.Show(this, e.Error.Message, "Export failed", MessageBoxButton.OK, MessageBoxImage.Error);
+					return;
+				}
 				// we explictly reference explorer.exe instead of letting the system automatically pick the default file explorer.exe
 				// this is because the forks of explorer that people use, like explorerpatcher, will not automatically close the selected folder
 				// and will create a new instance of explorer everytime you call Process.Start
