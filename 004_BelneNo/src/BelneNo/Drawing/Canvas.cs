@@ -123,7 +123,7 @@ public class Canvas
     public void MoveSelectedLayerTo(int targetIndex)
     {
         int index = this.SelectedLayerIndex;
-        if (targetIndex == index || targetIndex < 0 || targetIndex >= this.Layers.Count)
+        if (index < 0 || targetIndex == index || targetIndex < 0 || targetIndex >= this.Layers.Count)
             return;
 
         var layer = this.Layers[index];
@@ -141,6 +141,8 @@ public class Canvas
     public void RemoveSelectedLayer()
     {
         int removedIndex = this.SelectedLayerIndex;
+        if (removedIndex < 0)
+            return;
         this.MaterialGroup.Children.RemoveAt(removedIndex);
         this.Layers.RemoveAt(removedIndex);
         // Selects the layer just below the removed one; removing index 0 leaves the selection at
