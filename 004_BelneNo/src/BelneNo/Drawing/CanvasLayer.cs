@@ -113,6 +113,7 @@ public class CanvasLayer
         Application.Current.Dispatcher.InvokeAsync(() =>
         {
             this.UpdateImageFromFile();
+            this.UpdateTransform();
             this.ImageChanged(this);
         });
     }
