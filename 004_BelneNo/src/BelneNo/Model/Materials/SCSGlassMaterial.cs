@@ -32,6 +32,7 @@ public class SCSGlassMaterial : SCSMaterial
 
     protected override void RestoreOriginalTextures()
     {
-        colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
+        if (colorTextureResourceName != null)
+            colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
     }
 }
