@@ -12,6 +12,7 @@ public class SCSSimpleMaterial : SCSMaterial
 {
     private readonly string colorTextureResourceName;
     private ImageBrush colorTextureBrush;
+    private readonly DiffuseMaterial colorTextureMaterial;
 
     public SCSSimpleMaterial(int materialIndex, Dictionary<string, ImageBrush> originalTextureBrushes,
         List<string> resources) : base(materialIndex, originalTextureBrushes, resources)
@@ -39,12 +40,16 @@ public class SCSSimpleMaterial : SCSMaterial
         {
             AmbientColor = Colors.LightSkyBlue
         });
-        MaterialGroup.Children.Add(new DiffuseMaterial(colorTextureBrush));
+        colorTextureMaterial = new DiffuseMaterial(colorTextureBrush);
+        MaterialGroup.Children.Add(colorTextureMaterial);
         MaterialGroup.Children.Add(new SpecularMaterial(new SolidColorBrush(specularColor), 256));
     }
 
     protected override void RestoreOriginalTextures()
     {
+        if (colorTextureResourceName == null)
+            return;
         colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
+        colorTextureMaterial.Brush = colorTextureBrush;
     }
 }
