@@ -416,8 +416,8 @@ namespace BelneNo.Model {
             log.Write("Bitmap rendering completed in {0} seconds.", innerStopwatch.Elapsed.TotalSeconds);
 
             // This folder name must match the one BuildUVTemplates builds and creates with the
-            // same timestamp, or opening the file fails. One file is written per part and UV
-            // index.
+            // same timestamp, or opening the file fails. One file is written per part mesh and
+            // UV index.
             var bitmapPath = $@"{Filesystem.SkinPreviewExports}UVMaps ({folderTimestamp})\{partName}.{uvIndex}.png";
             log.Write("Writing bitmap to PNG file '{0}'", bitmapPath);
             innerStopwatch = Stopwatch.StartNew();
@@ -472,9 +472,12 @@ namespace BelneNo.Model {
                 var meshes = part.VisibleMeshIndicies.Select(meshIndex => texturedMeshes[meshIndex]).ToList();
                 // Only paint meshes get templates, and each gets one image for every UV map it
                 // carries.
-                foreach (var texturedMesh in GetMeshesWithMaterials(meshes, typeof(SCSPaintMaterial)))
+                var meshNumber = 0;
+                foreach (var texturedMesh in GetMeshesWithMaterials(meshes, typeof(SCSPaintMaterial))) {
                     for (var uvIndex = 0; uvIndex < texturedMesh.UVMapsCount; uvIndex++)
-                        DrawUVBitmap(texturedMesh, uvIndex, timestamp, part.Name);
+                        DrawUVBitmap(texturedMesh, uvIndex, timestamp, $"{part.Name}.{meshNumber}");
+                    meshNumber++;
+                }
                 materialIndex++;
             }
 
