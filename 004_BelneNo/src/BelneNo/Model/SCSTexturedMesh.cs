@@ -89,7 +89,7 @@ public class SCSTexturedMesh
             // A new UV map first appears partway through the mesh, so it is back-filled with (0,0)
             // for every earlier vertex to stay the same length as positions. Example: a second set
             // first seen at vertex 5 gets four zero points, then its own.
-            if (uvMaps.Count < uvs.Count)
+            if (uvMaps.Count <= i)
             {
                 uvMaps.Add(new PointCollection());
                 for (int j = 0; j < positions.Count - 1; j++)
@@ -99,6 +99,11 @@ public class SCSTexturedMesh
             }
 
             uvMaps[i].Add(uvs[i]);
+        }
+
+        for (int i = uvs.Count; i < uvMaps.Count; i++)
+        {
+            uvMaps[i].Add(new Point());
         }
 
         // Sequential indices: three AddVertex calls form one triangle, matching TriangleCount =
