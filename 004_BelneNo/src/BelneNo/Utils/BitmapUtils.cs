@@ -22,7 +22,7 @@ public static class BitmapUtils
 
 
         // Bytes per row, e.g. 100 px wide at 32 bpp gives 100 * 4 = 400.
-        int strideBitmapImageSource = bitmapImageSource.PixelWidth * ((bitmapImageSource.Format.BitsPerPixel) / 8);
+        int strideBitmapImageSource = (bitmapImageSource.PixelWidth * bitmapImageSource.Format.BitsPerPixel + 7) / 8;
 
         // Create data array to hold source pixel data
         byte[] dataBitmapImageSource = new byte[strideBitmapImageSource * bitmapImageSource.PixelHeight];
