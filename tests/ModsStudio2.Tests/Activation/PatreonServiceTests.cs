@@ -1,9 +1,11 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using ActivationLibrary.Entities;
 using ActivationLibrary.Enums;
 using ActivationLibrary.Integrations.Patreon;
+using ActivationLibrary.Integrations.Patreon.Models;
 using PatreonApi;
 
 namespace ModsStudio2.Tests.Activation;
@@ -74,6 +76,15 @@ public class PatreonServiceTests
 
         await Assert.ThrowsAsync<HttpRequestException>(service.GetCampaignTiers);
         await Assert.ThrowsAsync<HttpRequestException>(service.GetCampaignMembers);
+    }
+
+    [Fact]
+    public void Pledge_RewardRelationship_ReadsTheLinkedReward()
+    {
+        var pledge = JsonSerializer.Deserialize<Pledge>(
+            """{"id":"p1","type":"pledge","relationships":{"reward":{"data":{"id":"10","type":"reward"},"links":{"related":"https://example.com/rewards/10"}}}}""");
+
+        Assert.Equal(("10", "reward"), (pledge!.Relationships!.Reward!.Reward!.Id, pledge.Relationships.Reward.Reward.Type));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class PledgeRelationships
     public UserData? Patron { get; set; }
 
     [JsonPropertyName("reward")]
-    public Reward? Reward { get; set; }
+    public RewardData? Reward { get; set; }
 
     [JsonPropertyName("creator")]
     public IncludedUserData? Creator { get; set; }
