@@ -57,9 +57,9 @@ namespace ModsStudio2Core.Logic
                     // A fresh variable list is built for each project, because the list is
                     // extended below and given to that project's build.
                     var vars = GetEnviromentVariables();
-                    // No OutputPath variable is added here, unlike the single-file build, so
-                    // output location is left to the project build and outputFolderPath is only
-                    // created.
+                    // Each project writes to its own zip, named after the project file, in
+                    // outputFolderPath.
+                    vars.Add(new StringVariable() { Group = "Enviroment", Name = "OutputPath", Value = IO.Path.Combine(outputFolderPath, IO.Path.GetFileNameWithoutExtension(projectFile) + ".zip") });
                     vars.Add(new BooleanVariable() { Group = "Enviroment", Name = "SCSWorkshopUploader", Value = scsWorkshopUploader });
                     vars.Add(new BooleanVariable() { Group = "Enviroment", Name = "ActivationValid", Value = IsActivationValid() });
                     project.Build(vars);

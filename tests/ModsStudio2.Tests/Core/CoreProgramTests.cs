@@ -92,6 +92,18 @@ public class CoreProgramTests : IDisposable
     }
 
     [Fact]
+    public void Build_All_PacksEachProjectIntoTheOutputFolder()
+    {
+        SaveProject(Billboard(Png("red.png", Color.Red)));
+
+        var (exit, output) = Run($"build --all -i \"{_dir}\" -o \"{P("out")}\"");
+
+        Assert.True(exit == 0, output);
+        using var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(P("out"))));
+        Assert.Contains("manifest.sii", zip.Entries.Select(e => e.FullName));
+    }
+
+    [Fact]
     public void Build_FailsWithAnErrorCode_ForANonProjectAndAFailingBuild()
     {
         File.WriteAllText(P("notes.xml"), "<Notes />");
