@@ -70,15 +70,19 @@ namespace ModsStudio2UILibrary.Dialogs
                 var list = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(elementType))!;
                 foreach (var item in items)
                 {
-                    list.Add(item);
+                    // Items that could not be converted to the element type are left out.
+                    if (elementType.IsInstanceOfType(item))
+                    {
+                        list.Add(item);
+                    }
                 }
                 Value = list;
             }
         }
 
         /// <summary>
-        /// Only int, double and bool are parsed; any other type, or text that fails to parse, stays
-        /// a string.
+        /// int, double and bool are parsed directly; other types use their type converter, and text
+        /// that fails to parse stays a string.
         /// </summary>
         private object? ConvertToType(string input, Type targetType)
         {
@@ -93,6 +97,17 @@ namespace ModsStudio2UILibrary.Dialogs
             if (targetType == typeof(bool) && bool.TryParse(input, out var boolValue))
             {
                 return boolValue;
+            }
+            var converter = TypeDescriptor.GetConverter(targetType);
+            if (targetType != typeof(string) && converter.CanConvertFrom(typeof(string)))
+            {
+                try
+                {
+                    return converter.ConvertFromString(input);
+                }
+                catch (Exception)
+                {
+                }
             }
             return input; // Default to string
         }
