@@ -33,7 +33,14 @@ namespace ModsStudio2UILibrary.WpfConverters
 
             // The name is cut from the still-escaped path and then unescaped, so "My%20Icon.png"
             // becomes "My Icon".
-            return Uri.UnescapeDataString(Path.GetFileNameWithoutExtension(valueAsImage.UriSource.AbsolutePath));
+            var source = valueAsImage.UriSource;
+            if (source is null)
+            {
+                return string.Empty;
+            }
+
+            var sourcePath = source.IsAbsoluteUri ? source.AbsolutePath : source.OriginalString;
+            return Uri.UnescapeDataString(Path.GetFileNameWithoutExtension(sourcePath));
 
         }
 
