@@ -15,8 +15,7 @@ namespace VelmeTec.Actions
         private const string c_clockAnalog = "Images/Actions/SVG/ClockAnalog.svg";
         private const string c_clockBase = "Images/Actions/SVG/ClockDigital.svg"; // used for both
         /// <summary>
-        /// The timer is static, but each instance replaces it. Earlier timers keep running and keep
-        /// their handlers.
+        /// The timer is static and shared. Each instance adds its handler to the same timer.
         /// </summary>
         private static Timer? s_timer;
         private readonly string _clockSvgAnalog;
@@ -30,7 +29,7 @@ namespace VelmeTec.Actions
 
             // The timer does not repeat. Each tick sets up the next one aligned to the minute,
             // which stops the time from drifting.
-            s_timer = new Timer { AutoReset = false };
+            s_timer ??= new Timer { AutoReset = false };
             s_timer.Elapsed += Timer_Elapsed;
             ScsSdkTelemetry.Instance.ClockStateChanged += Instance_ClockStateChanged;
 
