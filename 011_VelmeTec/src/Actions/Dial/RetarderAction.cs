@@ -191,9 +191,9 @@ namespace VelmeTec.Actions.Dial
             }
 
             string svg = _svgRetarderIcon.Replace("#ff2323", RetarderOn && !initial ? "#FF7F27" : "#D8D8D8");
-            // Indicator value runs 0..1 as level over step count, e.g. level 2 of 5 gives 0.4; the
-            // fallback of 1 avoids dividing by zero when no state exists.
-            double value = initial ? 0 : ((double)(_lastState?.RetarderLevel ?? 0) / (double)(_lastState?.RetarderStepCount ?? 1));
+            // Indicator value runs 0..1 as level over step count, e.g. level 2 of 5 gives 0.4; with
+            // no state or no retarder steps it is 0.
+            double value = initial || !RetarderAvailable ? 0 : ((double)(_lastState?.RetarderLevel ?? 0) / (double)(_lastState?.RetarderStepCount ?? 1));
 
             IndicatorPayload payload = IndicatorPayload.Create(svg.ToSvgBase64(), value);
             return Manager.SetDialFeedbackAsync(_args.context, payload);
