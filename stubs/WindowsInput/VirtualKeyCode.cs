@@ -4,10 +4,10 @@ namespace WindowsInput.Native
 {
     public enum VirtualKeyCode
     {
+        RETURN = 0x0D,
         SHIFT = 0x10,
         CONTROL = 0x11,
         MENU = 0x12,
-        ACCEPT = 0x1E,
         SPACE = 0x20,
         PRIOR = 0x21,
         NEXT = 0x22,

@@ -59,7 +59,7 @@ namespace VelmeTec.Logic
                     "numpadmultiply" => VirtualKeyCode.MULTIPLY,
                     "numpadsubtract" => VirtualKeyCode.SUBTRACT,
                     "numpadadd" => VirtualKeyCode.ADD,
-                    "numpadenter" => VirtualKeyCode.ACCEPT,
+                    "numpadenter" => VirtualKeyCode.RETURN,
                     "numpaddecimal" => VirtualKeyCode.DECIMAL,
 
                     _ => default,                        //No match found in list

@@ -22,7 +22,7 @@ public class PluginRuleTests
 
     [Theory]
     [InlineData("PageUp", VirtualKeyCode.PRIOR)]
-    [InlineData("numpadenter", VirtualKeyCode.ACCEPT)]
+    [InlineData("numpadenter", VirtualKeyCode.RETURN)]
     [InlineData("f13", (VirtualKeyCode)0)]
     [InlineData("", (VirtualKeyCode)0)]
     public void KeyNamesGiveTheirKeyCodes(string name, VirtualKeyCode expected)
