@@ -529,7 +529,14 @@ public sealed class StreamDeckForwarder : IAsyncDisposable
     {
         Logger.LogInformation("Stream Deck client connected.");
 
-        await SendAsync(socket, new { type = "hello", source = "telemetry-app" }, ct);
+        try
+        {
+            await SendAsync(socket, new { type = "hello", source = "telemetry-app" }, ct);
+        }
+        catch (Exception ex)
+        {
+            Logger.LogDebug(ex, "Failed to send hello message to new client.");
+        }
 
         if (InitialMessagesFactory is not null)
         {
@@ -615,7 +622,14 @@ public sealed class StreamDeckForwarder : IAsyncDisposable
                 if (_clients.TryGetValue(clientId, out var ws) &&
                     ws.State == WebSocketState.Open)
                 {
-                    await SendAsync(ws, new { type = "pong" }, ct);
+                    try
+                    {
+                        await SendAsync(ws, new { type = "pong" }, ct);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.LogDebug(ex, "Failed to send pong to WebSocket client.");
+                    }
                 }
 
                 return;
