@@ -342,12 +342,12 @@ namespace SELDANOR.ScsTelemetryApp.StreamDeck
                 ? paletteId.Substring("file:".Length)
                 : paletteId;
 
-            if (string.IsNullOrWhiteSpace(fileName))
+            if (string.IsNullOrWhiteSpace(fileName) ||
+                !string.Equals(Path.GetFileName(fileName), fileName, StringComparison.Ordinal))
                 return null;
 
             string folder = await EnsureFolderAsync(ct);
-            // The file name comes from the id as given, so a name with directory parts resolves
-            // relative to the palettes folder.
+            // The file name must be a bare name, so it always resolves inside the palettes folder.
             string path = Path.Combine(folder, fileName);
             return File.Exists(path) ? path : null;
         }
