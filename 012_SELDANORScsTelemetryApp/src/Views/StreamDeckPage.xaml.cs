@@ -80,6 +80,15 @@ public sealed partial class StreamDeckPage : Page
     {
         if (_initializing) return;
 
+        // An empty box yields NaN; the saved port is shown again and nothing is changed.
+        if (double.IsNaN(PortBox.Value))
+        {
+            _initializing = true;
+            PortBox.Value = AppServices.Settings.StreamDeckWsPort;
+            _initializing = false;
+            return;
+        }
+
         // NumberBox limits the value to 1–65535; the cast drops any fractional part, so 8080.7 is
         // stored as 8080.
         AppServices.Settings.StreamDeckWsPort = (int)PortBox.Value;
