@@ -45,11 +45,11 @@ public class PathExistConditionalAction : Action
 
         if (allPathsExist)
         {
-            TrueBuildActions.ForEach(a => { a.Execute(template); });
+            TrueBuildActions?.ForEach(a => { a.Execute(template); });
         }
         else
         {
-            FalseBuildActions.ForEach(a => { a.Execute(template); });
+            FalseBuildActions?.ForEach(a => { a.Execute(template); });
         }
     }
 
