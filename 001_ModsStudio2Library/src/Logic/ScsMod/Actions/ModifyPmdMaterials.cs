@@ -108,12 +108,11 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
             {
                 string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(pmdPath));
 
-                // A wildcard or folder path is expanded; a folder with no file name part matches
-                // every .pmd in it.
+                // A wildcard or folder path is expanded; a folder path matches every .pmd in it.
                 if (filePath.Contains('*') || FileUtils.IsPathFolder(filePath))
                 {
-                    string directory = Path.GetDirectoryName(filePath);
-                    string allFiles = Path.GetFileName(filePath);
+                    string directory = FileUtils.IsPathFolder(filePath) ? filePath : Path.GetDirectoryName(filePath);
+                    string allFiles = FileUtils.IsPathFolder(filePath) ? "" : Path.GetFileName(filePath);
                     if (string.IsNullOrWhiteSpace(allFiles))
                     {
                         allFiles = "*.pmd";

@@ -35,11 +35,11 @@ namespace ModsStudio2Library.Logic.ScsMod.Actions
             {
                 string filePath = FileUtils.LocalPath(template.Variables.GetString("Env.TempModBuildDirectory") + template.Variables.ProcessVariables(tobjPath));
 
-                // A folder path with no file name part matches every .tobj in it.
+                // A folder path, with or without a trailing separator, matches every .tobj in it.
                 if (filePath.Contains('*') || FileUtils.IsPathFolder(filePath))
                 {
-                    string directory = Path.GetDirectoryName(filePath);
-                    string allFiles = Path.GetFileName(filePath);
+                    string directory = FileUtils.IsPathFolder(filePath) ? filePath : Path.GetDirectoryName(filePath);
+                    string allFiles = FileUtils.IsPathFolder(filePath) ? "" : Path.GetFileName(filePath);
                     if (string.IsNullOrWhiteSpace(allFiles))
                     {
                         allFiles = "*.tobj";
