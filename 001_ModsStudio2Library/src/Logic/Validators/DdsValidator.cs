@@ -21,7 +21,7 @@ namespace ModsStudio2Library.Logic.Validators
         public override void Validate(Variable variable)
         {
 
-            // Non-string values leave HasError and the messages from the last run unchanged.
+            // Non-string values clear the previous result.
             if (variable.GetValue() is string imagePath)
             {
                 // The extension failure does not reset AdviceMessage, so an older advice text may
@@ -50,7 +50,13 @@ namespace ModsStudio2Library.Logic.Validators
                     return;
                 }
 
-                // All state is cleared only when every check passes.
+                // For an image path, all state is cleared only when every check passes.
+                HasError = false;
+                ErrorMessage = "";
+                AdviceMessage = "";
+            }
+            else
+            {
                 HasError = false;
                 ErrorMessage = "";
                 AdviceMessage = "";
