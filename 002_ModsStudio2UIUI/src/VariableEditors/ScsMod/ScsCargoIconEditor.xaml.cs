@@ -136,10 +136,17 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
             // disposed right afterwards.
             bitmap.CacheOption = BitmapCacheOption.OnLoad;
 
-            using (var ms = new MemoryStream(File.ReadAllBytes(newPath)))
+            try
             {
-                bitmap.StreamSource = ms;
-                bitmap.EndInit();
+                using (var ms = new MemoryStream(File.ReadAllBytes(newPath)))
+                {
+                    bitmap.StreamSource = ms;
+                    bitmap.EndInit();
+                }
+            }
+            catch (Exception)
+            {
+                return;
             }
 
             bitmap.Freeze(); // makes it cross-thread safe

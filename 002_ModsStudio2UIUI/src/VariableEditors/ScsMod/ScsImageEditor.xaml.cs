@@ -172,8 +172,15 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
             BitmapImage image = new();
             image.BeginInit();
             image.CacheOption = BitmapCacheOption.OnLoad;
-            image.UriSource = new Uri(path);
-            image.EndInit();
+            try
+            {
+                image.UriSource = new Uri(Path.GetFullPath(path));
+                image.EndInit();
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             PreviewImage.Source = image;
 
