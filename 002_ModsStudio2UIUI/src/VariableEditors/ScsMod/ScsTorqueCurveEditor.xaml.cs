@@ -304,6 +304,12 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
 
         private void ScsTorqueCurveEditor_Loaded(object sender, RoutedEventArgs e)
         {
+            // Loaded fires again when the editor is shown again; the setup below runs once.
+            if (_graphArea != null)
+            {
+                return;
+            }
+
             // Parts are located by Uid, so the XAML must define these Uids.
             _graphArea = WpfHelper.FindUid(this, "GraphArea") as Canvas;
             _graphArea.MouseMove += GraphArea_MouseMove;
