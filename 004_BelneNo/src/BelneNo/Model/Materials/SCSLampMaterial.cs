@@ -11,6 +11,7 @@ public class SCSLampMaterial : SCSMaterial
 {
     private readonly string colorTextureResourceName;
     private ImageBrush colorTextureBrush;
+    private readonly DiffuseMaterial colorTextureMaterial;
 
     public SCSLampMaterial(int materialIndex, Dictionary<string, ImageBrush> originalTextureBrushes,
         List<string> resources) : base(materialIndex, originalTextureBrushes, resources)
@@ -23,12 +24,14 @@ public class SCSLampMaterial : SCSMaterial
         colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
 
         MaterialGroup.Children.Add(new DiffuseMaterial(new SolidColorBrush(BaseColor)));
-        MaterialGroup.Children.Add(new DiffuseMaterial(colorTextureBrush));
+        colorTextureMaterial = new DiffuseMaterial(colorTextureBrush);
+        MaterialGroup.Children.Add(colorTextureMaterial);
         MaterialGroup.Children.Add(new SpecularMaterial(new SolidColorBrush(Colors.WhiteSmoke), 32));
     }
 
     protected override void RestoreOriginalTextures()
     {
         colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
+        colorTextureMaterial.Brush = colorTextureBrush;
     }
 }

@@ -44,6 +44,7 @@ public class SCSPaintMaterial : SCSMaterial
 
     protected override void RestoreOriginalTextures()
     {
-        colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
+        if (colorTextureResourceName != null)
+            colorTextureBrush = originalTextureBrushes[colorTextureResourceName];
     }
 }
