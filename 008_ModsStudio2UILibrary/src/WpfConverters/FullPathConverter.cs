@@ -35,7 +35,13 @@ namespace ModsStudio2UILibrary.WpfConverters
 
             // AbsolutePath keeps percent-escapes, such as %20 for a space, and uses forward
             // slashes; unescaping gives the readable path.
-            var urlDecoded = Uri.UnescapeDataString(valueAsImage.UriSource.AbsolutePath);
+            var source = valueAsImage.UriSource;
+            if (source is null)
+            {
+                return string.Empty;
+            }
+
+            var urlDecoded = Uri.UnescapeDataString(source.IsAbsoluteUri ? source.AbsolutePath : source.OriginalString);
 
             return urlDecoded;
         }
