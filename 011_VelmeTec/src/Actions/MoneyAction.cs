@@ -35,9 +35,7 @@ namespace VelmeTec.Actions
         private const string c_svgMoneyToll = "Images/Actions/SVG/MoneyTollCharge.svg";
         private const string c_svgMoneyTrain = "Images/Actions/SVG/MoneyTrainCharge.svg";
         /// <summary>
-        /// Static, so every instance shares one timer, and each constructor replaces it. Only the
-        /// last-built key keeps a live reference. Earlier keys' timers still fire their own
-        /// handlers.
+        /// Static and shared. Each instance adds its handler to the same timer.
         /// </summary>
         private static Timer s_timer;
         private readonly string _svgFineCrash;
@@ -68,7 +66,7 @@ namespace VelmeTec.Actions
 
             // AutoReset is false, so each Start gives one reset six seconds later. Starting it
             // again while it runs restarts the countdown.
-            s_timer = new Timer()
+            s_timer ??= new Timer()
             {
                 Interval = 6000,
                 AutoReset = false
