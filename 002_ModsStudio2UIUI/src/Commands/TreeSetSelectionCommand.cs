@@ -47,29 +47,27 @@ namespace ModsStudio2UI.UI.Commands
         {
             // These stay false unless a selectable non-manifest item is found, so each path that
             // exits early disables every button.
-            bool tmp1 = false;
-            bool tmp2 = false;
-            bool tmp3 = false;
-            bool tmp4 = false;
+            bool canMoveUp = false;
+            bool canMoveDown = false;
+            bool canDuplicate = false;
+            bool canRemove = false;
 
-            if (parameter is int)
+            if (parameter is int id)
             {
-                int id = (int)parameter;
-
                 if (AppState.Instance.ProjectTreeItems != null)
                 {
                     for (int i = 0; i < AppState.Instance.ProjectTreeItems.Count; i++)
                     {
                         // Only top-level items and items one level inside a group are searched;
                         // deeper nesting is never matched.
-                        if (AppState.Instance.ProjectTreeItems[i] is ModsStudio2UI.UI.DataElements.TreeItem g)
+                        if (AppState.Instance.ProjectTreeItems[i] is ModsStudio2UI.UI.DataElements.TreeItem treeItem)
                         {
-                            if (id == g.Index)
+                            if (id == treeItem.Index)
                             {
                                 // ContainerFromItem returns null when the container has not been
                                 // generated yet, for example inside a collapsed or virtualized
                                 // branch, so no button is enabled then.
-                                TreeViewItem item = _treeViewControl.ItemContainerGenerator.ContainerFromItem(g) as TreeViewItem;
+                                TreeViewItem item = _treeViewControl.ItemContainerGenerator.ContainerFromItem(treeItem) as TreeViewItem;
 
                                 if (item != null)
                                 {
@@ -77,7 +75,7 @@ namespace ModsStudio2UI.UI.Commands
                                     item.BringIntoView();
 
                                     // We don't want to let the user move, duplicate or remove the manifest
-                                    if (g.Data is ScsManifest)
+                                    if (treeItem.Data is ScsManifest)
                                     {
                                         // Leaving here keeps all flags false, so the manifest is
                                         // selected but cannot be moved, duplicated or removed.
@@ -87,10 +85,10 @@ namespace ModsStudio2UI.UI.Commands
                                     // Top-level moves up need i > 1, not i > 0, so nothing can be
                                     // moved above index 1, where the manifest is kept fixed. With
                                     // i = 1, move up and move to top stay off.
-                                    tmp1 = i > 1;
-                                    tmp2 = i < AppState.Instance.ProjectTreeItems.Count - 1;
-                                    tmp3 = true;
-                                    tmp4 = true;
+                                    canMoveUp = i > 1;
+                                    canMoveDown = i < AppState.Instance.ProjectTreeItems.Count - 1;
+                                    canDuplicate = true;
+                                    canRemove = true;
                                 }
 
                                 break;
@@ -102,9 +100,9 @@ namespace ModsStudio2UI.UI.Commands
 
                             for (int j = 0; j < tg.Items.Count; j++)
                             {
-                                if (tg.Items[j] is ModsStudio2UI.UI.DataElements.TreeItem g2)
+                                if (tg.Items[j] is ModsStudio2UI.UI.DataElements.TreeItem childItem)
                                 {
-                                    if (id == g2.Index)
+                                    if (id == childItem.Index)
                                     {
                                         result = true;
 
@@ -115,25 +113,25 @@ namespace ModsStudio2UI.UI.Commands
 
                                         if (item != null)
                                         {
-                                            TreeViewItem item2 = item.ItemContainerGenerator.ContainerFromItem(g2) as TreeViewItem;
+                                            TreeViewItem childContainer = item.ItemContainerGenerator.ContainerFromItem(childItem) as TreeViewItem;
 
-                                            if (item2 != null)
+                                            if (childContainer != null)
                                             {
-                                                item2.IsSelected = true;
-                                                item2.BringIntoView();
+                                                childContainer.IsSelected = true;
+                                                childContainer.BringIntoView();
 
                                                 // We don't want to let the user move, duplicate or remove the manifest
-                                                if (g2.Data is ScsManifest)
+                                                if (childItem.Data is ScsManifest)
                                                 {
                                                     break;
                                                 }
 
                                                 // Inside a group the first child (j = 0) can only
                                                 // move down; no slot is reserved there.
-                                                tmp1 = j > 0;
-                                                tmp2 = j < tg.Items.Count - 1;
-                                                tmp3 = true;
-                                                tmp4 = true;
+                                                canMoveUp = j > 0;
+                                                canMoveDown = j < tg.Items.Count - 1;
+                                                canDuplicate = true;
+                                                canRemove = true;
                                             }
                                         }
 
@@ -153,12 +151,12 @@ namespace ModsStudio2UI.UI.Commands
                 }
             }
 
-            _treeMoveTopButton.IsEnabled = tmp1;
-            _treeMoveUpButton.IsEnabled = tmp1;
-            _treeMoveDownButton.IsEnabled = tmp2;
-            _treeMoveBottomButton.IsEnabled = tmp2;
-            _treeDuplicateButton.IsEnabled = tmp3;
-            _treeRemoveButton.IsEnabled = tmp4;
+            _treeMoveTopButton.IsEnabled = canMoveUp;
+            _treeMoveUpButton.IsEnabled = canMoveUp;
+            _treeMoveDownButton.IsEnabled = canMoveDown;
+            _treeMoveBottomButton.IsEnabled = canMoveDown;
+            _treeDuplicateButton.IsEnabled = canDuplicate;
+            _treeRemoveButton.IsEnabled = canRemove;
         }
     }
 }

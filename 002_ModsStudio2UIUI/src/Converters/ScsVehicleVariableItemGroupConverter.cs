@@ -23,7 +23,7 @@ namespace ModsStudio2UI.UI.Converters
             // Entries are "Group|Text"; "Cab|Roof" groups under "Cab", while an entry with no bar
             // goes to "Miscellaneous". A null value throws.
             var arr = value.ToString().Split('|');
-            return arr.Length > 1 ? (object) arr[0] : "Miscellaneous";
+            return arr.Length > 1 ? arr[0] : "Miscellaneous";
         }
 
         public override object ProvideValue(IServiceProvider serviceProvider)

@@ -19,7 +19,7 @@ namespace ModsStudio2UI.UI.Converters
             // For "Cab|Roof" shows "Roof"; without a bar the whole string is shown. Only the first
             // two parts are used.
             var arr = value.ToString().Split('|');
-            return arr.Length > 1 ? (object) arr[1] : value.ToString();
+            return arr.Length > 1 ? arr[1] : value.ToString();
         }
 
         public override object ProvideValue(IServiceProvider serviceProvider)

@@ -147,7 +147,7 @@ public partial class ScsPreviewerLauncher
         {
             UseShellExecute = false,
             FileName = Filesystem.PreviewerExecutable,
-            Arguments = this.RunMeParameters()
+            Arguments = this.BuildLaunchArguments()
         });
     }
     private void butLoadProject_Click(object sender, RoutedEventArgs e)
@@ -225,7 +225,7 @@ public partial class ScsPreviewerLauncher
     /// "a.pmd" gives -b "C:\g" -f "a.pmd". Base folders come first, then models, then images, and
     /// each argument is followed by a trailing space.
     /// </summary>
-    private string RunMeParameters()
+    private string BuildLaunchArguments()
     {
         var sb = new StringBuilder();
 

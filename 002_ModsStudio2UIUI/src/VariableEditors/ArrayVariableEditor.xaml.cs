@@ -50,7 +50,7 @@ public partial class ArrayVariableEditor
 
     private void ArrayCheckBox_ItemSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
     {
-        if (DataContext is Variable temp)
+        if (DataContext is Variable variable)
         {
             // The selection is copied into a new list so the variable does not hold the control's
             // live collection.
@@ -60,7 +60,7 @@ public partial class ArrayVariableEditor
             while (enumerator.MoveNext())
                 lst.Add(enumerator.Current);
 
-            temp.SetValue(lst);
+            variable.SetValue(lst);
         }
     }
 
@@ -184,16 +184,16 @@ public partial class ArrayVariableEditor
             }
         }
 
-        if (DataContext is ArrayVariable<T> predefineVar1)
+        if (DataContext is ArrayVariable<T> arrayVariable)
         {
             // An empty value leaves the current selection as it is instead of clearing it.
-            if (predefineVar1.Value is { Length: > 0 } && _usePredefined)
+            if (arrayVariable.Value is { Length: > 0 } && _usePredefined)
             {
                 // Clear selected values first
                 _selectedValues.Clear();
                 
                 // Add each selected value once
-                foreach (var value in predefineVar1.Value)
+                foreach (var value in arrayVariable.Value)
                 {
                     // Find the matching predefined value
                     object matchingPredefinedValue = null;
@@ -206,7 +206,7 @@ public partial class ArrayVariableEditor
                     {
                         matchingPredefinedValue = _predefinedValues
                             .OfType<ListItemVariable>()
-                            .FirstOrDefault(p => Equals(((StringVariable)p).Value, ((StringVariable)liv).Value));
+                            .FirstOrDefault(p => Equals(p.Value, liv.Value));
                     }
                     else
                     {
@@ -252,17 +252,17 @@ public partial class ArrayVariableEditor
 
     private void OpenPopupEditor(object itemToEdit)
     {
-        var cevEditor = new PopupComplexVariableEditor
+        var popupEditor = new PopupComplexVariableEditor
         {
             DataContext = itemToEdit
         };
 
         if (DataContext is IPredefinedValuesVariable pvv)
         {
-            cevEditor.PredefinedValueSource = pvv.PredefinedValueSource;
+            popupEditor.PredefinedValueSource = pvv.PredefinedValueSource;
         }
 
-        var result = cevEditor.ShowDialog();
+        var result = popupEditor.ShowDialog();
         // ShowDialog returns null or false on cancel. The list is reloaded only on true.
         if (result != null)
         {
@@ -307,10 +307,10 @@ public partial class ArrayVariableEditor
     /// </summary>
     private void UpdateVariableValue()
     {
-        if (DataContext is Variable temp)
+        if (DataContext is Variable variable)
         {
             var values = _selectedValues.ToList();
-            temp.SetValue(values);
+            variable.SetValue(values);
         }
     }
 

@@ -44,7 +44,7 @@ public static class PredefinedValueSources
 
 	public static void DuplicateItem(string predefinedValueSource, object item)
 	{
-		if (item is ScsCargoVariable sv)
+		if (item is ScsCargoVariable)
 		{
 			string filePath = GetFilePath(predefinedValueSource, item);
 			if (File.Exists(filePath))
@@ -93,7 +93,7 @@ public static class PredefinedValueSources
 		return dataContext switch
 		{
 			ScsCargoVariable scsCargoVariable => string.IsNullOrWhiteSpace(scsCargoVariable.FilePath) ? GetPvsFolderPath(predefinedValueSource) + GetFileName(predefinedValueSource, dataContext) : scsCargoVariable.FilePath,
-			ListItemVariable listItemVariable => GetPvsFolderPath(predefinedValueSource) + GetFileName(predefinedValueSource, dataContext),
+			ListItemVariable => GetPvsFolderPath(predefinedValueSource) + GetFileName(predefinedValueSource, dataContext),
 			_ => string.Empty
 		};
 	}

@@ -23,7 +23,7 @@ public partial class CSharpCompaniesGenerator : Window
     /// Collects C# for every company file found; if no folder is chosen or no "company" directory
     /// exists, the result box is left as it was.
     /// </summary>
-    private void GoGoBaby_Click(object sender, RoutedEventArgs e)
+    private void GenerateButton_Click(object sender, RoutedEventArgs e)
     {
         var stringBuilder = new StringBuilder();
         var folderDialog = new System.Windows.Forms.FolderBrowserDialog();
@@ -31,9 +31,9 @@ public partial class CSharpCompaniesGenerator : Window
         {
             // A blank group box falls back to "Default" for every company generated.
             var group = string.IsNullOrWhiteSpace(GroupTextBox.Text) ? "Default" : GroupTextBox.Text;
-            var rootdir = new DirectoryInfo(folderDialog.SelectedPath);
+            var rootDirectory = new DirectoryInfo(folderDialog.SelectedPath);
             // Only the first "company" directory found anywhere below the chosen root is used.
-            var dir = rootdir.GetDirectories("company", SearchOption.AllDirectories).FirstOrDefault();
+            var dir = rootDirectory.GetDirectories("company", SearchOption.AllDirectories).FirstOrDefault();
             if (dir == null)
             {
                 return;

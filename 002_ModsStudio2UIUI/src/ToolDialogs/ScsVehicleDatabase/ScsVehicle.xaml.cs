@@ -774,7 +774,7 @@ namespace ModsStudio2UI.UI.ToolDialogs.ScsVehicleDatabase
         /// </summary>
         ListItem CloneListItem(ListItem item)
         {
-            return (ListItem)(ListItemVariable)((Variable)(ListItemVariable)item).Duplicate();
+            return (ListItemVariable)((ListItemVariable)item).Duplicate();
         }
 
         /// <summary>

@@ -102,11 +102,7 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
             // always a multiple of 4.
             var flat = _rows.SelectMany(r => new[] { r.C0, r.C1, r.C2, r.C3 }).ToArray();
             dataContext.SetValue(flat);
-            var dataContext2 = this.DataContext as ScsColorVariantsVariable;
-            if (dataContext2 != null)
-            {
-                dataContext2.UpdateValidators();
-            }
+            dataContext.UpdateValidators();
         }
 
         private void AddVariantButton_Click(object sender, RoutedEventArgs e)

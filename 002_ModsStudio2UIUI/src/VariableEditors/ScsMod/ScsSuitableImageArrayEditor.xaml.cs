@@ -116,7 +116,7 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
                 images.SetValue(imagesList.ToArray());
                 // Rebinding to the new array is what makes the item list redraw, since a plain
                 // array raises no change notifications.
-                ChildItemsControl.ItemsSource = (ScsSuitableImageVariable[])images.Value;
+                ChildItemsControl.ItemsSource = images.Value;
                 // Validation runs after the value is stored so it sees the updated list.
                 images.UpdateValidators();
             }

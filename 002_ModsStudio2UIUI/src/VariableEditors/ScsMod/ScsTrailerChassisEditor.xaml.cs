@@ -26,12 +26,12 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
 
         private void ItemsListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (DataContext is ModsStudio2Library.Models.ScsMod.Variables.ScsTrailerChassisVariable lvi)
+            if (DataContext is ModsStudio2Library.Models.ScsMod.Variables.ScsTrailerChassisVariable chassisVariable)
             {
                 // The selected item is passed on as the object itself, not its text, so child
                 // variables of a Variable item stay reachable below.
                 var listboxItemValue = (WpfHelper.FindUid(this, "ItemsListBox") as ListBox).SelectedItem;
-                lvi.SetValue(listboxItemValue);
+                chassisVariable.SetValue(listboxItemValue);
 
                 // For variables with child variables, show them in our child variables panel
                 // This works because our custom editors hide their child variables editors
@@ -39,7 +39,7 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
                 {
                     // This replaces the editor variable's child list with the item's list, so the
                     // chosen item's child variables are what the panel shows and edits.
-                    lvi.ChildVariables = startItem.ChildVariables;
+                    chassisVariable.ChildVariables = startItem.ChildVariables;
                 }
             }
         }
@@ -48,35 +48,35 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
         private void ListItemEditor_Loaded(object sender, RoutedEventArgs e)
         {
             var attachedVar = DataContext;
-            if (attachedVar is ModsStudio2Library.Models.ScsMod.Variables.ScsTrailerChassisVariable lvi)
+            if (attachedVar is ModsStudio2Library.Models.ScsMod.Variables.ScsTrailerChassisVariable chassisVariable)
             {
                 // This will try to find the PredefinedValueSource by ListItemVariable.PredefinedValueSource and set the values
                 // Note that having custom labels requires a custom provider in PredefinedValueSources class, otherwise it's going to generate default labels (from value) instead.
-                if (!string.IsNullOrWhiteSpace(lvi.PredefinedValueSource))
+                if (!string.IsNullOrWhiteSpace(chassisVariable.PredefinedValueSource))
                 {
                     // The source may hand back plain strings, ListItemVariable or ListItem lists;
                     // any other result type leaves PredefinedValues unchanged.
-                    var values = PredefinedValueSources.Get(lvi);
+                    var values = PredefinedValueSources.Get(chassisVariable);
 
                     if (values is List<string> stringList)
                     {
                         // Plain strings become items whose label equals their value.
-                        lvi.PredefinedValues = stringList.Select(s => new ListItemVariable { Value = s, Text = s }).ToArray();
+                        chassisVariable.PredefinedValues = stringList.Select(s => new ListItemVariable { Value = s, Text = s }).ToArray();
                     }
                     else if (values is List<ListItemVariable> variableList)
                     {
-                        lvi.PredefinedValues = variableList.ToArray();
+                        chassisVariable.PredefinedValues = variableList.ToArray();
                     }
                     else if (values is List<ListItem> listItems)
                     {
-                        lvi.PredefinedValues = listItems.Select(li => (ListItemVariable)li).ToArray();
+                        chassisVariable.PredefinedValues = listItems.Select(li => (ListItemVariable)li).ToArray();
                     }
                 }
 
-                if (lvi.HasPredefinedValues)
+                if (chassisVariable.HasPredefinedValues)
                 {
                     ListBox listbox = WpfHelper.FindUid(this, "ItemsListBox") as ListBox;
-                    listbox.ItemsSource = lvi.PredefinedValues;
+                    listbox.ItemsSource = chassisVariable.PredefinedValues;
                     CollectionView view = (CollectionView)System.Windows.Data.CollectionViewSource.GetDefaultView(listbox.ItemsSource);
                     // Items are grouped by their "Group" property; items without one fall into a
                     // single unnamed group.
@@ -87,13 +87,13 @@ namespace ModsStudio2UI.UI.VariableEditors.ScsMod
                     view.GroupDescriptions.Add(groupDescription);
                     // Matching goes by ToString against the stored value; with no match the
                     // selection is null and nothing is shown selected.
-                    var result = lvi.PredefinedValues.Where(i => i.ToString() == lvi.Value).FirstOrDefault();
+                    var result = chassisVariable.PredefinedValues.Where(i => i.ToString() == chassisVariable.Value).FirstOrDefault();
                     listbox.SelectedItem = result;
                 }
                 else
                 {
                     // Restore variable value in case of incorrect type assigned
-                    lvi.SetValue(string.Empty);
+                    chassisVariable.SetValue(string.Empty);
                 }
             }
         }
