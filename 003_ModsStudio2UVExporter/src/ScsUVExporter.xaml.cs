@@ -538,17 +538,17 @@ namespace ModsStudio2UVExporter
 
 			foreach (UVExportModel.PartData part in PartsListBox.SelectedItems)
 			{
-				var uvToTexture = part.PreviewVisuals;
+				var previewVisuals = part.PreviewVisuals;
 
-				var leftDrawingVisual = GetVisual(leftSelectedItem, uvToTexture); //get ref 
-				var rightDrawingVisual = GetVisual(rightSelectedItem, uvToTexture); //get ref
+				var leftDrawingVisual = GetVisual(leftSelectedItem, previewVisuals); //get ref 
+				var rightDrawingVisual = GetVisual(rightSelectedItem, previewVisuals); //get ref
 
 				// if left and right are the same then we have to get copy
 				if (rightDrawingVisual.Equals(leftDrawingVisual))
 				{
 					// A visual can have only one parent, so the same host cannot go on both
 					// canvases; a fresh one is built from the part.
-					rightDrawingVisual = GetVisual(rightSelectedItem, uvToTexture, true, part);
+					rightDrawingVisual = GetVisual(rightSelectedItem, previewVisuals, true, part);
 				}
 
 				LeftCanvas.Children.Add(leftDrawingVisual);
@@ -607,7 +607,7 @@ namespace ModsStudio2UVExporter
 			UVExportModel.PartData sourcePartData = null)
 		{
 			// A copy is rebuilt from the part, so part data is required.
-			if (getCopy == true && sourcePartData == null) { throw new Exception("If you want to make a copy you have to supply part data!"); }
+			if (getCopy && sourcePartData == null) { throw new Exception("If you want to make a copy you have to supply part data!"); }
 			DrawingVisualHost retValue = null;
 
 			switch (selection)
@@ -621,15 +621,15 @@ namespace ModsStudio2UVExporter
 					int index = (int)selection - 1;
 					// Out-of-range indexes give null from ElementAtOrDefault, which falls through
 					// to an empty host.
-					retValue = getCopy == true ? sourcePartData.CreatePreviewVisual(index) : visuals.ElementAtOrDefault(index);
+					retValue = getCopy ? sourcePartData.CreatePreviewVisual(index) : visuals.ElementAtOrDefault(index);
 					break;
 				case UVSelection.Last:
-					retValue = getCopy == true ? sourcePartData.CreatePreviewVisual(visuals.Count - 1) : visuals.LastOrDefault();
+					retValue = getCopy ? sourcePartData.CreatePreviewVisual(visuals.Count - 1) : visuals.LastOrDefault();
 					break;
 				case UVSelection.SecondToLast:
 					// With fewer than two UVs the index is negative and ElementAtOrDefault returns
 					// null.
-					retValue = getCopy == true ? sourcePartData.CreatePreviewVisual(visuals.Count - 2) : visuals.ElementAtOrDefault(visuals.Count - 2);
+					retValue = getCopy ? sourcePartData.CreatePreviewVisual(visuals.Count - 2) : visuals.ElementAtOrDefault(visuals.Count - 2);
 					break;
 				default:
 					break;

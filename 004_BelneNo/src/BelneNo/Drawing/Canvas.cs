@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using System.Windows.Media;
@@ -95,7 +94,6 @@ public class Canvas
 
     public void ExportPaintjob()
     {
-        Stopwatch stopwatch = Stopwatch.StartNew();
         double dpi = 96;
 
         // Layers are rendered bottom to top onto one bitmap, so later layers paint over earlier

@@ -113,9 +113,9 @@ public static class MeshGenerator
         {
             var face = model.Faces[i];
             // The Z, Y, X order matches ModelConverter, which keeps the winding the same.
-            var vertex1 = model.Vertices[(int)face.Z];
-            var vertex2 = model.Vertices[(int)face.Y];
-            var vertex3 = model.Vertices[(int)face.X];
+            var vertex1 = model.Vertices[face.Z];
+            var vertex2 = model.Vertices[face.Y];
+            var vertex3 = model.Vertices[face.X];
             // uvIndex must be less than each vertex's UV count.
             var uv1 = vertex1.UV[uvIndex].ToPoint();
             var uv2 = vertex2.UV[uvIndex].ToPoint();

@@ -27,12 +27,12 @@ public class ModelLoader
         var pmg = new Pmg("DebugFiles\\truck.pmg");
         var palette = pmd.Variants[0].Name;
 
-        var group = new MaterialGroup();
-        var tyrres = new MaterialGroup();
+        var bodyMaterial = new MaterialGroup();
+        var tyreMaterial = new MaterialGroup();
 
         var textureMain = new BitmapImage(new Uri("DebugFiles\\color.png", UriKind.Relative));
-        var textureMainDf = new BitmapImage(new Uri("DebugFiles\\nyan.png", UriKind.Relative));
-        var bruh = new ImageBrush(textureMain)
+        var tyreTexture = new BitmapImage(new Uri("DebugFiles\\nyan.png", UriKind.Relative));
+        var bodyBrush = new ImageBrush(textureMain)
         {
             AlignmentX = AlignmentX.Right,
             AlignmentY = AlignmentY.Top,
@@ -40,7 +40,7 @@ public class ModelLoader
             Stretch = Stretch.UniformToFill,
             ViewportUnits = BrushMappingMode.Absolute
         }; // apply texture
-        var bruhDf = new ImageBrush(textureMainDf)
+        var tyreBrush = new ImageBrush(tyreTexture)
         {
             AlignmentX = AlignmentX.Right,
             AlignmentY = AlignmentY.Top,
@@ -49,30 +49,30 @@ public class ModelLoader
             ViewportUnits = BrushMappingMode.Absolute
         }; // apply texture
 
-        var bruhDiffuseMat = new DiffuseMaterial(bruh);
-        var bruhDifDiffuseMat = new DiffuseMaterial(bruhDf);
-        var speclol = Colors.WhiteSmoke;
+        var bodyDiffuse = new DiffuseMaterial(bodyBrush);
+        var tyreDiffuse = new DiffuseMaterial(tyreBrush);
+        var specularColor = Colors.WhiteSmoke;
         // An alpha of 0.1 keeps the specular highlight faint.
-        speclol.ScA = 0.1f;
+        specularColor.ScA = 0.1f;
 
         // MaterialGroup layers its children in order, so the texture draws over a black base and
         // the specular highlight goes on top.
-        group.Children.Add(new DiffuseMaterial(new SolidColorBrush(Colors.Black)));
-        group.Children.Add(bruhDiffuseMat);
-        group.Children.Add(new SpecularMaterial(new SolidColorBrush(speclol), 32));
+        bodyMaterial.Children.Add(new DiffuseMaterial(new SolidColorBrush(Colors.Black)));
+        bodyMaterial.Children.Add(bodyDiffuse);
+        bodyMaterial.Children.Add(new SpecularMaterial(new SolidColorBrush(specularColor), 32));
 
-        tyrres.Children.Add(new DiffuseMaterial(Brushes.WhiteSmoke));
-        tyrres.Children.Add(bruhDifDiffuseMat);
-        tyrres.Children.Add(new SpecularMaterial(new SolidColorBrush(speclol), 32));
+        tyreMaterial.Children.Add(new DiffuseMaterial(Brushes.WhiteSmoke));
+        tyreMaterial.Children.Add(tyreDiffuse);
+        tyreMaterial.Children.Add(new SpecularMaterial(new SolidColorBrush(specularColor), 32));
 
         // First pass: models with materials 0 to 2 get the body material. Any other MatIdx besides
         // 3 is never added.
         for (var i = 0; i < pmg.Models.Count; i++)
         {
-            var mod = pmg.Models[i];
-            if (mod.MatIdx is 0 or 1 or 2)
+            var pmgModel = pmg.Models[i];
+            if (pmgModel.MatIdx is 0 or 1 or 2)
             {
-                var model = new GeometryModel3D(MeshGenerator.LoadFromPMG(pmg, i), group);
+                var model = new GeometryModel3D(MeshGenerator.LoadFromPMG(pmg, i), bodyMaterial);
                 mainWindow.RootModelGroup.Children.Add(model);
                 // These are indexed by the pmg model index, so no entry is set for skipped models.
                 mainWindow.models[i] = model;
@@ -83,11 +83,11 @@ public class ModelLoader
         // Second pass: material 3 gets the tyre material, so tyres are added after all body parts.
         for (var i = 0; i < pmg.Models.Count; i++)
         {
-            var mod = pmg.Models[i];
+            var pmgModel = pmg.Models[i];
 
-            if (mod.MatIdx == 3)
+            if (pmgModel.MatIdx == 3)
             {
-                var model = new GeometryModel3D(MeshGenerator.LoadFromPMG(pmg, i, 1), tyrres);
+                var model = new GeometryModel3D(MeshGenerator.LoadFromPMG(pmg, i, 1), tyreMaterial);
                 mainWindow.RootModelGroup.Children.Add(model);
                 mainWindow.models[i] = model;
                 mainWindow.materials[i] = model.Material;
@@ -101,13 +101,13 @@ public class ModelLoader
     {
         var group = new MaterialGroup();
 
-        BitmapImage textureCrappy = new(new Uri("DebugFiles\\texture.jpg", UriKind.Relative));
+        BitmapImage diffuseTexture = new(new Uri("DebugFiles\\texture.jpg", UriKind.Relative));
         BitmapImage textureNormals = new(new Uri("DebugFiles\\texture.png", UriKind.Relative));
-        ImageBrush bruh = new(textureCrappy); // apply texture
-        ImageBrush bruhNormals = new(textureNormals) { TileMode = TileMode.Tile }; // apply texture
+        ImageBrush diffuseBrush = new(diffuseTexture); // apply texture
+        ImageBrush normalsBrush = new(textureNormals) { TileMode = TileMode.Tile }; // apply texture
 
-        group.Children.Add(new DiffuseMaterial(bruh));
-        group.Children.Add(new DiffuseMaterial(bruhNormals));
+        group.Children.Add(new DiffuseMaterial(diffuseBrush));
+        group.Children.Add(new DiffuseMaterial(normalsBrush));
         group.Children.Add(new SpecularMaterial(Brushes.White, 32));
 
         var model = new GeometryModel3D(MeshGenerator.CreateCube(1, 1, 1), group);

@@ -231,19 +231,19 @@ public class ModelConverter
                 // corner becomes its own vertex, so 3 vertices are created per face.
                 mesh.AddTriangle(
                     [
-                        model.Vertices[(int)face.Z].Coord.ToPoint3D(),
-                        model.Vertices[(int)face.Y].Coord.ToPoint3D(),
-                        model.Vertices[(int)face.X].Coord.ToPoint3D()
+                        model.Vertices[face.Z].Coord.ToPoint3D(),
+                        model.Vertices[face.Y].Coord.ToPoint3D(),
+                        model.Vertices[face.X].Coord.ToPoint3D()
                     ],
                     [
-                        model.Vertices[(int)face.Z].Direct.ToVector3D(),
-                        model.Vertices[(int)face.Y].Direct.ToVector3D(),
-                        model.Vertices[(int)face.X].Direct.ToVector3D()
+                        model.Vertices[face.Z].Direct.ToVector3D(),
+                        model.Vertices[face.Y].Direct.ToVector3D(),
+                        model.Vertices[face.X].Direct.ToVector3D()
                     ],
                     [
-                        model.Vertices[(int)face.Z].UV.ToPointList(),
-                        model.Vertices[(int)face.Y].UV.ToPointList(),
-                        model.Vertices[(int)face.X].UV.ToPointList()
+                        model.Vertices[face.Z].UV.ToPointList(),
+                        model.Vertices[face.Y].UV.ToPointList(),
+                        model.Vertices[face.X].UV.ToPointList()
                     ]
                 );
             }

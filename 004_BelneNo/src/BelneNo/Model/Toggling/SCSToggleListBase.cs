@@ -29,17 +29,17 @@ public class SCSToggleListBase
     /// </summary>
     public static SCSVariant FromSPM(BinaryReader br)
     {
-        var stlb = new SCSVariant
+        var variant = new SCSVariant
         {
             Name = br.ReadString()
         };
         var visibilityCount = br.ReadInt32();
         for (int i = 0; i < visibilityCount; i++)
         {
-            stlb.visibilityList.Add(br.ReadInt32());
+            variant.visibilityList.Add(br.ReadInt32());
         }
 
-        return stlb;
+        return variant;
     }
 
     public void ToSPM(BinaryWriter bw)
