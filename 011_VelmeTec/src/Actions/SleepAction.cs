@@ -1,6 +1,7 @@
 using ModsStudio2Library.StreamDeck;
 using ModsStudio2Library.Utils.Extensions;
 using MimeDex;
+using VelmeTec.Style;
 using StreamDeckLib;
 using StreamDeckLib.Messages;
 using System.IO;
@@ -51,8 +52,8 @@ namespace VelmeTec.Actions
             // Text placeholders "25%" and "99 min" in the SVG are swapped for live values. The
             // colour swaps below rely on the exact hex values in that file.
             var svgSleep = _svgSleep.Replace("25%", $"{RestIntervalPercentageLeft:N0}%").Replace("99 min", TimeLeft);
-            if (ShowWarning) svgSleep = svgSleep.Replace("#3BA0E4", "#ED1E24");
-            if (Overdue) svgSleep = svgSleep.Replace("#FFAE2F", "#ED1E24");
+            if (ShowWarning) svgSleep = svgSleep.Replace(SvgColors.Blue, SvgColors.Red);
+            if (Overdue) svgSleep = svgSleep.Replace(SvgColors.Yellow, SvgColors.Red);
 
             return Manager.SetSvgImageAsync(_args.context, svgSleep);
         }

@@ -1,5 +1,6 @@
 using MimeDex;
 using VelmeTec.Models;
+using VelmeTec.Style;
 using VelmeTec.Utils;
 using StreamDeckLib;
 using StreamDeckLib.Messages;
@@ -103,7 +104,7 @@ namespace VelmeTec.Actions.Dial
 			// instead.
 			if (!_ms2ProActivated) return SetMs2ProTouchscreenImage();
 
-			string svgImage = _svgCruiseIcon.Replace("{{COLOR}}", CruiseOn && !initial ? "#FF7F27" : "#D8D8D8");
+			string svgImage = _svgCruiseIcon.Replace("{{COLOR}}", CruiseOn && !initial ? SvgColors.Orange : SvgColors.Gray);
 			string speed = GetCruiseSpeedValue(initial, addUnits: true);
 
 			var canvas = ValuePayload.Create(svgImage.ToSvgBase64(), speed);
@@ -117,9 +118,9 @@ namespace VelmeTec.Actions.Dial
 		private string UpdateBigSvgDisplay(string baseSvg, bool initial)
 		{
 			return baseSvg
-				.Replace("{{COLOR}}", CruiseOn && !initial ? "#FF7F27" : "#D8D8D8")
-				.Replace("#ff1ec1", CruiseMinusEnabled && !initial ? "#ED1E24" : "#D8D8D8")
-				.Replace("#ffcb1f", CruisePlusEnabled && !initial ? "#02932C" : "#D8D8D8");
+				.Replace("{{COLOR}}", CruiseOn && !initial ? SvgColors.Orange : SvgColors.Gray)
+				.Replace("#ff1ec1", CruiseMinusEnabled && !initial ? SvgColors.Red : SvgColors.Gray)
+				.Replace("#ffcb1f", CruisePlusEnabled && !initial ? SvgColors.Green : SvgColors.Gray);
 		}
 
 		public override Task DrawIcon()
@@ -147,9 +148,9 @@ namespace VelmeTec.Actions.Dial
 			// Update paint button
 			string sIcon = SettingsModel.KeyMode switch
 			{
-				"plus" => _svgCruisePlus.Replace("{{COLOR}}", CruisePlusEnabled ? "#02932C" : "#D8D8D8"),
-				"minus" => _svgCruiseMinus.Replace("{{COLOR}}", CruiseMinusEnabled ? "#ED1E24" : "#D8D8D8"),
-				_ => _svgCruiseStatus.Replace("{{COLOR}}", CruiseOn ? "#FF7F27" : "#D8D8D8").Replace("SPEED", GetCruiseSpeedValue(false, false))
+				"plus" => _svgCruisePlus.Replace("{{COLOR}}", CruisePlusEnabled ? SvgColors.Green : SvgColors.Gray),
+				"minus" => _svgCruiseMinus.Replace("{{COLOR}}", CruiseMinusEnabled ? SvgColors.Red : SvgColors.Gray),
+				_ => _svgCruiseStatus.Replace("{{COLOR}}", CruiseOn ? SvgColors.Orange : SvgColors.Gray).Replace("SPEED", GetCruiseSpeedValue(false, false))
 			};
 
 			return Manager.SetSvgImageAsync(_args.context, sIcon);
@@ -180,8 +181,8 @@ namespace VelmeTec.Actions.Dial
 
 			string sIcon = SettingsModel.KeyMode switch
 			{
-				"plus" => _svgCruisePlus.Replace("{{COLOR}}", "#D8D8D8"),
-				"minus" => _svgCruiseMinus.Replace("{{COLOR}}", "#D8D8D8"),
+				"plus" => _svgCruisePlus.Replace("{{COLOR}}", SvgColors.Gray),
+				"minus" => _svgCruiseMinus.Replace("{{COLOR}}", SvgColors.Gray),
 				_ => _svgCruiseBase
 			};
 			return Manager.SetSvgImageAsync(_args.context, sIcon);

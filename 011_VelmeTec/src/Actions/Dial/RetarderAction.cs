@@ -1,5 +1,6 @@
 using MimeDex;
 using VelmeTec.Models;
+using VelmeTec.Style;
 using VelmeTec.Utils;
 using StreamDeckLib;
 using StreamDeckLib.Messages;
@@ -126,23 +127,23 @@ namespace VelmeTec.Actions.Dial
         {
             // The SVG files carry fixed placeholder colours that are swapped for real colours by
             // plain text replacement, so the templates must keep those exact hex strings.
-            string svg = _svgRetarderStatus.Replace("#ff2323", RetarderOn ? "#FF7F27" : "#D8D8D8");
+            string svg = _svgRetarderStatus.Replace("#ff2323", RetarderOn ? SvgColors.Orange : SvgColors.Gray);
 
             // The pattern defs are injected only when steps exist, because
             // GenerateRetarderPatternDefs divides by the step count.
             if (RetarderAvailable)
                 svg = svg.Replace("<defs></defs>", GenerateRetarderPatternDefs()).Replace("#d4ff2a", "transparent");
             else
-                svg = svg.Replace("#d4ff2a", "#D8D8D8");
+                svg = svg.Replace("#d4ff2a", SvgColors.Gray);
 
             return Manager.SetSvgImageAsync(_args.context, svg);
         }
 
         private Task UpdateAndDrawDefaultStatus(bool initial = false)
         {
-            var svg = _svgRetarderBigDefault.Replace("#ff2323", RetarderOn && !initial ? "#FF7F27" : "#D8D8D8")
-                                            .Replace("#ff1ec1", RetarderAtMin || initial ? "#D8D8D8" : "#ED1E24")
-                                            .Replace("#ffcb1f", RetarderAtMax || initial ? "#D8D8D8" : "#02932C")
+            var svg = _svgRetarderBigDefault.Replace("#ff2323", RetarderOn && !initial ? SvgColors.Orange : SvgColors.Gray)
+                                            .Replace("#ff1ec1", RetarderAtMin || initial ? SvgColors.Gray : SvgColors.Red)
+                                            .Replace("#ffcb1f", RetarderAtMax || initial ? SvgColors.Gray : SvgColors.Green)
                                             .ToSvgBase64();
 
             return Manager.SetDialFeedbackAsync(_args.context, CanvasPayload.Create(svg));
@@ -150,8 +151,8 @@ namespace VelmeTec.Actions.Dial
 
         private Task UpdateAndDrawMinusButton(bool initial = false)
         {
-            string svg = _svgRetarderControls.Replace("#ff2323", "#D8D8D8")
-                                             .Replace("#c87137", RetarderAtMin || initial ? "#D8D8D8" : "#ED1E24")
+            string svg = _svgRetarderControls.Replace("#ff2323", SvgColors.Gray)
+                                             .Replace("#c87137", RetarderAtMin || initial ? SvgColors.Gray : SvgColors.Red)
                                              .Replace("#008080", "transparent");
 
             return Manager.SetSvgImageAsync(_args.context, svg);
@@ -164,21 +165,21 @@ namespace VelmeTec.Actions.Dial
                 return SetMs2ProTouchscreenImage();
             }
 
-            string svg = _svgRetarderBigStatus.Replace("#ff2323", RetarderOn && !initial ? "#FF7F27" : "#D8D8D8")
-                                              .Replace("#ff1ec1", RetarderAtMin || initial ? "#D8D8D8" : "#ED1E24")
-                                              .Replace("#ffcb1f", RetarderAtMax || initial ? "#D8D8D8" : "#02932C");
+            string svg = _svgRetarderBigStatus.Replace("#ff2323", RetarderOn && !initial ? SvgColors.Orange : SvgColors.Gray)
+                                              .Replace("#ff1ec1", RetarderAtMin || initial ? SvgColors.Gray : SvgColors.Red)
+                                              .Replace("#ffcb1f", RetarderAtMax || initial ? SvgColors.Gray : SvgColors.Green);
 
             svg = RetarderAvailable && !initial ? svg.Replace("<defs></defs>", GenerateRetarderPatternDefs()).Replace("#d4ff2a", "transparent")
-                                                : svg.Replace("#d4ff2a", "#D8D8D8");
+                                                : svg.Replace("#d4ff2a", SvgColors.Gray);
 
             return Manager.SetDialFeedbackAsync(_args.context, CanvasPayload.Create(svg.ToSvgBase64()));
         }
 
         private Task UpdateAndDrawPlusButton(bool initial = false)
         {
-            string svg = _svgRetarderControls.Replace("#ff2323", "#D8D8D8")
+            string svg = _svgRetarderControls.Replace("#ff2323", SvgColors.Gray)
                                              .Replace("#c87137", "transparent")
-                                             .Replace("#008080", RetarderAtMax || initial ? "#D8D8D8" : "#02932C");
+                                             .Replace("#008080", RetarderAtMax || initial ? SvgColors.Gray : SvgColors.Green);
 
             return Manager.SetSvgImageAsync(_args.context, svg);
         }
@@ -190,10 +191,10 @@ namespace VelmeTec.Actions.Dial
                 return SetMs2ProTouchscreenImage();
             }
 
-            string svg = _svgRetarderIcon.Replace("#ff2323", RetarderOn && !initial ? "#FF7F27" : "#D8D8D8");
+            string svg = _svgRetarderIcon.Replace("#ff2323", RetarderOn && !initial ? SvgColors.Orange : SvgColors.Gray);
             // Indicator value runs 0..1 as level over step count, e.g. level 2 of 5 gives 0.4; with
             // no state or no retarder steps it is 0.
-            double value = initial || !RetarderAvailable ? 0 : ((double)(_lastState?.RetarderLevel ?? 0) / (double)(_lastState?.RetarderStepCount ?? 1));
+            double value = initial || !RetarderAvailable ? 0 : ((double)(_lastState?.RetarderLevel ?? 0) / (_lastState?.RetarderStepCount ?? 1));
 
             IndicatorPayload payload = IndicatorPayload.Create(svg.ToSvgBase64(), value);
             return Manager.SetDialFeedbackAsync(_args.context, payload);
