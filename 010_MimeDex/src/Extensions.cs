@@ -8,15 +8,15 @@ namespace MimeDex
         /// After each line break, tabs one extra level the first character that is neither a
         /// newline nor a tab; e.g. "a\nb" becomes "a\n\tb" and "a\n\n\tb" becomes "a\n\n\t\tb".
         /// </summary>
-        public static string StringFormater(this string choob)
+        public static string StringFormater(this string text)
         {
-            string formatedString = "";
+            string result = "";
 
-            for (int i = 0; i < choob.Length; i++)
+            for (int i = 0; i < text.Length; i++)
             {
-                char chara = choob[i];
-                formatedString += chara;
-                if (chara == '\n')
+                char c = text[i];
+                result += c;
+                if (c == '\n')
                 {
                     // Copies any run of newlines and tabs unchanged, then indents the next
                     // character; the outer loop continues after it.
@@ -24,23 +24,23 @@ namespace MimeDex
                     {
                         // A break at the end of the text leaves nothing to indent, so no tab is
                         // added.
-                        if (i + 1 >= choob.Length)
+                        if (i + 1 >= text.Length)
                             break;
                         i++;
-                        chara = choob[i];
-                        if (!(chara == '\n' || chara == '\t'))
+                        c = text[i];
+                        if (!(c == '\n' || c == '\t'))
                         {
-                            formatedString += '\t';
-                            formatedString += chara;
+                            result += '\t';
+                            result += c;
                         }
                         else
-                            formatedString += chara;
+                            result += c;
                     }
-                    while (chara == '\n' || chara == '\t');
+                    while (c == '\n' || c == '\t');
                 }
             }
 
-            return formatedString;
+            return result;
         }
 
         public static T ToEnum<T>(this string enumString)

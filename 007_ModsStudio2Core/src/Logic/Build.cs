@@ -190,9 +190,7 @@ namespace ModsStudio2Core.Logic
                         {
                             foreach (var v in vlist)
                             {
-                               // The values are cast to an object array, so a different runtime
-                               // type throws and fails this template's test.
-                               foreach (var pv in (object[])v.GenericPredefinedValues)
+                               foreach (var pv in v.GenericPredefinedValues)
                                 {
                                     Output.WriteColored($"Testing predefined variable: {v.Name}, Value: {pv}", ConsoleColor.DarkYellow, ConsoleColor.Black, "ModTemplateTests");
 

@@ -18,11 +18,11 @@ namespace ModsStudio2Library.Files.ScsMod
         /// </summary>
         public static List<ScsVehicleVariable> ExtractVehiclesFromFolder(string selectedPath)
         {
-            var trucks = new List<ScsVehicleVariable>();
-            var location = string.Empty;
-            location = "SCS Software";
+            var vehicles = new List<ScsVehicleVariable>();
+            var author = string.Empty;
+            author = "SCS Software";
 
-            const string sdef = "data.sii";
+            const string dataFileName = "data.sii";
 
             var truckFiles = new string[0];
             // selectedPath is expected without a trailing separator, since a backslash is appended
@@ -30,14 +30,14 @@ namespace ModsStudio2Library.Files.ScsMod
             var dataDir = selectedPath + @"\def\vehicle\truck\";
 
             if (Directory.Exists(dataDir))
-                truckFiles = Directory.GetFiles(dataDir, sdef, SearchOption.AllDirectories);
+                truckFiles = Directory.GetFiles(dataDir, dataFileName, SearchOption.AllDirectories);
 
             foreach (var f in truckFiles)
             {
                 var newTruck = new ScsVehicleVariable
                 {
                     AccessoryItems = new List<ListItem>(),
-                    VehicleAuthor = location,
+                    VehicleAuthor = author,
                     VehicleVariants = new List<Variant>(),
                     VehicleType = ScsVehicleType.AllTrucks
                 };
@@ -47,7 +47,7 @@ namespace ModsStudio2Library.Files.ScsMod
 
                 // Replaces every "data.sii" in the full path, so a folder containing that text
                 // would also be changed; e.g. ...\truck\x\data.sii becomes ...\truck\x\cabin/.
-                var cabinPath = f.Replace(sdef, "cabin/");
+                var cabinPath = f.Replace(dataFileName, "cabin/");
                 // Cabin and accessory files are searched recursively below the folder beside each
                 // data.sii.
                 if (Directory.Exists(cabinPath))
@@ -59,7 +59,7 @@ namespace ModsStudio2Library.Files.ScsMod
                     }
                 }
 
-                var accessoryPath = f.Replace(sdef, "accessory/");
+                var accessoryPath = f.Replace(dataFileName, "accessory/");
                 if (Directory.Exists(accessoryPath))
                 {
                     var accFiles = Directory.GetFiles(accessoryPath, "*.sii", SearchOption.AllDirectories);
@@ -71,20 +71,20 @@ namespace ModsStudio2Library.Files.ScsMod
 
                 // Trucks are added first and trailers after, in the order the file search returns
                 // them.
-                trucks.Add(newTruck);
+                vehicles.Add(newTruck);
             }
 
             var trailerFiles = new string[0];
             var trailerDataDir = selectedPath + @"\def\vehicle\trailer_owned\";
             if (Directory.Exists(trailerDataDir))
-                trailerFiles = Directory.GetFiles(trailerDataDir, sdef, SearchOption.AllDirectories);
+                trailerFiles = Directory.GetFiles(trailerDataDir, dataFileName, SearchOption.AllDirectories);
 
             foreach (var f in trailerFiles)
             {
                 var newTrailer = new ScsVehicleVariable
                 {
                     AccessoryItems = new List<ListItem>(),
-                    VehicleAuthor = location,
+                    VehicleAuthor = author,
                     VehicleVariants = new List<Variant>(),
                     VehicleType = ScsVehicleType.Trailers
                 };
@@ -92,7 +92,7 @@ namespace ModsStudio2Library.Files.ScsMod
 
                 // Trailers read bodies from the body folder next to their data.sii instead of
                 // cabins.
-                var bodyPath = f.Replace(sdef, "body/");
+                var bodyPath = f.Replace(dataFileName, "body/");
                 if (Directory.Exists(bodyPath))
                 {
                     var tbFiles = Directory.GetFiles(bodyPath, "*.sii", SearchOption.AllDirectories);
@@ -102,7 +102,7 @@ namespace ModsStudio2Library.Files.ScsMod
                     }
                 }
 
-                var accessoryPath = f.Replace(sdef, "accessory/");
+                var accessoryPath = f.Replace(dataFileName, "accessory/");
                 if (Directory.Exists(accessoryPath))
                 {
                     var accFiles = Directory.GetFiles(accessoryPath, "*.sii", SearchOption.AllDirectories);
@@ -112,10 +112,10 @@ namespace ModsStudio2Library.Files.ScsMod
                     }
                 }
 
-                trucks.Add(newTrailer);
+                vehicles.Add(newTrailer);
             }
 
-            return trucks;
+            return vehicles;
         }
     }
 }

@@ -75,7 +75,7 @@ namespace ModsStudio2Library.Files.ScsMod
                 // Standard error is drained in the background while standard output is read, so
                 // neither pipe can fill and stall the packer.
                 var errTask = p.StandardError.ReadToEndAsync();
-                var output = p.StandardOutput.ReadToEnd();
+                p.StandardOutput.ReadToEnd();
                 var err = errTask.Result;
                 // Blocks until the packer exits, so the archive is complete when this method
                 // returns.
@@ -300,7 +300,7 @@ namespace ModsStudio2Library.Files.ScsMod
                 ZipFile.ExtractToDirectory(inputPath, outputPath, true);
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure, including a corrupt or non-ZIP archive, turns into false, ending
                 // the fallback chain.
@@ -371,7 +371,7 @@ namespace ModsStudio2Library.Files.ScsMod
                 return false;
 
             var errTask = p.StandardError.ReadToEndAsync();
-            var output = p.StandardOutput.ReadToEnd();
+            p.StandardOutput.ReadToEnd();
             var err = errTask.Result;
             p.WaitForExit();
 

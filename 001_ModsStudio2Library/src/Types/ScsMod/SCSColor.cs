@@ -169,9 +169,7 @@ namespace ModsStudio2Library.Types.ScsMod
 
             if (value.IsValidHexInteger(withAlpha ? 4 : 3))
             {
-                int res = -1;
-
-                if (int.TryParse(value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out res))
+                if (int.TryParse(value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int res))
                 {
                     return res;
                 }

@@ -25,21 +25,21 @@ public class ProcessCargoPredefinedValues : Action
         Variable? trailerVariable = template.Variables.FindVariable(TrailerVariableName);
 
         if (variable is not ListItemArrayVariable variants) return;
-        if (trailerVariable is not StringVariable trailerVariant) return;
+        if (trailerVariable is not StringVariable trailer) return;
 
-        if (string.IsNullOrWhiteSpace(trailerVariant.Value)) return;
+        if (string.IsNullOrWhiteSpace(trailer.Value)) return;
 
         // Build steps run only for predefined cargo variants that have a child string variable
         // named after the current trailer value. All other variants are skipped.
         foreach (ListItemVariable v in variants.PredefinedValues)
         {
-            if (v is not Variable static_variant) continue;
-            if (static_variant.ChildVariables.FindVariable(trailerVariant.Value) is not StringVariable match)
+            if (v is not Variable predefinedVariant) continue;
+            if (predefinedVariant.ChildVariables.FindVariable(trailer.Value) is not StringVariable match)
                 continue;
 
             // The variant is duplicated so that renaming it to CARGOTYPE leaves the predefined
             // entry untouched.
-            Variable type = static_variant.Duplicate();
+            Variable type = predefinedVariant.Duplicate();
             type.Name = "CARGOTYPE";
             template.Variables.Add(type);
 

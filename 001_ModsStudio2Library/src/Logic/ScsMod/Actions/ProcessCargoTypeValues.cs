@@ -95,12 +95,12 @@ public class ProcessCargoTypeValues : Action
         // added once for each such entry.
         foreach (ListItemVariable o in types.Value)
         {
-            if (o is not Variable matchingPredef) continue;
+            if (o is not Variable chosen) continue;
             foreach (ListItemVariable t in types.PredefinedValues)
             {
-                if (t.Value == matchingPredef.GetValue().ToString() && t.IsEnabled)
+                if (t.Value == chosen.GetValue().ToString() && t.IsEnabled)
                 {
-                    selectedTypes.Add(matchingPredef);
+                    selectedTypes.Add(chosen);
                 }
             }
         }
@@ -112,13 +112,13 @@ public class ProcessCargoTypeValues : Action
         if(!string.IsNullOrWhiteSpace(ShareSpawnRatioVariableName))
         {
             if(template.Variables.FindVariable(ShareSpawnRatioVariableName) is BooleanVariable shareRatio && shareRatio.Value
-                   && selectedTypes.Count() > 1)
+                   && selectedTypes.Count > 1)
             {
                 Variable? spawnRatio = template.Variables.FindVariable(RatioVariableName);
                 if(spawnRatio is FloatVariable spawnRatioVariant)
                 {
                     originalRatio = spawnRatio.Duplicate();
-                    spawnRatioVariant.SetValue(spawnRatioVariant.Value / selectedTypes.Count());
+                    spawnRatioVariant.SetValue(spawnRatioVariant.Value / selectedTypes.Count);
                 }
             }
         }

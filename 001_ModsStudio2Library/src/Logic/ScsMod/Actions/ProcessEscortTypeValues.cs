@@ -27,14 +27,14 @@ public class ProcessEscortTypeValues : Action
 			List<Variable?> selectedVariants = [];
 			foreach (ListItemVariable o in variants.Value)
 			{
-				if (o is not Variable matchingPredef) continue;
+				if (o is not Variable chosen) continue;
 				foreach (ListItemVariable t in variants.PredefinedValues)
 				{
 					// A chosen value counts only if an enabled predefined entry has the same
 					// value. It is added once for each such entry.
-					if (t.Value == matchingPredef.GetValue().ToString() && t.IsEnabled)
+					if (t.Value == chosen.GetValue().ToString() && t.IsEnabled)
 					{
-						selectedVariants.Add(matchingPredef);
+						selectedVariants.Add(chosen);
 					}
 				}
 			}
@@ -46,7 +46,7 @@ public class ProcessEscortTypeValues : Action
 			if(!string.IsNullOrWhiteSpace(ShareSpawnRatioVariableName))
 			{
 				if(template.Variables.FindVariable(ShareSpawnRatioVariableName) is BooleanVariable shareRatio && shareRatio.Value
-				   && selectedVariants.Count() > 1)
+				   && selectedVariants.Count > 1)
 				{
 					Variable? spawnRatio = template.Variables.FindVariable(RatioVariableName);
 					if(spawnRatio is FloatVariable spawnRatioVariant)

@@ -14,21 +14,21 @@ public class ProcessTruckWindscreenTypeValues : Action
     public override void Execute(Template template)
     {
         // Windscreen choices come from WindscreenType, and the selected truck comes from Truck.
-        Variable? cargos = template.Variables.FindVariable("WindscreenType");
-        Variable? model = template.Variables.FindVariable("Truck");
+        Variable? windscreenTypeVariable = template.Variables.FindVariable("WindscreenType");
+        Variable? truckVariable = template.Variables.FindVariable("Truck");
 
-        if (cargos is not ListItemArrayVariable types) return;
-        if (model is not ListItemVariable variant) return;
+        if (windscreenTypeVariable is not ListItemArrayVariable types) return;
+        if (truckVariable is not ListItemVariable truck) return;
 
-        if (string.IsNullOrWhiteSpace(variant.Value)) return;
+        if (string.IsNullOrWhiteSpace(truck.Value)) return;
 
         bool hasWindscreen = false;
         
         // The truck has a windscreen only if the predefined entry matching its value has a Hookup
         // child equal to "f_window". The first matching entry decides.
-        foreach (ListItemVariable t in variant.PredefinedValues)
+        foreach (ListItemVariable t in truck.PredefinedValues)
         {
-	        if (t.Value == variant.GetValue().ToString())
+	        if (t.Value == truck.GetValue().ToString())
 	        {
 		        if (t.ChildVariables.FindVariable("Hookup") is StringVariable hookup &&
 		            hookup.GetValue().ToString() == "f_window")
@@ -43,12 +43,12 @@ public class ProcessTruckWindscreenTypeValues : Action
         // values.
         if(!hasWindscreen)
         {
-	        StringVariable typeVariant = new StringVariable()
+	        StringVariable windscreenType = new StringVariable()
 	        {
 		        Name = "WINDSCREENTYPE",
 		        Value = ""
 	        };
-	        StringVariable typeVariant2 = new StringVariable()
+	        StringVariable typeWithDotVariant = new StringVariable()
 	        {
 		        Name = "WINDSCREENTYPEWITHDOT",
 		        Value = ""
@@ -58,8 +58,8 @@ public class ProcessTruckWindscreenTypeValues : Action
 		        Name = "WINDSCREENDECALNAMESUFFIX",
 		        Value = ""
 	        };
-	        template.Variables.Add(typeVariant);
-	        template.Variables.Add(typeVariant2);
+	        template.Variables.Add(windscreenType);
+	        template.Variables.Add(typeWithDotVariant);
 	        template.Variables.Add(windscreenDecalName);
 
 	        foreach (Action action in BuildActions)
@@ -67,8 +67,8 @@ public class ProcessTruckWindscreenTypeValues : Action
 		        action.Execute(template);
 	        }
 
-	        template.Variables.Remove(typeVariant);
-	        template.Variables.Remove(typeVariant2);
+	        template.Variables.Remove(windscreenType);
+	        template.Variables.Remove(typeWithDotVariant);
 	        template.Variables.Remove(windscreenDecalName);
 	        
 	        return;
@@ -80,23 +80,23 @@ public class ProcessTruckWindscreenTypeValues : Action
         // added once for each such entry.
         foreach (ListItemVariable o in types.Value)
         {
-	        if (o is not Variable matchingPredef) continue;
+	        if (o is not Variable chosen) continue;
 	        foreach (ListItemVariable t in types.PredefinedValues)
 	        {
-		        if (t.Value == matchingPredef.GetValue().ToString() && t.IsEnabled)
+		        if (t.Value == chosen.GetValue().ToString() && t.IsEnabled)
 		        {
-			        selectedTypes.Add(matchingPredef);
+			        selectedTypes.Add(chosen);
 		        }
 	        }
         }
 
-        foreach (Variable o in selectedTypes)
+        foreach (Variable chosen in selectedTypes)
         {
-	        string type = o.GetValue().ToString();
+	        string type = chosen.GetValue().ToString();
             
 	        // The type "default" leaves all three values empty. A type "tinted" gives "_tinted",
 	        // ".tinted", and " + " followed by the entry's display text.
-	        StringVariable typeVariant = new StringVariable()
+	        StringVariable windscreenType = new StringVariable()
 	        {
 		        Name = "WINDSCREENTYPE",
 		        Value = type == "default" ? "" : "_" + type
@@ -109,9 +109,9 @@ public class ProcessTruckWindscreenTypeValues : Action
 	        StringVariable windscreenDecalName = new StringVariable()
 	        {
 		        Name = "WINDSCREENDECALNAMESUFFIX",
-		        Value = type == "default" ? "" : " + " + o.Text
+		        Value = type == "default" ? "" : " + " + chosen.Text
 	        };
-	        template.Variables.Add(typeVariant);
+	        template.Variables.Add(windscreenType);
 	        template.Variables.Add(typeWithDotVariant);
 	        template.Variables.Add(windscreenDecalName);
 
@@ -120,7 +120,7 @@ public class ProcessTruckWindscreenTypeValues : Action
 		        action.Execute(template);
 	        }
 
-	        template.Variables.Remove(typeVariant);
+	        template.Variables.Remove(windscreenType);
 	        template.Variables.Remove(typeWithDotVariant);
 	        template.Variables.Remove(windscreenDecalName);
         }

@@ -10,10 +10,10 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
     public class ScsImageSourceArrayVariable : ArrayVariable<ScsImageSourceVariable>, Interfaces.IPredefinedValuesVariable<ScsImageSourceVariable>
     {
         /// <summary>
-        /// The cast yields the array through covariance, and null only when PredefinedValues is
+        /// Yields the array through covariance, and null only when PredefinedValues is
         /// null.
         /// </summary>
-        public object[] GenericPredefinedValues => PredefinedValues as object[];
+        public object[] GenericPredefinedValues => PredefinedValues;
 
         public bool HasPredefinedValues => PredefinedValues != null && PredefinedValues.Length > 0;
 

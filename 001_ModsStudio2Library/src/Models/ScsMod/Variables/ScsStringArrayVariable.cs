@@ -19,7 +19,7 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
         /// <summary>
         /// Yields the array through covariance, and null when there are no predefined values.
         /// </summary>
-        public object[] GenericPredefinedValues => PredefinedValues as object[];
+        public object[] GenericPredefinedValues => PredefinedValues;
 
         public bool HasPredefinedValues => PredefinedValues != null && PredefinedValues.Length > 0;
 
@@ -59,7 +59,7 @@ namespace ModsStudio2Library.Models.ScsMod.Variables
             IsEnabled = IsEnabled
         };
 
-        public override object GetMockValue(object parameter) => new string[] { StringUtils.GenerateRandom("foo", 6) as string };
+        public override object GetMockValue(object parameter) => new string[] { StringUtils.GenerateRandom("foo", 6) };
 
         public void OverrideValue(VariableList variables)
         {
