@@ -372,7 +372,8 @@ public class ModelConverter
                         {
                             // Standard output is read fully before WaitForExit. Reversing the
                             // order can deadlock once the output buffer fills. Standard error is
-                            // redirected but never read.
+                            // drained in the background, so it cannot fill and stall the tool.
+                            _ = process.StandardError.ReadToEndAsync();
                             var output = process.StandardOutput.ReadToEnd();
                             process.WaitForExit();
                             // Failures are detected both through the exit code and through the
