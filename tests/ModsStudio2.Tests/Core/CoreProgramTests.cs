@@ -128,7 +128,9 @@ public class CoreProgramTests : IDisposable
         Assert.Equal(0, exit);
         Assert.Equal(["American Truck Simulator", "Euro Truck Simulator 2"], Project.LoadAvailableModProjects(P("w/Data/ModProjects")).Select(p => p.ProjectName).Order());
         var ats = Project.LoadAvailableModProjects(P("w/Data/ModProjects")).First(p => p.ProjectName.StartsWith("American"));
-        Assert.Equal(10, ats.LoadAvailableModTemplates(P("w") + "/", true).Count);
+        var templates = ats.LoadAvailableModTemplates(P("w") + "/", true);
+        Assert.Equal(10, templates.Count);
+        Assert.All(templates, t => Assert.Equal(t.Variables.Count, t.Variables.DistinctBy(v => v.Name).Count()));
         var states = File.ReadAllText(P("w/Data/ModData/SCS/Lists/states-ats.xml")).XmlDeserialize<ScsAtsStateList>();
         Assert.Equal(ScsAtsStateList.Default().Select(s => s.Name), states.Select(s => s.Name));
         Assert.NotEmpty(Directory.GetFiles(P("w/Data/ModData/SCS/Companies/ETS2"), "*.xml"));

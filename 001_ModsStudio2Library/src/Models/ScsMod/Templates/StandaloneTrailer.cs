@@ -2072,13 +2072,6 @@ namespace ModsStudio2Library.Models.ScsMod.Templates
                             new NPOTValidator(),
                         }
                     },
-                    new FloatVariable
-                    {
-                        Name = ValidationHelper.VARIABLE_NAME_CARGO_MASS,
-                        Group = "traffic",
-                        Value = 7499.87f
-
-                    },
                     // Slave trailers
                     new TwoOptionsVariable
                     {
