@@ -79,12 +79,13 @@ public class PatreonServiceTests
     }
 
     [Fact]
-    public void Pledge_RewardRelationship_ReadsTheLinkedReward()
+    public void Pledge_Relationships_ReadTheLinkedRewardAndCreator()
     {
         var pledge = JsonSerializer.Deserialize<Pledge>(
-            """{"id":"p1","type":"pledge","relationships":{"reward":{"data":{"id":"10","type":"reward"},"links":{"related":"https://example.com/rewards/10"}}}}""");
+            """{"id":"p1","type":"pledge","relationships":{"reward":{"data":{"id":"10","type":"reward"},"links":{"related":"https://example.com/rewards/10"}},"creator":{"data":{"id":"7","type":"user"},"links":{"related":"https://example.com/user/7"}}}}""");
 
         Assert.Equal(("10", "reward"), (pledge!.Relationships!.Reward!.Reward!.Id, pledge.Relationships.Reward.Reward.Type));
+        Assert.Equal(("7", "user"), (pledge.Relationships.Creator!.User!.Id, pledge.Relationships.Creator.User.Type));
     }
 
     [Fact]

@@ -19,7 +19,7 @@ public class PledgeRelationships
     public RewardData? Reward { get; set; }
 
     [JsonPropertyName("creator")]
-    public IncludedUserData? Creator { get; set; }
+    public UserData? Creator { get; set; }
     
     [JsonPropertyName("address")]
     public Address? Address { get; set; }
