@@ -1,4 +1,5 @@
 using ModsStudio2Library.Models;
+using ModsStudio2Library.Models.Interfaces;
 using ModsStudio2Library.Models.ScsMod;
 using ModsStudio2Library.Models.Variables;
 using ModsStudio2Library.Utils.Extensions;
@@ -72,8 +73,8 @@ public class DoExportValidationCommand(ExportModPage exportModPage) : CommandBas
         var items = new List<VariableErrorItem>();
 
         // Validate array variable structs, too
-        if (variable is ArrayVariable<FloatVariable> arrayVariable && arrayVariable.Value != null)
-            foreach (Variable arrayStructVariable in arrayVariable.Value)
+        if (variable is IArrayVariable && variable.GetValue() is IEnumerable<Variable> arrayValues)
+            foreach (Variable arrayStructVariable in arrayValues)
                 items.AddRange(GetErrorItemsFromVariable(arrayStructVariable, templateName,
                     StringsExtensions.UppercaseFirst(variable.Group),
                     variableNamePrefix + StringsExtensions.UppercaseFirst(variable.Name) + "."));

@@ -3,6 +3,7 @@ using ModsStudio2UILibrary.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace ModsStudio2UI.UI.Commands
 {
@@ -36,9 +37,17 @@ namespace ModsStudio2UI.UI.Commands
         {
             foreach (GitHubFileInfo file in _filesToUpdate)
             {
-                // Not awaited, so the download may still be running when the records below are
-                // updated and saved.
-                _repo.DownloadFileAsync(file.Path, file.LocalPath);
+                // Waited for on a worker thread, so the records below are updated only for files
+                // that were downloaded; a failed download is logged and keeps its old record.
+                try
+                {
+                    Task.Run(() => _repo.DownloadFileAsync(file.Path, file.LocalPath)).GetAwaiter().GetResult();
+                }
+                catch (Exception ex)
+                {
+                    AppState.Instance.Log($"Could not download file: {file}{Environment.NewLine}{ex.Message}");
+                    continue;
+                }
                 // Only files that already have a downloaded record are updated; new files get no
                 // entry here.
                 GitHubFileInfo entry = AppState.Instance.DownloadedXmls.FirstOrDefault(v => v.LocalPath == file.LocalPath);
