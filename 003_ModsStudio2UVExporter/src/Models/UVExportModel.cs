@@ -224,11 +224,16 @@ namespace ModsStudio2UVExporter.Models
                         // segment, then reads the material file relative to that folder.
                         if (Directory.Exists(matPath + "\\" + matFolder[0]))
                         {
-                            matFiles.Add(matPath + "\\" + string.Join('\\', matFolder));
+                            var matFile = matPath + "\\" + string.Join('\\', matFolder);
                             // The material name is the first quoted text on the file's first line.
-                            // Materials that are never found add no entry, so later names shift to
-                            // lower indices.
-                            Materials.Add(System.Text.RegularExpressions.Regex.Match(File.ReadAllLines(matPath + "\\" + string.Join('\\', matFolder))[0], "\"(.+)\"").Groups[1].Value);
+                            // Materials that are never found, or whose file is missing or empty,
+                            // add no entry, so later names shift to lower indices.
+                            var firstLine = File.Exists(matFile) ? File.ReadLines(matFile).FirstOrDefault() : null;
+                            if (firstLine is not null)
+                            {
+                                matFiles.Add(matFile);
+                                Materials.Add(System.Text.RegularExpressions.Regex.Match(firstLine, "\"(.+)\"").Groups[1].Value);
+                            }
                             break;
                         }
                         else
@@ -294,6 +299,8 @@ namespace ModsStudio2UVExporter.Models
             foreach (var part in Parts.Values)
             {
                 part.WireframePen = pen;
+                // Drawing uses the frozen clones, so they are made again from the new pen.
+                part.CloneBrushes();
             }
 
             if (updateVisuals)
