@@ -207,15 +207,13 @@ public class ModelConverter
             Log("  Mesh is using material #{0} which is of the internal type '{1}'", model.MatIdx, material.GetType().Name);
             
             // A paint material reads more than one UV set. A mesh with fewer than 2 UV sets falls
-            // back to a simple material, and that material replaces the shared entry for every
-            // mesh that uses this index.
+            // back to a simple material with the paint material's own textures, and that material
+            // replaces the shared entry for every mesh that uses this index.
             if (material is SCSPaintMaterial && model.TexCoordWidth < 2)
             {
                 Log("  !!! Mesh only has {0} UV maps but is using a paintable material !!!\n  !!! Expected 3 or more UV maps, material will be converted to a non paintable material !!!", model.TexCoordWidth);
                     
-                // resourceNames still holds the list from the last material that was processed,
-                // not necessarily the list for this MatIdx.
-                SCSSimpleMaterial simpleMaterial = new(model.MatIdx, scsModel.OriginalTextureBrushes, resourceNames);
+                SCSSimpleMaterial simpleMaterial = new(model.MatIdx, scsModel.OriginalTextureBrushes, material.Resources);
                     
                 scsModel.Materials[model.MatIdx] = simpleMaterial;
                 material = scsModel.Materials[model.MatIdx];
@@ -274,6 +272,7 @@ public class ModelConverter
             {
                 Log("  !!! The MAT file '{0}' couldn't be found either in mod archive or base path. !!!\nWill use missing texture!", mat);
                 scsModel.CreateMaterial(materialIndex, null, null, true, -1);
+                materialIndex++;
                 continue;
             }
 

@@ -21,6 +21,7 @@ public abstract class SCSMaterial
     {
         this.materialIndex = materialIndex;
         this.originalTextureBrushes = originalTextureBrushes;
+        Resources = resources;
 
         materialGroup = new MaterialGroup();
     }
@@ -28,6 +29,8 @@ public abstract class SCSMaterial
     public Color BaseColor { get; set; }
     public MaterialGroup MaterialGroup => materialGroup;
     public int MaterialIndex => materialIndex;
+    /// <summary>The texture resource names the material was made with.</summary>
+    public List<string> Resources { get; }
 
     protected abstract void RestoreOriginalTextures();
 }
