@@ -7,6 +7,7 @@ namespace ModsStudio2UILibrary.Dialogs
     public partial class EditDialog : Window, INotifyPropertyChanged
     {
         private object _editObject;
+        private readonly System.Collections.Generic.Dictionary<PropertyInfo, object> _changes = new();
         private System.Collections.ObjectModel.ObservableCollection<PropertyViewModel> _properties;
         public System.Collections.ObjectModel.ObservableCollection<PropertyViewModel> Properties
         {
@@ -57,13 +58,13 @@ namespace ModsStudio2UILibrary.Dialogs
                     Value = prop.GetValue(_editObject),
                 };
 
-                // Each edit is written straight into the edited object, so changes are already
-                // applied when Cancel is pressed; Save and Cancel only set DialogResult.
+                // Edits are kept until Save writes them into the edited object, so Cancel
+                // leaves it as it was.
                 propertyVM.PropertyChanged += (s, e) =>
                 {
                     if (e.PropertyName == nameof(propertyVM.Value))
                     {
-                        prop.SetValue(_editObject, propertyVM.Value);
+                        _changes[prop] = propertyVM.Value;
                     }
                 };
 
@@ -74,6 +75,10 @@ namespace ModsStudio2UILibrary.Dialogs
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
+            foreach (var change in _changes)
+            {
+                change.Key.SetValue(_editObject, change.Value);
+            }
             DialogResult = true;
             Close();
         }
